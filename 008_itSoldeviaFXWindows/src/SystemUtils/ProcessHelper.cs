@@ -1,0 +1,139 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Diagnostics;
+using System.Windows.Forms;
+
+namespace it.Soldevia.FX.Windows.SystemUtils
+{
+    public class ProcessHelper
+    {
+        [DllImport("psapi")]
+        public static extern bool EmptyWorkingSet(IntPtr hProcess);
+
+
+        public static string GetProcessName(int idProcess)
+        {
+            // GetProcessById throws ArgumentException when no process has this id.
+            Process p = Process.GetProcessById(idProcess);
+            if (p == null) return null;
+            return p.ProcessName;
+        }
+
+        public static string GetProcessName(IntPtr hProcess)
+        {
+            Process[] pp = Process.GetProcesses();
+            foreach (Process p in pp)
+                if (p.Handle == hProcess) 
+                    return p.ProcessName;
+            return null;
+        }
+
+        public static string MemoryInfo(string processName)
+        {
+            // Case-insensitive match on ProcessName, which carries no ".exe"; the first match wins
+            // and a null name throws.
+            Process[] pp = Process.GetProcesses();
+            foreach (Process p in pp)
+                if (p.ProcessName.ToUpper() == processName.ToUpper())
+                    return MemoryInfo(p);
+            return null;
+        }
+
+        public static string MemoryInfo(int idProcess)
+        {
+            Process p = Process.GetProcessById(idProcess);
+            if (p == null) return null;
+            return MemoryInfo(p);
+        }
+
+        public static string MemoryInfo(IntPtr hProcess)
+        {
+            Process[] pp = Process.GetProcesses();
+            foreach (Process p in pp)
+                if (p.Handle == hProcess)
+                    return MemoryInfo(p);
+            return null;
+        }
+
+        public static string MemoryInfo(Process process)
+        {
+            string msg;
+            // Integer division truncates to whole kilobytes: 1,536,000 bytes gives "1500 kb". The
+            // lines are joined by "\n".
+            msg = "Memoria usata:  " + (process.WorkingSet64/1024).ToString() + " kb";
+            msg += "\nMemoria massima:  " + (process.PeakWorkingSet64 / 1024).ToString() + " kb";
+            return msg;
+        }
+
+        public static string TimeEsecutionInfo(string processName)
+        {
+
+            Process[] pp = Process.GetProcesses();
+            foreach (Process p in pp)
+                if (p.ProcessName.ToUpper() == processName.ToUpper())
+                    return TimeEsecutionInfo(p);
+            return null;
+        }
+
+        public static string TimeEsecutionInfo(int idProcess)
+        {
+            Process p = Process.GetProcessById(idProcess);
+            if (p == null) return null;
+            return TimeEsecutionInfo(p);
+        }
+
+        public static string TimeEsecutionInfo(IntPtr hProcess)
+        {
+            Process[] pp = Process.GetProcesses();
+            foreach (Process p in pp)
+                if (p.Handle == hProcess)
+                    return TimeEsecutionInfo(p);
+            return null;
+        }
+
+
+        public static string TimeEsecutionInfo(Process process)
+        {
+            if (process == null) return null;
+
+            // One hour is taken off the total and floored at zero; "##0" then rounds it. For
+            // 2h30m15s, 2.504 - 1 = 1.504 gives "2:30:15".
+            double total = (process.TotalProcessorTime.TotalHours - 1.0 < 0.0 ? 0.0 : process.TotalProcessorTime.TotalHours - 1.0);
+            string s = String.Format("{0}:{1}:{2}", total.ToString("##0"), process.TotalProcessorTime.Minutes.ToString("00"), process.TotalProcessorTime.Seconds.ToString("00"));
+            return s;
+        }
+
+        public static bool CleanMemory(int idProcess)
+        {
+            Process p = Process.GetProcessById(idProcess);
+            if (p == null) return false;
+            return CleanMemory(p.Handle);
+        }
+
+        public static bool CleanMemory(String processName)
+        {
+            Process[] pp = Process.GetProcesses();
+            foreach (Process p in pp)
+                if (p.ProcessName.ToUpper() == processName.ToUpper())
+                    return CleanMemory(p.Handle);
+            return false;
+        }
+
+
+        /// <summary>
+        /// Only an exception yields false; the value EmptyWorkingSet returns is never inspected.
+        /// </summary>
+        public static bool CleanMemory(IntPtr hProcess)
+        {
+            try
+            {
+                EmptyWorkingSet(hProcess);
+            }
+            catch 
+            {
+                return false;
+            }
+            return true;
+        }
+    }
+}
