@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using it.Soldevia.FX.DAL.BinaryFiles;
 using it.Soldevia.FX.Geo.Geometries;
 using it.Soldevia.FX.GPS;
 using it.Soldevia.FX.Geo.GeoData;
 using it.Soldevia.FX.TORRITRA.GIS;
-using Nettuno2KBLL.N2KFile;
 
 namespace Nettuno2KBLL
 {

@@ -19,12 +19,9 @@ using System.Windows.Forms;
 using it.Soldevia.FX.GeoUI;
 using System.IO;
 using Nettuno2KBLL.Forms;
-using Nettuno2KBLL.Common.Misc;
 using it.Soldevia.FX.GeoUI.Symbols;
 using it.Soldevia.FX.GeoUI.Popup;
 using System.Xml.Schema;
-using Nettuno2KBLL.My;
-using Nettuno2KBLL.Data;
 using it.Soldevia.FX.GeoUI.CadRenderer;
 
 

@@ -1,11 +1,3 @@
-using Soldevia.FX.BaseType.Network;
-using Soldevia.FX.Geo;
-using Soldevia.FX.Geo.Visual;
-using Soldevia.FX.S2K;
-using Soldevia.FX.S2K.DAL.Geographics;
-using Soldevia.FX.S2K.Visual;
-using Soldevia.FX.Windows;
-
 namespace Nettuno2KBLL
 {
     public static class SensorDataFactory

@@ -39,6 +39,7 @@ namespace Nettuno2KBLL.Forms
     public FormGenerateRoutes()
     {
       InitializeComponent();
+      InitLanguage();
     }
 
     private void InitLanguage()

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using it.Soldevia.FX.DAL;
 using it.Soldevia.FX.Windows.Forms;
 using Nettuno2KBLL.Language;
-using RendererN2KObjects;
 using it.Soldevia.FX.Geo;
 
 namespace Nettuno2KBLL.Forms

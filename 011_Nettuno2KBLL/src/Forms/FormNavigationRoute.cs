@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using it.Soldevia.FX.Themes;
 using Nettuno2KBLL.Controls;
-using Nettuno2KBLL.Themes;
 using Nettuno2KBLL.Language;
 using it.Soldevia.FX.Windows.Forms;
 

@@ -495,6 +495,7 @@ namespace Nettuno2KBLL.Forms
         private ThmPanel panel1;
         private ThmPanel thmPanel1;
         private ThmHtmlLabel lblAngle;
+        private ThmHtmlLabel lblWayPoint;
         private ThmHtmlLabel lblDepht;
         private it.Soldevia.FX.GPS.Controls.Compass compass1;
         private ThmHtmlLabel thmHtmlLabel1;

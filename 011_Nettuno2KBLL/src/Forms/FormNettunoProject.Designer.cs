@@ -133,7 +133,7 @@ namespace Nettuno2KBLL.Forms
             // 
             // bindingDAL
             // 
-            this.bindingDAL.DataSource = typeof(Nettuno2K.Data.NettunoProject);
+            this.bindingDAL.DataSource = typeof(Nettuno2KBLL.NettunoProject);
             // 
             // thmHtmlLabel2
             // 
