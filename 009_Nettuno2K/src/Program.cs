@@ -319,13 +319,22 @@ namespace Nettuno2K
 
         private static Map GetDefaultMap()
         {
+            if (Config == null) return null;
             string defaultMap = Config.Read("StartupMap");
             Map objMap = null;
+            // StartupMap names a map file (XmlSerializer Map) in the program folder or by full path.
+            if (!String.IsNullOrEmpty(defaultMap) && File.Exists(Path.Combine(Application.StartupPath, defaultMap)))
+            {
+                using (StreamReader sr = new StreamReader(Path.Combine(Application.StartupPath, defaultMap)))
+                    objMap = (Map)new System.Xml.Serialization.XmlSerializer(typeof(Map)).Deserialize(sr);
+            }
             return objMap;
         }
 
         public static void CreateTypeClassInfoGeoView()
         {
+            GeoController.AddTypeClassInfo(typeof(Mark));
+            GeoController.AddTypeClassInfo(typeof(Route));
         }
 
         public static void LoadCurrentMap()
