@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using it.Soldevia.FX.Geo;
+using Algorithm = it.Soldevia.FX.Geo.Algorithm;
 using it.Soldevia.FX.Geo.Geometries;
 using it.Soldevia.FX.Geo.Geometries.Utilities;
 using S2K = it.Soldevia.FX.TORRITRA;
