@@ -137,7 +137,8 @@ namespace it.Soldevia.FX.DAL
 		Info,
 		Alert,
 		Error,
-		Question
+		Question,
+		ErrorMessage = Error, BlockingMessage = Error, WarningMessage = Alert, Warning = Alert
 	}
 
 	public enum CascadeType
@@ -147,12 +148,15 @@ namespace it.Soldevia.FX.DAL
 		TwoLevel,
 		ThreeLevel,
 		FourLevel,
-		AllLevel
+		AllLevel,
+		None = Nothing, OnlyMe = Nothing, NoLevel = Nothing, No = Nothing, Disabled = Nothing, DoNotLoad = Nothing,
+		AllObjectWithNoRecursion = OneLevel, UseGlobalSetting = OneLevel, Auto = OneLevel,
+		All = AllLevel, AllObjectAndList = AllLevel, Native = AllLevel, SaveBuffer = AllLevel
 	}
 
 	public enum AggregateFunctionType
 	{
-		Max, Min, Count, Sum
+		Max, Min, Count, Sum, CountValues = Count
 	}
 
 	#endregion

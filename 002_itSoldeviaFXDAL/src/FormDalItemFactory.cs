@@ -608,6 +608,11 @@ namespace it.Soldevia.FX.DAL
             return NewItemFormDialog(type, owner, formLoad, saveItem);
         }
 
+        public static IDalItem NewItemFormDialog(Type itemType, Form owner)
+        {
+            return NewItemFormDialog(itemType, owner, null);
+        }
+
         public static IDalItem NewItemFormDialog(Type itemType, Form owner, EventHandler formLoad)
         {
             // By default the new record is saved when the dialog closes with OK.

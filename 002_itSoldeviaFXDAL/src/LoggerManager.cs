@@ -154,6 +154,11 @@ namespace it.Soldevia.FX.DAL
             OpenDalItemLog(log, formClosing);
         }
 
+        public static void OpenDalItemLog(LogItem log)
+        {
+            OpenDalItemLog(log, null);
+        }
+
         /// <summary>
         /// Rebuilds the logged record by reflection: loads the assembly by name, creates the class,
         /// sets its key to the logged ID and opens its form inside the first MDI container found.

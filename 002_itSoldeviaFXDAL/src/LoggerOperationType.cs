@@ -7,8 +7,9 @@ namespace it.Soldevia.FX.DAL
   public enum LoggerOperationType
   {
     /// <summary>
-    /// Values start at 1, so 0 is not a valid operation.
+    /// Values start at 1, so 0 (None) is not a valid operation.
     /// </summary>
+    None=0,
     Connection=1,
     Disconnect=2,
     Error=3,
@@ -22,6 +23,8 @@ namespace it.Soldevia.FX.DAL
     /// Written in hex, this value is 10, and ApplicationStop is 11.
     /// </summary>
     ApplicationStart=0xA,
-    ApplicationStop=0xB
+    ApplicationStop=0xB,
+    ErrorOccurred=Error, EntityInsert=CreateDalItem, EntityUpdate=UpdateDalItem, EntityDelete=DeleteDalItem,
+    ItemAdded=CreateDalItem, ItemUpdated=UpdateDalItem, ItemDeleting=DeleteDalItem
   }
 }

@@ -32,7 +32,7 @@ namespace it.Soldevia.FX.DAL
                     // The key is the element's first attribute, whatever its name. An element with
                     // no attributes throws.
                     values.Add(new DictionaryEntry(
-                        reader.GetAttribute(0), reader.ReadElementString()));
+                        reader.GetAttribute(0), reader.ReadString()));
                 }
             }
             reader.Close();

@@ -10,8 +10,6 @@ using System.Reflection;
 using it.Soldevia.FX.Attributes.DBAttribute;
 using it.Soldevia.FX.DAL.Filter;
 using it.Soldevia.FX.Geo.Geometries;
-using it.Soldevia.FX.Geo.GIS;
-using it.Soldevia.FX.Geo.SpatialReference;
 
 namespace it.Soldevia.FX.DAL.CadFile
 {

@@ -22,7 +22,10 @@ namespace it.Soldevia.FX.DAL.Filter
         {
         }
 
-     
+        public FilterElement(PropertyInfo _Property, FilterOperator _Operator, object _FilterValue)
+            : this(_Property, _Operator, _FilterValue, false)
+        { }
+
         public FilterElement(PropertyInfo _Property, FilterOperator _Operator, object _FilterValue, bool ignoreCase)
         {
             _operator = _Operator;

@@ -56,6 +56,11 @@ namespace it.Soldevia.FX.DAL.Filter
     /// <summary>
     /// In 
     /// </summary>
-    SelectIN=12
+    SelectIN=12,
+    None=13,
+    Equal=Equals, EqualsTo=Equals, IsEqualTo=Equals, NotEqual=NotEquals, NotEqualsTo=NotEquals,
+    Less=Minor, LessThan=Minor, Greater=Major, GreaterThan=Major,
+    LessOrEqual=MinorEquals, LessThanEqual=MinorEquals, GreaterOrEqual=MajorEquals, GreaterrThanEqual=MajorEquals,
+    IsNull=Null, IsNotNull=NotNull, Contains=Like, StartWith=StartWidth, LikeStart=StartWidth, LikeEnd=EndWith
   }
 }

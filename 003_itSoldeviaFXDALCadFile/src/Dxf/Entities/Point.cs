@@ -1,0 +1,7 @@
+namespace it.Soldevia.FX.DAL.CadFile.Dxf.Entities
+{
+    public class Point : EntityObject
+    {
+        public Vector3 Location = new Vector3();
+    }
+}
