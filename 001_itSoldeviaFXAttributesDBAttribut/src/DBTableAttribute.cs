@@ -136,7 +136,9 @@ namespace it.Soldevia.FX.Attributes.DBAttribute
         String23Bit,
         MaxDBNumber,
         Custom,
-        AutoCounter
+        AutoCounter,
+        Standard = AutoCounter, KeyTable = AutoCounter, HiLo = AutoCounter,
+        Identity = MaxDBNumber, Increment = MaxDBNumber, Generator = Custom, UUID = String23Bit
     }
 
 }
