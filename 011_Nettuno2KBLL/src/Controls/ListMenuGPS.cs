@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Globalization;
 using it.Soldevia.FX.GPS;
 using it.Soldevia.FX.Geo.Geometries;
-using it.Soldevia.FX.GPS.IO.Devices;
 using Nettuno2KBLL.Language;
 
 namespace Nettuno2KBLL.Controls
