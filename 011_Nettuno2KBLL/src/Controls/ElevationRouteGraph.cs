@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using it.Soldevia.FX.Windows.Forms.Graphs;
+using ZedGraph;
 using it.Soldevia.FX.Utils;
 
 namespace Nettuno2KBLL.Controls
@@ -95,7 +96,6 @@ namespace Nettuno2KBLL.Controls
                 myPane.YAxis.Scale.Min = -5;
                 myPane.YAxis.Scale.Max = 5;
             }
-            myPane.YAxis.Scale.MinDraw = myPane.YAxis.Scale.Min;
             
             // Aggiunge la linea del livello dell'acqua
             LineItem curve = myPane.AddCurve("Livello dell'acqua", new double[]{0,TotDist}, new double[] { 0, 0 },
@@ -153,7 +153,6 @@ namespace Nettuno2KBLL.Controls
                 myPane.YAxis.Scale.Min = -5;
                 myPane.YAxis.Scale.Max = 5;
             }
-            myPane.YAxis.Scale.MinDraw = myPane.YAxis.Scale.Min;
 
             // Aggiunge la linea del livello dell'acqua
             LineItem curve = myPane.AddCurve("Livello dell'acqua", new double[] { 0, mRoute.Length }, new double[] { 0, 0 },
@@ -226,7 +225,6 @@ namespace Nettuno2KBLL.Controls
                 GraphPane.YAxis.Scale.Min = newY * 1.05;
                 if (GraphPane.YAxis.Scale.Min == 0)
                     GraphPane.YAxis.Scale.Min = -5;
-                GraphPane.YAxis.Scale.MinDraw = GraphPane.YAxis.Scale.Min;
 
             }
 
