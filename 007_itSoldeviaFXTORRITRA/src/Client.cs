@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
 
-using ThF = it.Soldevia.FX.Themes.DynamicTheme;
 using it.Soldevia.FX.DAL;
 using it.Soldevia.FX.Utils;
 using it.Soldevia.FX.Attributes.DBAttribute;

@@ -8,7 +8,6 @@ using System.Drawing.Drawing2D;
 
 using it.Soldevia.FX.Attributes.DBAttribute;
 using it.Soldevia.FX.DAL;
-using it.Soldevia.FX.DAL.VOS;
 
 namespace it.Soldevia.FX.TORRITRA
 {

@@ -8,7 +8,6 @@ using System.Drawing;
 
 using it.Soldevia.FX.Utils;
 using it.Soldevia.FX.Attributes.DBAttribute;
-using it.Soldevia.FX.Attributes.UIAttribute;
 using it.Soldevia.FX.DAL;
 
 namespace it.Soldevia.FX.TORRITRA

@@ -8,7 +8,6 @@ using System.IO;
 
 using it.Soldevia.FX.DAL;
 using it.Soldevia.FX.DAL.Filter;
-using it.Soldevia.FX.DAL.Security;
 
 
 namespace it.Soldevia.FX.TORRITRA

@@ -12,8 +12,6 @@ using it.Soldevia.FX.Geo;
 using it.Soldevia.FX.Utils;
 using it.Soldevia.FX.DAL;
 using it.Soldevia.FX.DAL.Filter;
-using it.Soldevia.FX.DAL.Eventi;
-using it.Soldevia.FX.DAL.Security;
 
 namespace it.Soldevia.FX.TORRITRA.Common
 {

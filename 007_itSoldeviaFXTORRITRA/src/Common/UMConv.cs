@@ -45,7 +45,7 @@ namespace it.Soldevia.FX.TORRITRA.Common
                 // a different unit than the id.
                 if (mUmFrom == null && !string.IsNullOrEmpty(this.IdUnitaDa))
                 {
-                    mUmFrom = Main.IDP.Read<UM>(new FilterElement(UM.IdProp, FilterOperator.Equal, this.IdUnitaDa), CascadeType.DoNotLoad);
+                    mUmFrom = Main.IDP.Read<UM>(new FilterElement(UM.IdProp, FilterOperator.Equal, this.IdUnitaDa), CascadeType.DoNotLoad, false);
                 } 
 
                 return this.mUmFrom; 
@@ -73,7 +73,7 @@ namespace it.Soldevia.FX.TORRITRA.Common
             {
                 if (this.mUmTo == null && !string.IsNullOrEmpty(this.IdUnitaA))
                 {
-                    this.mUmTo = Main.IDP.Read<UM>(new FilterElement(UM.IdProp, FilterOperator.Equal, this.IdUnitaA), CascadeType.DoNotLoad);
+                    this.mUmTo = Main.IDP.Read<UM>(new FilterElement(UM.IdProp, FilterOperator.Equal, this.IdUnitaA), CascadeType.DoNotLoad, false);
                 }
 
                 return this.mUmTo; 

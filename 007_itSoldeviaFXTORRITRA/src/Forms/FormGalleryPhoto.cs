@@ -7,17 +7,13 @@ using it.Soldevia.FX.Windows;
 using it.Soldevia.FX.Windows.Forms;
 using it.Soldevia.FX.Themes;
 using it.Soldevia.FX.DAL;
-using it.Soldevia.FX.DAL.FilterExpression;
 using it.Soldevia.FX.TORRITRA.Properties;
-using it.Soldevia.FX.Mvc;
 using it.Soldevia.FX.Attributes;
 using it.Soldevia.FX.Windows.Forms.ListView;
-using it.Soldevia.FX.Windows.Forms.ListView.Filtering;
 using it.Soldevia.FX.Geo.Geometries;
 using System.Reflection;
 using it.Soldevia.FX.Geo.Utilities;
 using System.Collections.Specialized;
-using it.Soldevia.FX.DAO;
 
 namespace it.Soldevia.FX.TORRITRA.Forms
 {

@@ -205,7 +205,7 @@ namespace it.Soldevia.FX.TORRITRA.Forms
             // 
             // bindingDAL
             // 
-            this.bindingDAL.DataSource = typeof(it.Soldevia.FX.DAL.Menu);
+            this.bindingDAL.DataSource = typeof(it.Soldevia.FX.TORRITRA.Menu);
             // 
             // cmdSaveXML
             // 

@@ -9,7 +9,7 @@ namespace it.Soldevia.FX.TORRITRA.Forms
 {
     public partial class FormMenu : ThmForm
     {
-        List<DAL.Menu> _menu;
+        List<Menu> _menu;
         public FormMenu()
         {
             InitializeComponent();
@@ -21,10 +21,10 @@ namespace it.Soldevia.FX.TORRITRA.Forms
             _menu = Main.GetMenu();
             // Expandability and children both come from ChildsMenu, so any change to the tree must
             // go through that list and then a refresh.
-            tlvMenu.CanExpandGetter = delegate(object x) { return ((DAL.Menu)x).ChildsMenu.Count > 0; };
+            tlvMenu.CanExpandGetter = delegate(object x) { return ((Menu)x).ChildsMenu.Count > 0; };
             tlvMenu.ChildrenGetter = delegate(object x)
             {
-                DAL.Menu o = x as DAL.Menu;
+                Menu o = x as Menu;
                 return o.ChildsMenu.ToArray();
             };
             thmColDescription.ImageGetter = delegate(object x)
@@ -33,7 +33,7 @@ namespace it.Soldevia.FX.TORRITRA.Forms
                 // Menu or IconImage fails.
                 try
                 {
-                    DAL.Menu o = x as DAL.Menu;
+                    Menu o = x as Menu;
                     if (o == null) return -1;
                     else return o.IconImage;
                 }
@@ -44,10 +44,10 @@ namespace it.Soldevia.FX.TORRITRA.Forms
 
         private void tsmiAddMenuItem_Click(object sender, EventArgs e)
         {
-            DAL.Menu m = new DAL.Menu();
+            Menu m = new Menu();
             if (tlvMenu.SelectedObject!=null)
-                m.IdParent =((DAL.Menu)tlvMenu.SelectedObject).Id;
-            if (FormDalItemFactory.OpenItemFormDialog<DAL.Menu>(m, this) == DialogResult.OK)
+                m.IdParent =((Menu)tlvMenu.SelectedObject).Id;
+            if (FormDalItemFactory.OpenItemFormDialog<Menu>(m, this) == DialogResult.OK)
             {
                 // A new entry without a selection becomes a root; reassigning Roots makes the tree
                 // pick up the grown _menu list.
@@ -58,7 +58,7 @@ namespace it.Soldevia.FX.TORRITRA.Forms
                 }
                 else
                 {
-                    ((DAL.Menu)tlvMenu.SelectedObject).ChildsMenu.Add(m);
+                    ((Menu)tlvMenu.SelectedObject).ChildsMenu.Add(m);
                     tlvMenu.RefreshObject(tlvMenu.GetParent(tlvMenu.SelectedObject));
 
                 }
@@ -67,10 +67,10 @@ namespace it.Soldevia.FX.TORRITRA.Forms
 
         private void tsmiEditMenuItem_Click(object sender, EventArgs e)
         {
-            DAL.Menu m = new DAL.Menu();
+            Menu m = new Menu();
             if (tlvMenu.SelectedObject == null) return;
-            m =(DAL.Menu)tlvMenu.SelectedObject;
-            if (FormDalItemFactory.OpenItemFormDialog<DAL.Menu>(m, this) == DialogResult.OK)
+            m =(Menu)tlvMenu.SelectedObject;
+            if (FormDalItemFactory.OpenItemFormDialog<Menu>(m, this) == DialogResult.OK)
             {
                 tlvMenu.RefreshObject(tlvMenu.SelectedObject);
             }
@@ -79,18 +79,18 @@ namespace it.Soldevia.FX.TORRITRA.Forms
         private void tsmiDeleteMenuItem_Click(object sender, EventArgs e)
         {
             if (tlvMenu.SelectedObject == null) return;
-            DAL.Menu m = (DAL.Menu)tlvMenu.SelectedObject;
+            Menu m = (Menu)tlvMenu.SelectedObject;
             if (ThmMessageBox.Show(string.Format("Eliminare la voce di menu <b>{0}</b>?", m.Title), Application.ProductName, MessageBoxButtons.YesNo, it.Soldevia.FX.Windows.Forms.MessageBoxIcon.Question) == DialogResult.No) return;
             // Entries with no IdParent are roots, so they live in _menu and must leave both that
             // list and the tree; children are removed from their parent's ChildsMenu instead.
-            if (((DAL.Menu)tlvMenu.SelectedObject).IdParent == null)
+            if (((Menu)tlvMenu.SelectedObject).IdParent == null)
             {
                 _menu.Remove(m);
                 tlvMenu.RemoveObject(m);
             }
             else
             {
-                DAL.Menu master = (DAL.Menu)tlvMenu.GetParent(tlvMenu.SelectedObject);
+                Menu master = (Menu)tlvMenu.GetParent(tlvMenu.SelectedObject);
                 master.ChildsMenu.Remove(m);
                 tlvMenu.RefreshObject(master);
             }
@@ -109,8 +109,8 @@ namespace it.Soldevia.FX.TORRITRA.Forms
 
         private void cmdNewModule_Click(object sender, EventArgs e)
         {
-            DAL.Menu m = new DAL.Menu();
-            if (FormDalItemFactory.OpenItemFormDialog<DAL.Menu>(m, this) == DialogResult.OK)
+            Menu m = new Menu();
+            if (FormDalItemFactory.OpenItemFormDialog<Menu>(m, this) == DialogResult.OK)
             {
                 _menu.Add(m);
                 tlvMenu.Roots = _menu;
@@ -128,11 +128,11 @@ namespace it.Soldevia.FX.TORRITRA.Forms
                     SelectMethodInfo dialog = new SelectMethodInfo(GetMethodFromAssembly(assm));
                     if (dialog.ShowDialog() == DialogResult.OK)
                     {
-                        DAL.Menu m;
+                        Menu m;
                         foreach (System.Reflection.MethodInfo metodo in dialog.SelectedMethods)
                         {
-                            m = new DAL.Menu();
-                            m.IdParent = ((DAL.Menu)tlvMenu.SelectedObject).Id;
+                            m = new Menu();
+                            m.IdParent = ((Menu)tlvMenu.SelectedObject).Id;
                             m.Title = metodo.Name;
                             // FunctionName is the declaring type's full name plus the method name,
                             // e.g. "Acme.Program" and "Run" give "Acme.Program.Run"; DllName keeps
@@ -143,7 +143,7 @@ namespace it.Soldevia.FX.TORRITRA.Forms
                             // partway leaves earlier entries saved but not shown until the menu is
                             // reloaded.
                             m.Save();
-                            ((DAL.Menu)tlvMenu.SelectedObject).ChildsMenu.Add(m);
+                            ((Menu)tlvMenu.SelectedObject).ChildsMenu.Add(m);
                         }
                     }
                     // Refreshing the selected node's parent redraws the selection's branch so the
@@ -182,11 +182,11 @@ namespace it.Soldevia.FX.TORRITRA.Forms
             if (tlvMenu.Objects == null) return;
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(List<DAL.Menu>));
+                System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(List<Menu>));
                 System.IO.TextWriter writer = new System.IO.StreamWriter(saveFileDialog1.FileName);
                 // The file holds the current user's role menu, not the tree being edited here, so
                 // unsaved tree changes are not exported.
-                List<DAL.Menu> mnu = Main.CurrentUser.Role.GetMenu();
+                List<Menu> mnu = Main.CurrentUser.Role.GetMenu();
                 serializer.Serialize(writer, mnu);
                 writer.Close();
             }

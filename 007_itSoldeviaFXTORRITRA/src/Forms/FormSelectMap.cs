@@ -81,7 +81,7 @@ namespace it.Soldevia.FX.TORRITRA.Forms
             }
             // The order by description is passed to the read, but both list boxes are Sorted, so
             // rows end up ordered by their Text.
-            Main.IDP.ReadList(MapList, filter, order, CascadeType.None, false);
+            Main.IDP.ReadList<Map>(MapList, filter, order, CascadeType.None, false);
             foreach (Map item in MapList)
                 lstUmap.Items.Add(new ItemMaps(item));
 

@@ -6,7 +6,6 @@ using it.Soldevia.FX.TORRITRA.GIS;
 using it.Soldevia.FX.TORRITRA.GIS.Renderer;
 using it.Soldevia.FX.Geo;
 using it.Soldevia.FX.Windows.Forms;
-using it.Soldevia.FX.Windows.Manager;
 using it.Soldevia.FX.Themes.Controls;
 using System.Data.SqlTypes;
 

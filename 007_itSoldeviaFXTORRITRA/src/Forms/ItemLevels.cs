@@ -7,7 +7,6 @@ using it.Soldevia.FX.Utils.Drawing;
 using it.Soldevia.FX.Themes.Painter;
 using it.Soldevia.FX.Windows.Forms;
 using it.Soldevia.FX.TORRITRA.GIS;
-using it.Soldevia.FX.TORRITRA.GIS.DBEntry;
 using it.Soldevia.FX.TORRITRA.Properties;
 
 namespace it.Soldevia.FX.TORRITRA.Forms

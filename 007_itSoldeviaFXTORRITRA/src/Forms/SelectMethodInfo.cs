@@ -4,9 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using it.Soldevia.FX.Windows.Forms;
-using it.Soldevia.FX.Windows.Forms.Editors;
 using it.Soldevia.FX.Windows.Forms.ListView;
-using it.Soldevia.FX.Controllers;
 using System.Reflection;
 using System.Collections.Generic;
 

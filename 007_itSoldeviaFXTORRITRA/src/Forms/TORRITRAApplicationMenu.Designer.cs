@@ -119,9 +119,9 @@ namespace it.Soldevia.FX.TORRITRA.Forms
                 nav.Tag = m;
                 nav.ClientArea.ResumeLayout(false);
 
-                ListMenu listMenu = CreateMenuControl();
+                ListMenuMDI listMenu = CreateMenuControl();
                 listMenu.ListMenuItemClick += listMenu_ListMenuItemClick;
-                ListMenuItems root = new ListMenuItems();
+                ListMenuItemsMDI root = new ListMenuItemsMDI();
                 LoadChildMenuItem(root, m.ChildsMenu);
                 listMenu.Items.AddRange(root);
                 listMenu.UpdateListMenuItems();
@@ -135,7 +135,7 @@ namespace it.Soldevia.FX.TORRITRA.Forms
             }
         }
 
-        void listMenu_ListMenuItemClick(ListMenuItem e)
+        void listMenu_ListMenuItemClick(ListMenuItemMDI e)
         {
             Menu m = e.RowObject as Menu;
             if (m == null) return;
@@ -169,7 +169,7 @@ namespace it.Soldevia.FX.TORRITRA.Forms
             }
         }
 
-        private static Type GetTypeInfo(string path, ref string moreInfo)
+        internal static Type GetTypeInfo(string path, ref string moreInfo)
         {
             int i = path.LastIndexOf('.');
             if (i < 0) return null;
@@ -185,10 +185,10 @@ namespace it.Soldevia.FX.TORRITRA.Forms
             return null;
         }
 
-        private ListMenu CreateMenuControl()
+        private ListMenuMDI CreateMenuControl()
         {
 
-            return new ListMenu()
+            return new ListMenuMDI()
             {
                 ArrowColor = System.Drawing.Color.DarkGray,
                 ArrowColorSelected = System.Drawing.Color.White,
@@ -202,20 +202,20 @@ namespace it.Soldevia.FX.TORRITRA.Forms
         }
 
 
-        private void LoadChildMenuItem(ListMenuItems item, List<Menu> menus)
+        private void LoadChildMenuItem(ListMenuItemsMDI item, List<Menu> menus)
         {
             foreach (Menu m in menus)
             {
                 if (!m.Auth)
                     continue;
-                ListMenuItem newMenuItem = new ListMenuItem();
+                ListMenuItemMDI newMenuItem = new ListMenuItemMDI();
                 newMenuItem.Text = m.Title;
                 newMenuItem.FontSize = mFontSizeMenuItem;
                 newMenuItem.Image = m.IconImage;
                 newMenuItem.RowObject = m;
                 if (m.ChildsMenu.Count > 0)
                 {
-                    ListMenuItems childItem = new ListMenuItems();
+                    ListMenuItemsMDI childItem = new ListMenuItemsMDI();
                     LoadChildMenuItem(childItem, m.ChildsMenu);
                     newMenuItem.SubItems.AddRange(childItem);
                 }
@@ -292,7 +292,7 @@ namespace it.Soldevia.FX.TORRITRA.Forms
                     continue;
                 foreach (Control listMenu in nav.ClientArea.Controls)
                 {
-                    ListMenu listM = listMenu as ListMenu;
+                    ListMenuMDI listM = listMenu as ListMenuMDI;
                     if (listM == null)
                         continue;
                     listM.ListMenuMode = mListMenuMode;
@@ -314,7 +314,7 @@ namespace it.Soldevia.FX.TORRITRA.Forms
                     continue;
                 foreach (Control listMenu in nav.ClientArea.Controls)
                 {
-                    ListMenu listM = listMenu as ListMenu;
+                    ListMenuMDI listM = listMenu as ListMenuMDI;
                     if (listM == null)
                         continue;
                     listM.FontSizeMenuItem = FontSizeMenuItem;
@@ -328,7 +328,7 @@ namespace it.Soldevia.FX.TORRITRA.Forms
                 return;
             foreach (Control c in this.ActiveBand.ClientArea.Controls)
             {
-                ListMenu listMenu = c as ListMenu;
+                ListMenuMDI listMenu = c as ListMenuMDI;
                 if (listMenu == null)
                     continue;
                 if (listMenu.LoadPresiousSubMenuItems())
@@ -347,22 +347,22 @@ namespace it.Soldevia.FX.TORRITRA.Forms
                     continue;
                 foreach (Control listMenu in nav.ClientArea.Controls)
                 {
-                    ListMenu listM = listMenu as ListMenu;
+                    ListMenuMDI listM = listMenu as ListMenuMDI;
                     if (listM == null)
                         continue;
                     int index = 0;
-                    foreach (ListMenuItem i in (ListMenuItems)listM.Items)
+                    foreach (ListMenuItemMDI i in (ListMenuItemsMDI)listM.Items)
                     {
                         if ((i.RowObject is Menu) && (((Menu)i.RowObject).Id == item.Id))
                         {
-                            ListMenuItem newItem = new ListMenuItem();
+                            ListMenuItemMDI newItem = new ListMenuItemMDI();
                             newItem.Text = item.Title;
                             newItem.FontSize = mFontSizeMenuItem;
                             newItem.Image = item.IconImage;
                             newItem.RowObject = item;
                             if (item.ChildsMenu.Count > 0)
                             {
-                                ListMenuItems childItem = new ListMenuItems();
+                                ListMenuItemsMDI childItem = new ListMenuItemsMDI();
                                 LoadChildMenuItem(childItem, item.ChildsMenu);
                                 newItem.SubItems.AddRange(childItem);
                             }
@@ -386,22 +386,22 @@ namespace it.Soldevia.FX.TORRITRA.Forms
                     continue;
                 foreach (Control listMenu in nav.ClientArea.Controls)
                 {
-                    ListMenu listM = listMenu as ListMenu;
+                    ListMenuMDI listM = listMenu as ListMenuMDI;
                     if (listM == null)
                         continue;
                     int index = 0;
-                    foreach (ListMenuItem i in (ListMenuItems)listM.Items)
+                    foreach (ListMenuItemMDI i in (ListMenuItemsMDI)listM.Items)
                     {
                         if ((i.RowObject is Menu) && (i.Text == caption))
                         {
-                            ListMenuItem newItem = new ListMenuItem();
+                            ListMenuItemMDI newItem = new ListMenuItemMDI();
                             newItem.Text = item.Title;
                             newItem.FontSize = mFontSizeMenuItem;
                             newItem.Image = item.IconImage;
                             newItem.RowObject = item;
                             if (item.ChildsMenu.Count > 0)
                             {
-                                ListMenuItems childItem = new ListMenuItems();
+                                ListMenuItemsMDI childItem = new ListMenuItemsMDI();
                                 LoadChildMenuItem(childItem, item.ChildsMenu);
                                 newItem.SubItems.AddRange(childItem);
                             }

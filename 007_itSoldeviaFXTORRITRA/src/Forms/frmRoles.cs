@@ -7,19 +7,14 @@ using System.Windows.Forms;
 
 using it.Soldevia.FX;
 using it.Soldevia.FX.Geo;
-using it.Soldevia.FX.Geo.Forms;
 using it.Soldevia.FX.Themes;
 using it.Soldevia.FX.Themes.Painter;
 using it.Soldevia.FX.Utils;
 using it.Soldevia.FX.Utils.Drawing;
 using it.Soldevia.FX.Attributes;
 using it.Soldevia.FX.DAL;
-using it.Soldevia.FX.DAL.Forms;
 using it.Soldevia.FX.Windows.Forms;
-using it.Soldevia.FX.DAL.Typing.Controls;
-using it.Soldevia.FX.TORRITRA.Controls;
 using it.Soldevia.FX.TORRITRA.Properties;
-using it.Soldevia.FX.Windows.Data;
 
 namespace it.Soldevia.FX.TORRITRA.Forms
 {

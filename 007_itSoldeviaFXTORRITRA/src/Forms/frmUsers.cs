@@ -36,7 +36,7 @@ namespace it.Soldevia.FX.TORRITRA.Forms
             Cursor.Current = Cursors.WaitCursor;
 
             List<User> users = new List<User>();
-            Main.IDP.ReadList(users);
+            Main.IDP.ReadList<User>(users, CascadeType.OnlyMe, false);
             foreach (User user in users)
             {
                 lstUser.Items.Add(new ItemUser(user));

@@ -7,7 +7,7 @@ namespace it.Soldevia.FX.TORRITRA.GIS
 
     using System.Reflection;
     using System.Collections.Generic;
-    using it.Soldevia.FX.Geo;
+    using CoordinateSystems = it.Soldevia.FX.Geo.CoordinateSystems;
     using it.Soldevia.FX.Attributes.DBAttribute;
     using it.Soldevia.FX.DAL;
     using it.Soldevia.FX.Geo.IO.CoordinateSystems;

@@ -12,6 +12,8 @@ namespace it.Soldevia.FX.TORRITRA.GIS
         LineString,
         Polygon,
         Raster,
-        Table
+        Table,
+        Line = LineString, Lines = LineString, Arc = LineString, Elements = Point, Vertex = Point,
+        Areas = Polygon, Surface = Polygon, Image = Raster, Immagini = Raster, Area = Raster
     }
 }

@@ -10,7 +10,6 @@ using System.Text;
 using System.Windows.Forms;
 
 using it.Soldevia.FX.Themes;
-using it.Soldevia.FX.Themes.Classes;
 using it.Soldevia.FX.Themes.Controls;
 
 namespace it.Soldevia.FX.Windows.Forms

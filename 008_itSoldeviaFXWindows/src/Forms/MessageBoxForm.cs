@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Resources;
 using it.Soldevia.FX.Windows.Design;
 using it.Soldevia.FX.Utils;
-using it.Soldevia.FX.Themes.Win7;
 using it.Soldevia.FX.Themes;
 using it.Soldevia.FX.Themes.Painter;
 using it.Soldevia.FX.Windows.Forms;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using it.Soldevia.FX.Themes;
 using it.Soldevia.FX.Themes.Painter;
 using it.Soldevia.FX.Utils.Drawing;
-using it.Soldevia.FX.Utils.Data;
 using it.Soldevia.FX.Windows.Forms.Grid;
 
 namespace it.Soldevia.FX.Windows.Forms

@@ -12,7 +12,7 @@ namespace it.Soldevia.FX.Windows.Forms {
 	using System.Runtime.InteropServices;
 	using it.Soldevia.FX.Themes.Painter;
 	using it.Soldevia.FX.Themes;
-	using it.Soldevia.FX;
+	using it.Soldevia.FX.Utils;
 
 	public class ThmFormMDI : Form {
 

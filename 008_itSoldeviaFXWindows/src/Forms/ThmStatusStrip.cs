@@ -5,6 +5,7 @@ using System.ComponentModel.Design;
 using it.Soldevia.FX.Themes;
 using it.Soldevia.FX.Utils.Drawing;
 using it.Soldevia.FX.Themes.Controls;
+using Painter = it.Soldevia.FX.Themes.Painter;
 
 namespace it.Soldevia.FX.Windows.Forms
 {

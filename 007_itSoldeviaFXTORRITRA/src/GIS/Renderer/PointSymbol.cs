@@ -31,6 +31,7 @@ namespace it.Soldevia.FX.TORRITRA.GIS.Renderer
 		Freccia3,
 		Bandierina1,
 		Bandierina2,
-        Freccia4
+        Freccia4,
+        Circle = Cerchio, Disc = Cerchio, Cross = Croce, symCross = Croce, Retina = CerchioCroce
 	}
 }

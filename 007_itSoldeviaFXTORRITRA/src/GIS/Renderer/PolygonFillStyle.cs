@@ -17,6 +17,7 @@ namespace it.Soldevia.FX.TORRITRA.GIS.Renderer
         None,
         Solid,
         Hatch,
-        Texture
+        Texture,
+        Cross = Hatch
 	}
 }

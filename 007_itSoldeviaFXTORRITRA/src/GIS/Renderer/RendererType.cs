@@ -19,6 +19,7 @@ namespace it.Soldevia.FX.TORRITRA.GIS.Renderer
         XorLineRenderer,
         XorPointRenderer,
         CompoundLineRenderer,
-        RangRenderer
+        RangRenderer,
+        Point = PointRenderer, Label = LabelRenderer, Image = ImageRenderer, Class = ClassRenderer, Range = RangRenderer
 	}
 }

@@ -3,6 +3,8 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 
 using it.Soldevia.FX.Geo.Geometries;
+using it.Soldevia.FX.Drawing;
+using GDIPenStyles = it.Soldevia.FX.Drawing.PenStyles;
 
 namespace it.Soldevia.FX.TORRITRA.GIS.Renderer
 {
@@ -15,7 +17,8 @@ namespace it.Soldevia.FX.TORRITRA.GIS.Renderer
 		public enum DrawMode
 		{
 			GDI,
-			GDIplus
+			GDIplus,
+			WindowsXor = GDI, Rectangle = GDI, CopyPen = GDIplus, DM_Grid = GDIplus
 		}
 
 		/// <summary>

@@ -4,7 +4,6 @@ namespace it.Soldevia.FX.Windows.Forms.Grid
     using System.ComponentModel;
     using System.Windows.Forms;
     using global::it.Soldevia.FX.Windows.Forms;
-    using global::it.Soldevia.FX.Windows.Forms.HtmlCtrls;
 
     public class FrmPrintGridOption : ThmForm
     {
@@ -129,11 +128,11 @@ namespace it.Soldevia.FX.Windows.Forms.Grid
             this.thmGroupPanel1 = new it.Soldevia.FX.Windows.Forms.ThmGroupPanel();
             this.thmGroupPanel2 = new it.Soldevia.FX.Windows.Forms.ThmGroupPanel();
             this.rdoSelectedRows = new it.Soldevia.FX.Windows.Forms.ThmRadioButton();
-            this.thmHtmlLabel3 = new it.Soldevia.FX.Windows.Forms.HtmlCtrls.ThmHtmlLabel();
+            this.thmHtmlLabel3 = new it.Soldevia.FX.Windows.Forms.ThmHtmlLabel();
             this.rdoAllRows = new it.Soldevia.FX.Windows.Forms.ThmRadioButton();
             this.chkFitToPageWidth = new it.Soldevia.FX.Windows.Forms.ThmCheckBox();
             this.txtTitle = new it.Soldevia.FX.Windows.Forms.ThmTextBox();
-            this.thmHtmlLabel1 = new it.Soldevia.FX.Windows.Forms.HtmlCtrls.ThmHtmlLabel();
+            this.thmHtmlLabel1 = new it.Soldevia.FX.Windows.Forms.ThmHtmlLabel();
             this.thmToolTip1 = new it.Soldevia.FX.Windows.Forms.ThmToolTip(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.bindingDAL)).BeginInit();
             this.thmGroupPanel1.SuspendLayout();

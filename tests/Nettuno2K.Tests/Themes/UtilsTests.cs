@@ -1,0 +1,34 @@
+using System.Drawing;
+using it.Soldevia.FX.Utils;
+using it.Soldevia.FX.Utils.Drawing;
+using Xunit;
+
+namespace Nettuno2K.Tests.Themes
+{
+    public class UtilsTests
+    {
+        [Fact]
+        public void SecurityRoundTripsWithTheBuiltInKeyOnly()
+        {
+            string stored = Security.EncryptString("ftp-password", null);
+            Assert.NotEqual("ftp-password", stored);
+            Assert.Equal("ftp-password", Security.DecryptString(stored, null));
+            Assert.NotEqual("ftp-password", Security.EncryptString("ftp-password", "other"));
+            Assert.Null(Security.DecryptString(null, null));
+        }
+
+        [Fact]
+        public void ImageIsAlignedAndShrunkToItsRoom()
+        {
+            using (Bitmap img = new Bitmap(16, 16))
+            using (Bitmap big = new Bitmap(100, 50))
+            {
+                Rectangle room = new Rectangle(10, 10, 40, 40);
+                Assert.Equal(new Rectangle(10, 22, 16, 16), ImageText.RectangleImage(img, room, ContentAlignment.MiddleLeft, 0));
+                Assert.Equal(new Rectangle(32, 32, 16, 16), ImageText.RectangleImage(img, room, ContentAlignment.BottomRight, 2));
+                Assert.Equal(new Rectangle(10, 20, 40, 20), ImageText.RectangleImage(big, room, ContentAlignment.MiddleCenter, 0));
+                Assert.Equal(new Rectangle(10, 10, 0, 0), ImageText.RectangleImage(null, room, ContentAlignment.MiddleLeft, 0));
+            }
+        }
+    }
+}
