@@ -2091,7 +2091,8 @@ namespace it.Soldevia.FX.DAL.WMS
 
         public int GetTableGeoType(string tableName, string geometryColumn)
         {
-            return 3;
+            // WMS layers are images (raster, 4).
+            return 4;
         }
 
         public void CreateSpatialIndex(string tableName, string geometryColumn)
