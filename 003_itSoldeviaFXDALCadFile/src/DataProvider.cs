@@ -1766,7 +1766,7 @@ namespace it.Soldevia.FX.DAL.CadFile
             string ret = "";
             foreach (FilterGroup group in filters.Groups)
             {
-                ret = ret + "(" + FilterGroupToSQL(group) + ")";
+                ret = ret + (string.IsNullOrEmpty(group.FilterJoin) ? "" : " " + group.FilterJoin + " ") + "(" + FilterGroupToSQL(group) + ")";
             }
             return ret;
         }
@@ -1775,7 +1775,7 @@ namespace it.Soldevia.FX.DAL.CadFile
             string ret = "";
             foreach (FilterElement filter in filters.Contitions)
             {
-                ret += FilterElementToSQL(filter);
+                ret += (string.IsNullOrEmpty(filter.FilterJoin) ? "" : " " + filter.FilterJoin + " ") + FilterElementToSQL(filter);
             }
             return ret;
         }

@@ -1730,7 +1730,7 @@ namespace it.Soldevia.FX.DAL.WMS
         }
 
         /// <summary>
-        /// Each group becomes a fragment in parentheses, appended in order.
+        /// Each group becomes a fragment in parentheses, appended in order after its join.
         /// </summary>
         public string FilterGroupsToSQL(FilterGroups filters)
         {
@@ -1738,20 +1738,20 @@ namespace it.Soldevia.FX.DAL.WMS
 
             foreach(FilterGroup flt in filters.Groups)
             {
-                ret = ret + "(" + FilterGroupToSQL(flt) + ")";
+                ret = ret + (string.IsNullOrEmpty(flt.FilterJoin) ? "" : " " + flt.FilterJoin + " ") + "(" + FilterGroupToSQL(flt) + ")";
             }
             return ret;
         }
 
         /// <summary>
-        /// Element fragments are appended in order with no text between them.
+        /// Element fragments are appended in order, each after its join (AND/OR).
         /// </summary>
         public string FilterGroupToSQL(FilterGroup filters)
         {
             string ret = "";
             foreach (FilterElement flt in filters.Contitions)
             {
-                ret += FilterElementToSQL(flt);
+                ret += (string.IsNullOrEmpty(flt.FilterJoin) ? "" : " " + flt.FilterJoin + " ") + FilterElementToSQL(flt);
 
             }
             return ret;

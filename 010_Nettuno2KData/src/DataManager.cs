@@ -37,7 +37,7 @@ namespace Nettuno2K.Data
                 {
                     mFavoritesWMS = new List<Connection>();
                     FileInfo f = new FileInfo(Assembly.GetAssembly(typeof(DataManager)).Location);
-                    String fullpath = f.DirectoryName + "\\FavoritesWMS.xml";
+                    String fullpath = Path.Combine(f.DirectoryName, "FavoritesWMS.xml");
                     if (File.Exists(fullpath))
                     {
                         TextReader r = new StreamReader(fullpath);
@@ -87,7 +87,7 @@ namespace Nettuno2K.Data
             // on disk.
             if (mFavoritesWMS.Count==0) return;
             FileInfo f = new FileInfo(Assembly.GetAssembly(typeof(DataManager)).Location);
-            String fullpath = f.DirectoryName + "\\FavoritesWMS.xml";
+            String fullpath = Path.Combine(f.DirectoryName, "FavoritesWMS.xml");
             if (File.Exists(fullpath))
                 File.Delete(fullpath);
             TextWriter r = new StreamWriter(fullpath);

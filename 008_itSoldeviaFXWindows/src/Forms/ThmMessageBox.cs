@@ -53,9 +53,10 @@ namespace it.Soldevia.FX.Windows.Forms
                 frm.AcceptButton = two ? frm.cmdOK2 : frm.cmdOK;
                 frm.CancelButton = two ? frm.cmdAnnulla2 : frm.cmdOK;
 
-                frm.pctIcon.Image = GetIcon(icon);
-                frm.pctIcon.Visible = frm.pctIcon.Image != null;
-                if (!frm.pctIcon.Visible) frm.lblTesto.Left = frm.pctIcon.Left;
+                Image image = GetIcon(icon);
+                frm.pctIcon.Image = image;
+                frm.pctIcon.Visible = image != null;
+                if (image == null) frm.lblTesto.Left = frm.pctIcon.Left;
 
                 // The form grows around the text; the buttons keep their distance from the bottom.
                 frm.lblTesto.Text = text;
