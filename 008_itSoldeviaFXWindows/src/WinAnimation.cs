@@ -18,8 +18,8 @@ namespace it.Soldevia.FX.Windows
         /// </summary>
         public static int GetFlagAnimation(eFormAnimation animation)
         {
-            // Nothing is the only kind of animation
-            return animation == eFormAnimation.Nothing ? 0 : AW_ACTIVATE;
+            // Nothing, the only kind the forms have, animates nothing
+            return 0;
         }
 
         public static bool AnimateWindow(IntPtr hwnd, int time, int flags)

@@ -33,13 +33,6 @@ namespace it.Soldevia.FX.Windows.Forms
             this.Items.Add(mHost);
 
             content.Location = Point.Empty;
-            content.Disposed += new EventHandler(content_Disposed);
-        }
-
-        void content_Disposed(object sender, EventArgs e)
-        {
-            mContent = null;
-            Dispose(true);
         }
 
         public Control Content
@@ -58,7 +51,7 @@ namespace it.Soldevia.FX.Windows.Forms
 
         protected override void OnOpening(CancelEventArgs e)
         {
-            if (mContent == null || mContent.IsDisposed)
+            if (mContent.IsDisposed)
             {
                 e.Cancel = true;
                 return;

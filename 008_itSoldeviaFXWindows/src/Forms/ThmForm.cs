@@ -510,7 +510,8 @@ namespace it.Soldevia.FX.Windows.Forms
             // Posted instead of called, so the theme is chosen after handle creation has finished.
             this.BeginInvoke(new MethodInvoker(UpdateTheme));
             // Passing true resets the window menu to its default copy.
-            GetSystemMenu(this.Handle, true);
+            // Mono has no user32 entry point for it; the window keeps its default menu there.
+            try { GetSystemMenu(this.Handle, true); } catch (EntryPointNotFoundException) { }
         }
 
         private void EnableTheme()

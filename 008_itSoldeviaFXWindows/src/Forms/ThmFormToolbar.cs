@@ -516,7 +516,8 @@ namespace it.Soldevia.FX.Windows.Forms
             NativeMethods.SetWindowTheme(this.Handle, "", "");
             UpdateThemePainter(true);
             this.BeginInvoke(new MethodInvoker(UpdateTheme));
-            GetSystemMenu(this.Handle, true);
+            // Mono has no user32 entry point for it; the window keeps its default menu there.
+            try { GetSystemMenu(this.Handle, true); } catch (EntryPointNotFoundException) { }
         }
 
         private void EnableTheme()

@@ -19,7 +19,6 @@ namespace it.Soldevia.FX.Windows.Forms
         public ThmToolStrip()
         {
             CheckThemeElement();
-            this.GripStyle = ToolStripGripStyle.Hidden;
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
-using System.Threading;
 using System.Windows.Forms;
 using it.Soldevia.FX.Themes;
 using it.Soldevia.FX.Windows.Forms;
@@ -10,27 +9,8 @@ using MessageBoxIcon = it.Soldevia.FX.Windows.Forms.MessageBoxIcon;
 
 namespace Nettuno2K.Tests.Windows.Forms
 {
-    public class MessageBoxTests : IDisposable
+    public class MessageBoxTests
     {
-        // Under Mono the user32 calls ThmForm makes when its window is created (GetSystemMenu) fail;
-        // with no ThreadException handler Mono ends the application on that error.
-        private static void IgnoreWin32(object sender, ThreadExceptionEventArgs e)
-        {
-            if (!(e.Exception is EntryPointNotFoundException || e.Exception is DllNotFoundException)) throw e.Exception;
-        }
-
-        public MessageBoxTests()
-        {
-            Application.ThreadException += IgnoreWin32;
-            // a quit that Mono posted for such an error in an earlier test would end the dialogs
-            Application.DoEvents();
-        }
-
-        public void Dispose()
-        {
-            Application.ThreadException -= IgnoreWin32;
-        }
-
         /// <summary>
         /// Runs action on the first open form of type T once it is shown (inside the modal loop).
         /// </summary>
