@@ -1,11 +1,6 @@
 using System;
 using System.Windows.Forms;
-using it.Soldevia.FX.Geo.Geometries;
 using it.Soldevia.FX.GeoUI.Controls;
-using it.Soldevia.FX.Geo.SpatialIndexes;
-using it.Soldevia.FX.DAL.It.Soft.FX.DAL;
-using it.Soldevia.FX.DAL.It.Soft.FX.DAL.Data;
-using it.Soldevia.FX.TORRITRA.GIS.Data;
 using it.Soldevia.FX.TORRITRA.GIS.Renderer;
 
 namespace it.Soldevia.FX.GeoUI.Commands

@@ -5,10 +5,8 @@ using System.Diagnostics;
 using it.Soldevia.FX.Themes;
 using it.Soldevia.FX.Windows.Forms;
 
-using it.Soldevia.FX.Geo.Sketch;
 using it.Soldevia.FX.Geo.Geometries;
 
-using it.Soldevia.FX.Geo.Renderers;
 
 using it.Soldevia.FX.GeoUI.Controls;
 

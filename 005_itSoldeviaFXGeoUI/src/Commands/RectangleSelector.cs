@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using it.Soldevia.FX.TORRITRA.GIS.Renderer;
 using it.Soldevia.FX.TORRITRA.GIS;
-using it.Soldevia.FX.GeoUI.Finders;
 using it.Soldevia.FX.Geo.Geometries;
 using it.Soldevia.FX.GeoUI.Controls;
-using it.Soldevia.FX.Geo.SpatialReference;
 using System.Drawing;
 
 namespace it.Soldevia.FX.GeoUI.Commands

@@ -4,7 +4,6 @@ using System.Drawing;
 using it.Soldevia.FX.Geo.Geometries;
 using it.Soldevia.FX.GeoUI.Controls;
 using it.Soldevia.FX.TORRITRA.GIS.Renderer;
-using it.Soldevia.FX.TORRITRA.GIS.Commands;
 
 namespace it.Soldevia.FX.GeoUI.Commands
 {

@@ -5,7 +5,6 @@ using System.Drawing.Drawing2D;
 using it.Soldevia.FX.TORRITRA.GIS;
 using it.Soldevia.FX.TORRITRA.GIS.Renderer;
 using it.Soldevia.FX.Geo.Geometries;
-using it.Soldevia.FX.Geo.Algorithms;
 using it.Soldevia.FX.GeoUI.Controls;
 using it.Soldevia.FX.Utils.Drawing;
 

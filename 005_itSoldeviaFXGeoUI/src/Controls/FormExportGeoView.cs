@@ -226,11 +226,11 @@ namespace it.Soldevia.FX.GeoUI.Controls {
         /// <returns>vero/falso</returns>
         private bool IsValidFilePath(string path) {
             // Accepts a drive-letter or backslash-rooted path whose segments contain none of the
-            // characters / : * ? < > " |.
+            // characters / : * ? < > " |; where paths are rooted at '/', such a path.
             string strTheseAreInvalidFileNameChars = @"^(([a-zA-Z]\:)|(\\))(\\{1}|((\\{1})[^\\]([^/:*?<>""|]*))+)$";
             System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(strTheseAreInvalidFileNameChars, System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Compiled);
 
-            return regex.IsMatch(path);
+            return regex.IsMatch(path) || (System.IO.Path.DirectorySeparatorChar == '/' && path.StartsWith("/"));
         }
 
         /// <summary>

@@ -9,6 +9,7 @@ using it.Soldevia.FX.TORRITRA.GIS;
 using it.Soldevia.FX.Windows.Forms;
 using it.Soldevia.FX.Windows.Forms.ListView;
 using it.Soldevia.FX.TORRITRA.GIS.Renderer;
+using S2K = it.Soldevia.FX.TORRITRA;
 
 
 namespace it.Soldevia.FX.GeoUI.Controls {

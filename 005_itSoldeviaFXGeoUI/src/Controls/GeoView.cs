@@ -5,9 +5,6 @@ using System.Drawing;
 using System.ComponentModel;
 
 using it.Soldevia.FX.Geo.Geometries;
-using it.Soldevia.FX.Geo.Aggreagate;
-using it.Soldevia.FX.Geo;
-using it.Soldevia.FX.TORRITRA.GIS.Styles;
 using it.Soldevia.FX.TORRITRA.GIS.Renderer;
 using it.Soldevia.FX.GeoUI.Commands;
 using it.Soldevia.FX.GeoUI.Device;

@@ -574,8 +574,26 @@ namespace it.Soldevia.FX.GeoUI.Controls
             }
         }
 
+        /// <summary>
+        /// Stampa la vista corrente sulla stampante scelta
+        /// </summary>
         public void PrintMap()
         {
+            if (mGeoView == null || mGeoView.ActiveDevice == null || !mGeoView.ActiveDevice.BufferIsValid) return;
+            using (MapPrintDocument doc = new MapPrintDocument(mGeoView))
+            using (PrintDialog dlg = new PrintDialog())
+            {
+                dlg.Document = doc;
+                if (dlg.ShowDialog(mFormParent) != DialogResult.OK) return;
+                try
+                {
+                    doc.Print();
+                }
+                catch (System.Drawing.Printing.InvalidPrinterException ex)
+                {
+                    it.Soldevia.FX.Windows.Forms.ThmMessageBox.Show(ex.Message, it.Soldevia.FX.Windows.Forms.MessageBoxIcon.Exclamation);
+                }
+            }
         }
 
         /// <summary>

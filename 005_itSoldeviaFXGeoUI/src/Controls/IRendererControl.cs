@@ -1,7 +1,5 @@
-using it.Soldevia.FX.Geo.Symbols;
 using it.Soldevia.FX.TORRITRA.GIS.Renderer;
 using it.Soldevia.FX.GeoUI.Controls;
-using it.Soldevia.FX.Geo.Geometries;
 
 namespace it.Soldevia.FX.GeoUI.Controls
 {

@@ -8,6 +8,7 @@ using it.Soldevia.FX.Themes;
 using it.Soldevia.FX.TORRITRA.GIS.Renderer;
 using it.Soldevia.FX.Themes.Painter;
 using it.Soldevia.FX.GeoUI.Properties;
+using S2K = it.Soldevia.FX.TORRITRA;
 
 namespace it.Soldevia.FX.GeoUI.Controls
 {

@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using it.Soldevia.FX.TORRITRA.Forms;
 using it.Soldevia.FX.TORRITRA.GIS;
 using it.Soldevia.FX.TORRITRA;
-using it.Soldevia.FX.TORRITRA.Documents.Controls;
 using it.Soldevia.FX.TORRITRA.GIS.Renderer;
 using it.Soldevia.FX.Windows.Forms;
 using it.Soldevia.FX.GeoUI.Controls.Renderer;
@@ -18,7 +17,6 @@ using it.Soldevia.FX.Themes.Controls;
 using it.Soldevia.FX.DAL;
 
 using it.Soldevia.FX.GeoUI.Properties;
-using it.Soldevia.FX.Win;
 
 
 #endregion // ~ Using Directives

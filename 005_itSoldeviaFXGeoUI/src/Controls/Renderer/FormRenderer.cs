@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using it.Soldevia.FX.Geo.DAL;
 using it.Soldevia.FX.Windows.Forms;
 
 namespace it.Soldevia.FX.GeoUI.Controls.Renderer
