@@ -183,7 +183,8 @@ namespace it.Soldevia.FX.GeoUI.Controls {
                 device = _geoview.ActiveDevice;
             }
 
-            device.Buffer.Save(fi.FullName);
+            string ext = fi.Extension.ToUpper();
+            device.Buffer.Save(fi.FullName, ext == ".JPG" ? System.Drawing.Imaging.ImageFormat.Jpeg : ext == ".TIF" ? System.Drawing.Imaging.ImageFormat.Tiff : System.Drawing.Imaging.ImageFormat.Png);
 
             return device;
         }
@@ -207,14 +208,14 @@ namespace it.Soldevia.FX.GeoUI.Controls {
             // its sign flipped goes on the fourth line, so pixels are treated as square and the
             // image rows run downward.
             double ps = (device.MBR.MaxX - device.MBR.MinX) / width;
-            sw.WriteLine(ps.ToString());
+            sw.WriteLine(ps.ToString(System.Globalization.CultureInfo.InvariantCulture));
             sw.WriteLine("0");
             sw.WriteLine("0");
-            sw.WriteLine((ps * -1).ToString());
+            sw.WriteLine((ps * -1).ToString(System.Globalization.CultureInfo.InvariantCulture));
 
 	        // The last two lines place the top-left corner: the extent's minimum X and maximum Y.
-	        sw.WriteLine(device.MBR.MinX.ToString());
-            sw.WriteLine(device.MBR.MaxY.ToString());
+	        sw.WriteLine(device.MBR.MinX.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            sw.WriteLine(device.MBR.MaxY.ToString(System.Globalization.CultureInfo.InvariantCulture));
             sw.Close();
         }
 

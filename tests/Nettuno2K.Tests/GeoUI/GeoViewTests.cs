@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Printing;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 using it.Soldevia.FX.DAL;
@@ -124,18 +125,12 @@ namespace Nettuno2K.Tests.GeoUI
             Assert.Equal(90, line.Length, 6);
         }
 
-        // Under Mono the user32 calls a ThmForm makes when its window is created fail.
-        private static void IgnoreWin32(object sender, System.Threading.ThreadExceptionEventArgs e)
-        {
-            if (!(e.Exception is EntryPointNotFoundException || e.Exception is DllNotFoundException)) throw e.Exception;
-        }
 
         [Fact]
         public void ExportWritesThePngAndTheWorldFileOfTheViewExtent()
         {
             _view.DisplayMBR = new Envelope(20, 120, 30, 80);
             string file = Path.Combine(_dir, "vista.png");
-            Application.ThreadException += IgnoreWin32;
             using (FormExportGeoView export = new FormExportGeoView(_view))
             {
                 export.Show();
@@ -143,7 +138,6 @@ namespace Nettuno2K.Tests.GeoUI
                 ((ThmTextBox)export.Controls.Find("txtFile", true)[0]).Text = file;
                 ((ThmButtonStandard)export.Controls.Find("cmdOK", true)[0]).PerformClick();
             }
-            Application.ThreadException -= IgnoreWin32;
 
             using (Bitmap png = new Bitmap(file))
             {
@@ -151,7 +145,7 @@ namespace Nettuno2K.Tests.GeoUI
                 Assert.Equal(Color.Blue.ToArgb(), png.GetPixel(20, 60).ToArgb());
             }
             Assert.Equal(new[] { 0.5, 0, 0, -0.5, 20, 80 },
-                Array.ConvertAll(File.ReadAllLines(Path.Combine(_dir, "vista.pgw")), double.Parse));
+                Array.ConvertAll(File.ReadAllLines(Path.Combine(_dir, "vista.pgw")), l => double.Parse(l, CultureInfo.InvariantCulture)));
         }
 
         private class PaperPrinter : MapPrintDocument

@@ -12,11 +12,6 @@ namespace Nettuno2K.Tests.GeoUI
 {
     public class RendererEditorTests
     {
-        // Under Mono the user32 calls a ThmForm makes when its window is created fail.
-        private static void IgnoreWin32(object sender, ThreadExceptionEventArgs e)
-        {
-            if (!(e.Exception is EntryPointNotFoundException || e.Exception is DllNotFoundException)) throw e.Exception;
-        }
 
         [Fact]
         public void PropertiesDialogEditsTheRendererThroughTheItalianLists()
@@ -35,11 +30,9 @@ namespace Nettuno2K.Tests.GeoUI
                 lists[2].SelectedItem = "Ancoraggio Freccia";
                 ((ThmButtonStandard)form.Controls.Find("cmdOK", true)[0]).PerformClick();
             };
-            Application.ThreadException += IgnoreWin32;
             timer.Start();
             DialogResult result = RendererTools.ShowDialogProperties(line, null);
             timer.Dispose();
-            Application.ThreadException -= IgnoreWin32;
 
             Assert.Equal(DialogResult.OK, result);
             Assert.Equal("Punto", shown);

@@ -18,7 +18,8 @@ namespace it.Soldevia.FX.TORRITRA.GIS.Renderer
 		{
 			GDI,
 			GDIplus,
-			WindowsXor = GDI, Rectangle = GDI, CopyPen = GDIplus, DM_Grid = GDIplus
+			// The commands' modes draw through GDI+, which also works where gdi32 is missing (Mono).
+			WindowsXor = GDIplus, Rectangle = GDIplus, CopyPen = GDIplus, DM_Grid = GDIplus
 		}
 
 		/// <summary>
