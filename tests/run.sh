@@ -4,6 +4,8 @@ set -o pipefail
 cd "$(dirname "$0")/.." || exit 2
 dotnet build tests/Nettuno2K.Tests/Nettuno2K.Tests.csproj -nologo -v q 2>&1 | grep -E "error|Build succeeded" | sort -u
 [ ${PIPESTATUS[0]} -eq 0 ] || exit 1
+# Mono's file dialogs open on ~/Desktop and stop on a message box where it is missing.
+mkdir -p "$HOME/Desktop"
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 MONO_IOMAP=all xvfb-run -a mono "$runner" bin/Nettuno2K.Tests.dll -noappdomain -parallel none "$@" 2>&1 | tee /tmp/xunit.$$.log
 rc=${PIPESTATUS[0]}

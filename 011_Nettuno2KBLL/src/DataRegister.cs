@@ -150,7 +150,7 @@ namespace Nettuno2KBLL
             if (Main.CurrentProject.N2K.Points.Count > 0)
             {
                 Coordinate current = new Coordinate(Main.CurrentCoordinate.X + X, Main.CurrentCoordinate.Y + Y);
-                double dist = Main.CurrentProject.N2K.Points[Main.CurrentProject.N2K.Points.Count - 1].Location.Distance(Main.CurrentCoordinate);
+                double dist = Main.CurrentProject.N2K.Points[Main.CurrentProject.N2K.Points.Count - 1].Location.Distance(current);
                 // Points closer than this limit are not recorded, so a boat standing still does
                 // not pile up duplicate points.
                 if (dist < Main.CurrentProject.MinDistanceRegister) //Distanza minima nei progetti
@@ -221,7 +221,8 @@ namespace Nettuno2KBLL
 
             if (_SensorData != null)
             {
-                foreach (var sensor in _SensorData)
+                // A copy, because the sounders' threads replace the slots while this runs.
+                foreach (var sensor in _SensorData.ToArray())
                 {
                     ISensorData data = null;
                     if (sensor != null)

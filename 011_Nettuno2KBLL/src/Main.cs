@@ -19,10 +19,7 @@ using System.Windows.Forms;
 using it.Soldevia.FX.GeoUI;
 using System.IO;
 using Nettuno2KBLL.Forms;
-using it.Soldevia.FX.GeoUI.Symbols;
-using it.Soldevia.FX.GeoUI.Popup;
 using System.Xml.Schema;
-using it.Soldevia.FX.GeoUI.CadRenderer;
 
 
 namespace Nettuno2KBLL

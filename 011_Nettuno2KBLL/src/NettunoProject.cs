@@ -87,6 +87,7 @@ namespace Nettuno2KBLL
                 foreach (Mark m in np.mMarks)
                     RendererN2KObjects.AddMarkView(m);
                 RendererN2KObjects.ClearRoutesView();
+                RendererN2KObjects.ClearRoutesCompleteView();
                 foreach (Route r in np.mRoutes)
                     RendererN2KObjects.AddRouteView(r);
             }
@@ -264,14 +265,15 @@ namespace Nettuno2KBLL
         }
 
         /// <summary>
-        /// Estensione iniziale della mappa: 2 km attorno alla località del progetto
+        /// Estensione iniziale della mappa: 0.01 gradi attorno alla località del progetto
         /// </summary>
         public void GenerateMapMBR()
         {
             if (mLocation == null || mTransformation == null)
                 return;
-            double[] p = mTransformation.MathTransform.Transform(new double[] { mLocation.Longitude, mLocation.Latitude });
-            Envelope env = new Envelope(p[0] - 1000, p[0] + 1000, p[1] - 1000, p[1] + 1000);
+            double[] p1 = mTransformation.MathTransform.Transform(new double[] { mLocation.Longitude - 0.01, mLocation.Latitude - 0.01 });
+            double[] p2 = mTransformation.MathTransform.Transform(new double[] { mLocation.Longitude + 0.01, mLocation.Latitude + 0.01 });
+            Envelope env = new Envelope(p1[0], p2[0], p1[1], p2[1]);
             mMap.MBR = env;
             mMap.ScreenMBR = env;
         }
@@ -483,7 +485,7 @@ namespace Nettuno2KBLL
         }
 
         /// <summary>
-        /// Angolo (radianti) tra la direzione della barca e il tratto di rotta più vicino
+        /// Angolo (radianti, in senso orario) della direzione della barca rispetto al tratto di rotta più vicino
         /// </summary>
         [XmlIgnore]
         public double NearestRouteAngle
@@ -537,7 +539,7 @@ namespace Nettuno2KBLL
             if (mNearestRoute == null || Main.PreviousCoordinate == null || Main.CurrentCoordinate == null)
                 return;
             Coordinate[] pts = mNearestRoute.Shape.Coordinates;
-            double angle = Angle.angle(Main.PreviousCoordinate, Main.CurrentCoordinate) - Angle.angle(pts[mNearestSegment - 1], pts[mNearestSegment]);
+            double angle = Angle.angle(pts[mNearestSegment - 1], pts[mNearestSegment]) - Angle.angle(Main.PreviousCoordinate, Main.CurrentCoordinate);
             while (angle > Math.PI) angle -= 2 * Math.PI;
             while (angle <= -Math.PI) angle += 2 * Math.PI;
             mNearestRouteAngle = angle;

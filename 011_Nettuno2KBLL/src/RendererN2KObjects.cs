@@ -286,6 +286,7 @@ namespace Nettuno2KBLL
             }
             if (tdItem != null)
                 GeoController.RemoveTemporaryDrawItem(tdItem.ID);
+            mMarksView.Remove(tdItem);
             tdItem = null;
 
             foreach (TempDrawItem tdi in mMarksLabelView)
@@ -296,6 +297,7 @@ namespace Nettuno2KBLL
             }
             if (tdItem != null)
                 GeoController.RemoveTemporaryDrawItem(tdItem.ID);
+            mMarksLabelView.Remove(tdItem);
         }
 
         public static void ClearMarksView()
@@ -346,6 +348,7 @@ namespace Nettuno2KBLL
                 if (t.DalItem.EqualsDalItem(r))
                 {
                     GeoController.RemoveTemporaryDrawItem(t.ID);
+                    mRoutesCompleteView.Remove(t);
                     return;
                 }
             }
@@ -379,6 +382,7 @@ namespace Nettuno2KBLL
             }
             if (tdItem != null)
                 GeoController.RemoveTemporaryDrawItem(tdItem.ID);
+            mRoutesView.Remove(tdItem);
             RemoveRouteCompleteView(r);
         }
 

@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using it.Soldevia.FX.Geo.Geometries;
 using System.Linq;
 using it.Soldevia.FX.DAL;
-using it.Soldevia.FX.DAL.Spatialite;
 using it.Soldevia.FX.Geo.IO;
 
 namespace Nettuno2KBLL

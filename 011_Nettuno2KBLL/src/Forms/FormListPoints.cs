@@ -306,6 +306,7 @@ namespace Nettuno2KBLL.Forms
                     continue;
                 
                 Main.CurrentProject.N2K.Points.Remove(item);
+                RendererN2KObjects.RemoveBatimetricPointView(item);
             }
             dlvDAL.RemoveObjects(dlvDAL.SelectedObjects);
             _EditData = true;

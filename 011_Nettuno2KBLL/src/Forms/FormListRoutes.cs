@@ -14,10 +14,7 @@ namespace Nettuno2KBLL.Forms
     using it.Soldevia.FX.Geo;
     using it.Soldevia.FX.Geo.Geometries;
     using it.Soldevia.FX.GeoUI.Controls;
-    using it.Soldevia.FX.TORRITRA.DAL.GIS.SpatialAnalysis;
-    using it.Soldevia.FX.TORRITRA.GIS.CoordinatesTransformation;
     using it.Soldevia.FX.TORRITRA.GIS.Renderer;
-    using it.Soldevia.FX.S2KGeoObjects;
     using it.Soldevia.FX.Windows.Forms;
     using it.Soldevia.FX.Windows.Forms.ListView;
     using Nettuno2KBLL.Language;

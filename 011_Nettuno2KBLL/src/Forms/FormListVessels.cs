@@ -58,8 +58,6 @@ namespace Nettuno2KBLL.Forms
         {
             _item = np;
             dlvDAL.SetObjects(Main.Vessels);
-            if (np.Vessel != null)
-                dlvDAL.SelectedObject = Main.Vessels.Find(v => v.Id == np.Vessel.Id);
         }
 
         private void btnAdd_Click(object sender, EventArgs e)

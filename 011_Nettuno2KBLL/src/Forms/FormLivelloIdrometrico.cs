@@ -145,11 +145,9 @@ namespace Nettuno2KBLL.Forms
 				}
 				try
 				{
-					// The date is re-rendered with ToShortDateString and reparsed with a fixed
-					// "dd/MM/yyyy" prefix, so Ora carries the full date and time only when the
-					// current culture's short date matches that pattern; otherwise the parse fails
-					// and Ora stays DateTime.MinValue.
-					DateTime ora = DateTime.ParseExact(liv.Data.ToShortDateString() + " " + parti[1], formatHour, CultureInfo.InvariantCulture);
+					// The date is re-rendered as "dd/MM/yyyy" and reparsed with the hour, so Ora
+					// carries the full date and time.
+					DateTime ora = DateTime.ParseExact(liv.Data.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) + " " + parti[1], formatHour, CultureInfo.InvariantCulture);
 					liv.Ora = ora;
 				}
 				catch
