@@ -2,17 +2,11 @@ using System;
 using System.Windows.Forms;
 using it.Soldevia.FX.TORRITRA;
 using it.Soldevia.FX.DAL;
-using it.Soldevia.FX.TORRITRA.Map;
-using it.Soldevia.FX.Geo;
 using it.Soldevia.FX.Utils;
 using Nettuno2K.Properties;
-using it.Soldevia.FX.Geo.CoordSys;
-using it.Soldevia.FX.Geo.Storage;
 using it.Soldevia.FX.TORRITRA.GIS;
 using System.Drawing.Imaging;
-using it.Soldevia.FX.TORRITRA.Map.Toc;
 using it.Soldevia.FX.TORRITRA.GIS.Renderer;
-using it.Soldevia.FX.TORRITRA.GIS.Renderer.Legend;
 
 namespace Nettuno2K
 {

@@ -1,36 +1,14 @@
 using System.Collections.Generic;
 using System.IO;
 using it.Soldevia.FX.TORRITRA;
-using it.Soldevia.FX.TORRITRA.Map.Toc;
-using it.Soldevia.FX.Geo.Storage;
 using it.Soldevia.FX.Windows;
 using it.Soldevia.FX.Windows.Forms;
-using it.Soldevia.FX.Geo.CoordSys;
 using Nettuno2K.Properties;
-using it.Soldevia.FX.TORRITRA.Map;
-using it.Soldevia.FX.Geo;
 using it.Soldevia.FX.DAL;
-using it.Soldevia.FX.TORRITRA.GIS.Renderer.Legend;
-using it.Soldevia.FX.DAL.GeoDAL;
 using it.Soldevia.FX.TORRITRA.GIS.Renderer;
-using it.Soldevia.FX.Geo.Renderer;
-using it.Soldevia.FX.Geo.Renderer.Graphic;
 using System.Drawing;
 using it.Soldevia.FX.TORRITRA.GIS;
-using it.Soldevia.FX.Geo.Renderer.Symbols;
-using it.Soldevia.FX.Geo.Renderer.Symbols.Markers;
-using it.Soldevia.FX.Geo.Renderer.Symbols.Lines;
-using it.Soldevia.FX.Geo.Renderer.Symbols.Filles;
 using it.Soldevia.FX.Utils;
-using it.Soldevia.FX.BLL;
-using it.Soldevia.FX.TORRITRA.Map.Tools;
-using it.Soldevia.FX.TORRITRA.Map.Toc.Toc;
-using it.Soldevia.FX.DAL.Fields;
-using it.Soldevia.FX.Geo.Converter;
-using it.Soldevia.FX.Geo.Converter.Vectorial;
-using it.Soldevia.FX.Geo.Routing;
-using it.Soldevia.FX.Geo.Storage.Geo;
-using it.Soldevia.FX.TORRITRA.GIS.Renderer.Settings;
 
 namespace Nettuno2K
 {

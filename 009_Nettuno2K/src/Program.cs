@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using it.Soldevia.FX.DAL;
 using it.Soldevia.FX.GeoUI.Controls;
 using it.Soldevia.FX.TORRITRA.GIS;
-using it.Soldevia.FX.TORRITRA.Language;
 using it.Soldevia.FX.Windows.Forms;
 using Nettuno2K.Properties;
 using Nettuno2KBLL;

@@ -7,17 +7,14 @@ using it.Soldevia.FX.TORRITRA.GIS.Renderer;
 using System.Globalization;
 using System.Drawing;
 using it.Soldevia.FX.TORRITRA.GIS;
-using it.Soldevia.FX.TORRITRA.ConnectDB;
 using it.Soldevia.FX.TORRITRA;
 using Nettuno2KBLL.Controls;
-using it.Soldevia.FX.TORRITRA.RouteTools;
 using Nettuno2KBLL;
 using it.Soldevia.FX.Windows.Forms;
 using Nettuno2K.Controls;
 using Nettuno2K.Language;
 using Nettuno2KBLL.Forms;
 using it.Soldevia.FX.DAL;
-using Nettuno2KBLL.RendererOverlay;
 using it.Soldevia.FX.Themes;
 
 namespace Nettuno2K
@@ -48,7 +45,7 @@ namespace Nettuno2K
             // mNavigationStateControl starts at -1, so this call really applies state 0 instead of
             // returning early. It needs _routeViewPainter, so the painters must be created first.
             UpdateNavigationStateControl(0);
-            Main.NearestRuoteChanged += new EventHandler(Main_NearestRuoteChanged);
+            Nettuno2KBLL.Main.NearestRuoteChanged += new EventHandler(Main_NearestRuoteChanged);
 
             InitLanguage();
         }
@@ -74,7 +71,7 @@ namespace Nettuno2K
             // Only state 1 shows the graph. Entering that state loads the route itself.
             if (!elevationRouteGraph1.Visible)
                 return;
-            elevationRouteGraph1.LoadRoute(Main.CurrentProject.NearestRoute);
+            elevationRouteGraph1.LoadRoute(Nettuno2KBLL.Main.CurrentProject.NearestRoute);
         }
 
         void RendererN2KObjects_CenterBoatScreenChanged(object sender, EventArgs e)
@@ -297,7 +294,7 @@ namespace Nettuno2K
 
             FormMapLegend.ShowMap(GeoView.Map, this);
             GeoView.DrawMap();
-            Main.CurrentProject.SaveXML();
+            Nettuno2KBLL.Main.CurrentProject.SaveXML();
         }
         #endregion
 
@@ -476,7 +473,7 @@ namespace Nettuno2K
             GeoView.Map.RegisterEdit = true;
             // Stores the extent shown now so LoadMap reopens the map at the same view.
             GeoView.Map.ScreenMBR = GeoView.DisplayMBR;
-            Main.CurrentProject.SaveXML();
+            Nettuno2KBLL.Main.CurrentProject.SaveXML();
         }
 
         private void PosGenericoMenuItem_Click(object sender, EventArgs e)
@@ -646,7 +643,7 @@ namespace Nettuno2K
                 _routeViewPainter.Active = true;
                 frmNavigation = null;
                 elevationRouteGraph1.Visible = true;
-                elevationRouteGraph1.LoadRoute(Main.CurrentProject.NearestRoute);
+                elevationRouteGraph1.LoadRoute(Nettuno2KBLL.Main.CurrentProject.NearestRoute);
             }
             else if (mNavigationStateControl == 2)
             {

@@ -66,6 +66,8 @@ namespace Nettuno2K
 
             // The GPS entry is requested at startup without waiting for GpsStarted. Sender and
             // args are unused, so null is accepted.
+            // BeginInvoke below needs the window handle, which Show would create only later.
+            CreateHandle();
             Main_GpsStarted(null, null);
             InizializeSensor();
         }
