@@ -6,8 +6,9 @@ dotnet build tests/Nettuno2K.Tests/Nettuno2K.Tests.csproj -nologo -v q 2>&1 | gr
 [ ${PIPESTATUS[0]} -eq 0 ] || exit 1
 # Mono's file dialogs open on ~/Desktop and stop on a message box where it is missing.
 mkdir -p "$HOME/Desktop"
-runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
-MONO_IOMAP=all xvfb-run -a mono "$runner" bin/Nettuno2K.Tests.dll -noappdomain -parallel none "$@" 2>&1 | tee /tmp/xunit.$$.log
+# The runner starts from bin/, so Application.StartupPath is the program's folder, as for Nettuno2K.exe.
+cp ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/*.* bin/
+MONO_IOMAP=all xvfb-run -a mono bin/xunit.console.exe bin/Nettuno2K.Tests.dll -noappdomain -parallel none "$@" 2>&1 | tee /tmp/xunit.$$.log
 rc=${PIPESTATUS[0]}
 awk '/=== TEST EXECUTION SUMMARY ===/{f=1} f&&/Total:/{for(i=1;i<=NF;i++){if($i=="Failed:")fa=$(i+1)+0; if($i=="Total:")to=$(i+1)+0; if($i=="Skipped:")sk=$(i+1)+0}} END{printf "%d passed, %d failed\n", to-fa-sk, fa}' /tmp/xunit.$$.log
 rm -f /tmp/xunit.$$.log

@@ -32,7 +32,7 @@ namespace Nettuno2K
             // path as description. So a lookup by the same folder matches them once they are in
             // the pool. BuildConnectionFile does not add its result to the pool.
             conn = ConnectionPool.GetConnectionByDesc(fileInfo.DirectoryName);
-            if (conn == null)
+            if (conn == null || conn.AssemblyDll != "it.Soldevia.FX.DAL.GeoFile")
                 conn = BuildConnectionFile(fileInfo.DirectoryName);
 
             Theme t = new Theme();
@@ -68,7 +68,7 @@ namespace Nettuno2K
 
             Connection conn;
             conn = ConnectionPool.GetConnectionByDesc(fileInfo.DirectoryName);
-            if (conn == null)
+            if (conn == null || conn.AssemblyDll != "it.Soldevia.FX.DAL.CadFile")
                 conn = BuildConnectionCadFile(fileInfo.DirectoryName);
 
             List<Theme> l = new List<Theme>();

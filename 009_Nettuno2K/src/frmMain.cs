@@ -84,8 +84,12 @@ namespace Nettuno2K
             // Se è in registrazione
             if (DataRegister.Recording)
             {
-                // Answering No leaves recording active.
-                if (ThmMessageBox.Show("Registrazione in corso.\nUscire dall'Applicazione?", it.Soldevia.FX.Windows.Forms.MessageBoxIcon.Question) == DialogResult.No) return;
+                // Answering No leaves recording active and the application open.
+                if (ThmMessageBox.Show("Registrazione in corso.\nUscire dall'Applicazione?", Application.ProductName, MessageBoxButtons.YesNo, it.Soldevia.FX.Windows.Forms.MessageBoxIcon.Question) == DialogResult.No)
+                {
+                    e.Cancel = true;
+                    return;
+                }
                 // Recording is stopped before the project's N2K is closed.
                 DataRegister.StopRecording();
                 Main.CurrentProject.N2K.Close();
@@ -480,6 +484,8 @@ namespace Nettuno2K
 
         public void ClearGyroMenu()
         {
+            // The gyro entry is removed, so the next GyroStarted adds it again.
+            _gyroMenuAdd = false;
             this.BeginInvoke((MethodInvoker)(() =>
             {
                 S2KMenuMDIButton menuSensori = null;

@@ -45,7 +45,7 @@ namespace Nettuno2KBLL
     {
       get { return mShape; }
       set
-      { mShape = value; }
+      { mShape = value; mLatLon = null; }
     }
 
     [XmlElement(ElementName = "Shape")]
@@ -83,8 +83,7 @@ namespace Nettuno2KBLL
       get
       {
         if (mShape == null) return 0.0;
-        // Latitude and longitude are computed once and cached, and setting a new Shape does not
-        // clear the cache, so they can go stale.
+        // Latitude and longitude are computed once and cached until a new Shape is set.
         if (mLatLon == null) CalculateLatLon();
         // Still throws if no project was open when first read, because CalculateLatLon then leaves
         // the cache null.

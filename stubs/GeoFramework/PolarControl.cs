@@ -4,7 +4,6 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.Threading;
 using System.Windows.Forms;
 using it.Soldevia.FX.Geo.GeoData;
 
@@ -18,8 +17,7 @@ namespace GeoFramework.Drawing
 
     /// <summary>
     /// Controllo circolare con coordinate polari: raggio CenterR al centro e MaximumR sul bordo.
-    /// Le classi derivate disegnano in OnPaintOffScreen; con IsPaintingOnSeparateThread il disegno
-    /// avviene su un'immagine in un thread proprio e il controllo la copia a video.
+    /// Le classi derivate disegnano in OnPaintOffScreen, su un buffer doppio.
     /// </summary>
     public abstract class PolarControl : Control
     {
@@ -28,22 +26,16 @@ namespace GeoFramework.Drawing
         private PolarControlEffect _Effect = PolarControlEffect.Glass;
         private PolarCoordinateOrientation _Orientation = PolarCoordinateOrientation.Clockwise;
         private bool _IsPaintingOnSeparateThread;
-        private readonly string _ThreadName;
-        private Thread _PaintThread;
-        private readonly AutoResetEvent _PaintRequested = new AutoResetEvent(false);
         private volatile bool _IsDisposing;
-        private Bitmap _OffScreenBitmap;
-        private readonly object _BitmapLock = new object();
-        private readonly object _RenderLock = new object();
 
         protected PolarControl()
             : this("PolarControl")
         {
         }
 
+        /// <param name="threadName">nome del thread di disegno della libreria; qui si disegna sul thread del controllo</param>
         protected PolarControl(string threadName)
         {
-            _ThreadName = threadName;
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
         }
 
@@ -79,7 +71,7 @@ namespace GeoFramework.Drawing
         public bool IsPaintingOnSeparateThread
         {
             get { return _IsPaintingOnSeparateThread; }
-            set { _IsPaintingOnSeparateThread = value; InvokeRepaint(); }
+            set { _IsPaintingOnSeparateThread = value; }
         }
 
         #endregion
@@ -87,29 +79,18 @@ namespace GeoFramework.Drawing
         #region Disegno
 
         /// <summary>
-        /// Richiede un nuovo disegno; si può chiamare da qualsiasi thread
+        /// Richiede un nuovo disegno; si può chiamare da qualsiasi thread. Il disegno avviene sempre sul
+        /// thread del controllo, anche con IsPaintingOnSeparateThread: libgdiplus (Mono) non regge il testo
+        /// disegnato da due thread insieme.
         /// </summary>
         public void InvokeRepaint()
         {
             if (_IsDisposing)
                 return;
-            if (!_IsPaintingOnSeparateThread)
-            {
-                if (IsHandleCreated && InvokeRequired)
-                    BeginInvoke(new MethodInvoker(Invalidate));
-                else
-                    Invalidate();
-                return;
-            }
-
-            if (_PaintThread == null)
-            {
-                _PaintThread = new Thread(PaintLoop);
-                _PaintThread.IsBackground = true;
-                _PaintThread.Name = _ThreadName;
-                _PaintThread.Start();
-            }
-            _PaintRequested.Set();
+            if (IsHandleCreated && InvokeRequired)
+                BeginInvoke(new MethodInvoker(Invalidate));
+            else
+                Invalidate();
         }
 
         public PolarGraphics CreatePolarGraphics(Graphics g)
@@ -123,57 +104,7 @@ namespace GeoFramework.Drawing
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            if (_IsPaintingOnSeparateThread)
-            {
-                lock (_BitmapLock)
-                {
-                    if (_OffScreenBitmap != null && _OffScreenBitmap.Size == ClientSize)
-                    {
-                        e.Graphics.DrawImageUnscaled(_OffScreenBitmap, 0, 0);
-                        return;
-                    }
-                }
-                InvokeRepaint();
-            }
-            Render(e.Graphics, ClientSize);
-        }
-
-        private void PaintLoop()
-        {
-            while (true)
-            {
-                _PaintRequested.WaitOne();
-                if (_IsDisposing)
-                    return;
-                Size size = ClientSize;
-                if (size.Width <= 0 || size.Height <= 0)
-                    continue;
-
-                Bitmap bitmap = new Bitmap(size.Width, size.Height);
-                using (Graphics g = Graphics.FromImage(bitmap))
-                    Render(g, size);
-                lock (_BitmapLock)
-                {
-                    if (_OffScreenBitmap != null)
-                        _OffScreenBitmap.Dispose();
-                    _OffScreenBitmap = bitmap;
-                }
-                try
-                {
-                    if (IsHandleCreated && !_IsDisposing)
-                        BeginInvoke(new MethodInvoker(Invalidate));
-                }
-                catch (InvalidOperationException)
-                {
-                    // maniglia distrutta mentre si disegnava
-                }
-            }
-        }
-
-        private void Render(Graphics g, Size size)
-        {
-            lock (_RenderLock)
-                RenderDial(g, size);
+            RenderDial(e.Graphics, ClientSize);
         }
 
         private void RenderDial(Graphics g, Size size)
@@ -208,13 +139,6 @@ namespace GeoFramework.Drawing
         protected override void Dispose(bool disposing)
         {
             _IsDisposing = true;
-            _PaintRequested.Set();
-            lock (_BitmapLock)
-            {
-                if (_OffScreenBitmap != null)
-                    _OffScreenBitmap.Dispose();
-                _OffScreenBitmap = null;
-            }
             base.Dispose(disposing);
         }
     }

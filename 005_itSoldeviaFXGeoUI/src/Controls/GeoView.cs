@@ -268,9 +268,10 @@ namespace it.Soldevia.FX.GeoUI.Controls
             if (activeDevice.MBR == null) return;
 
             // An extent equal to the last recorded one is not pushed twice, so redraws without a
-            // zoom leave prevMBR unchanged.
+            // zoom leave prevMBR unchanged. A copy is kept: setting the scale or the centre
+            // changes the device's extent in place.
             if (prevMBR.Count > 0) if (prevMBR[prevMBR.Count - 1].Equals(activeDevice.MBR)) return;
-            prevMBR.Add(activeDevice.MBR);
+            prevMBR.Add(activeDevice.MBR.Clone());
             if (prevMBR.Count > 100) prevMBR.RemoveAt(0); //solo gli ultimi 100 zoom
             if (CollectionZoomChanged != null && !isDrawing) CollectionZoomChanged(AsZoomPrevious(), AsZoomNext());
         }

@@ -906,6 +906,13 @@ namespace it.Soldevia.FX.Windows.Forms
         }
 
 
+        // OnResize lays out the inner box and button: auto-scaling them again would make them
+        // wider than this control.
+        protected override bool ScaleChildren
+        {
+            get { return false; }
+        }
+
         protected override void OnResize(EventArgs e)
         {
             // When DefaultHeight is on, the theme height is imposed on every resize, whatever size

@@ -130,6 +130,9 @@ namespace Nettuno2KBLL.Forms
             _wgsconv.Dx *= -1;
             _wgsconv.Dy *= -1;
             _wgsconv.Dz *= -1;
+            // Mono validates every box on Close: with the binding suspended they do not write
+            // the shown (opposite) sign back.
+            bindingDAL.SuspendBinding();
             Close();
         }
 

@@ -86,6 +86,8 @@ namespace Nettuno2KBLL.Forms
         {
             InitializeComponent();
             txtSearch = new ToolStripTextBox();
+            // A fixed size: Mono lays out an auto-sized text box of a status strip 0 pixels wide.
+            txtSearch.AutoSize = false;
             txtSearch.Size = new Size(180, 18);
             txtSearch.TextChanged += txtSearch_TextChanged;
             txtSearch.Margin = new Padding(0, 2, 0, 2);

@@ -365,6 +365,7 @@ namespace Nettuno2KBLL.Forms
 			// 
 			this.cmbDecimalSeparator.DropDownWidth = 147;
 			this.cmbDecimalSeparator.FontSize = 9F;
+			this.cmbDecimalSeparator.Items.AddRange(new object[] { "Virgola", "Punto" });
 			this.cmbDecimalSeparator.ItemHeight = 17;
 			this.cmbDecimalSeparator.Location = new System.Drawing.Point(190, 84);
 			this.cmbDecimalSeparator.Name = "cmbDecimalSeparator";

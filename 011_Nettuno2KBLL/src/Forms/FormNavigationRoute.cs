@@ -193,9 +193,9 @@ namespace Nettuno2KBLL.Forms
         //
         private void Main_NearestRuoteChanged(object sender, EventArgs e)
         {
-            // With no project loaded the form keeps whatever it showed before; both the graph and
-            // the progress bar are left unchanged.
-            if (Main.CurrentProject == null) return;
+            // With no project or no route near the boat the form keeps whatever it showed before;
+            // both the graph and the progress bar are left unchanged.
+            if (Main.CurrentProject == null || Main.CurrentProject.NearestRoute == null) return;
             elevationRouteGraph1.LoadRoute(Main.CurrentProject.NearestRoute);
             // The cast to int truncates toward zero, so a progress of 99.9 shows as 99.
             pgrRotta.ProgressValue = (int)Main.CurrentProject.NearestRoute.CompleteProgress;

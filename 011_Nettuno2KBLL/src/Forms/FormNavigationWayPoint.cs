@@ -82,6 +82,8 @@ namespace Nettuno2KBLL.Forms
             // 454 and stay clipped until recording begins.
             this.Width = 456;
             RendererN2KObjects.CenterBoatScreen = false;
+            // LoadWayPoint runs before Show and its BeginInvoke needs the window handle
+            CreateHandle();
         }
         #endregion
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using it.Soldevia.FX.Windows.Forms;
@@ -13,6 +14,8 @@ namespace Nettuno2KBLL.Forms
     public class FormVessel : ThmForm
     {
         private Vessel _item;
+        // The sensors are edited on copies, which replace the vessel's own only on OK
+        private List<VesselPointSensor> _points;
         private ThmHtmlLabel[] lbl = new ThmHtmlLabel[6];
         private ThmTextBox txtName, txtLengthTot, txtLengthBow, txtWidthMax, txtWidthMin;
         private ThmDataListView dlvSensors;
@@ -99,7 +102,10 @@ namespace Nettuno2KBLL.Forms
             txtLengthBow.Text = item.LengthBow.ToString();
             txtWidthMax.Text = item.WidthMax.ToString();
             txtWidthMin.Text = item.WidthMin.ToString();
-            dlvSensors.SetObjects(item.VesselPoints);
+            _points = new List<VesselPointSensor>();
+            foreach (VesselPointSensor vps in item.VesselPoints)
+                _points.Add(vps.Clone());
+            dlvSensors.SetObjects(_points);
         }
 
         private void btnAdd_Click(object sender, EventArgs e)
@@ -109,8 +115,8 @@ namespace Nettuno2KBLL.Forms
             VesselPointSensor vps = new VesselPointSensor();
             frm.LoadSensor(vps);
             if (frm.ShowDialog() != DialogResult.OK) return;
-            _item.VesselPoints.Add(vps);
-            dlvSensors.SetObjects(_item.VesselPoints);
+            _points.Add(vps);
+            dlvSensors.SetObjects(_points);
         }
 
         private void btnEdit_Click(object sender, EventArgs e)
@@ -131,8 +137,8 @@ namespace Nettuno2KBLL.Forms
             if (ThmMessageBox.Show(LanguageStrings.FormVessel_btnRemove_Click, Application.ProductName,
                 MessageBoxButtons.YesNo, it.Soldevia.FX.Windows.Forms.MessageBoxIcon.Question) != DialogResult.Yes)
                 return;
-            _item.VesselPoints.Remove(vps);
-            dlvSensors.SetObjects(_item.VesselPoints);
+            _points.Remove(vps);
+            dlvSensors.SetObjects(_points);
         }
 
         private void cmdOK_Click(object sender, EventArgs e)
@@ -150,6 +156,7 @@ namespace Nettuno2KBLL.Forms
             _item.LengthBow = lengthBow;
             _item.WidthMax = widthMax;
             _item.WidthMin = widthMin;
+            _item.VesselPoints = _points;
             _item.CreateShape();
             DialogResult = DialogResult.OK;
             Close();

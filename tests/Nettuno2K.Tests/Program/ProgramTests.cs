@@ -83,8 +83,14 @@ namespace Nettuno2K.Tests.Program
         {
             KeyHook.Dispose();
             MainForm.Hide();
-            RendererView.SetValue(null, mOtherView);
-            RendererN2KObjects.GeoController = mOtherController;
+            // the next started program makes its own geo view (StartGeoForm makes one while none is set)
+            Set("GeoController", null);
+            // with none before (the first started program), the renderers keep the view they have now
+            if (mOtherController != null)
+            {
+                RendererView.SetValue(null, mOtherView);
+                RendererN2KObjects.GeoController = mOtherController;
+            }
             RemoveHandler(typeof(Devices), "DeviceDetectionCompleted", typeof(Nettuno2KBLL.Main), "Devices_DeviceDetectionCompleted");
             RemoveHandler(typeof(Nettuno2KBLL.Main), "PositionRecive", typeof(DataRegister), "GPS_PositionRecive");
             RemoveHandler(typeof(Nettuno2KBLL.Main), "DepthChanged", typeof(DataRegister), "Main_DepthChanged");

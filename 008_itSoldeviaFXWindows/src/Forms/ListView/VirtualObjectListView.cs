@@ -469,10 +469,10 @@ namespace it.Soldevia.FX.Windows.Forms.ListView
             if( sortColumn != null && sortOrder != SortOrder.None ) SortRows( rows, sortColumn, sortOrder );
             bool grouping = this.ShowGroups && groupingStrategy != null && alwaysGroupByColumn != null;
             if( grouping ) SortRows( rows, alwaysGroupByColumn, alwaysGroupBySortOrder == SortOrder.Descending ? SortOrder.Descending : SortOrder.Ascending );
-            displayedObjects = GetDisplayedRows( rows );
-
+            // The old rows stay until the selection is cleared: Mono reads the selected rows back to clear them.
             BeginUpdate();
             SelectedIndices.Clear();
+            displayedObjects = GetDisplayedRows( rows );
             // Groups need real items.
             if( grouping && this.VirtualMode )
             {
