@@ -137,6 +137,8 @@ namespace Nettuno2KBLL.Controls
         public void LoadRoute(Route route)
         {
             mRoute = route;
+            // Away from every route there is no route to draw.
+            if (mRoute == null) return;
 
             // Recupera l'oggetto contenente i grafici
             GraphPane myPane = GraphPane;
