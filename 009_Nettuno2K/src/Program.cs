@@ -318,7 +318,6 @@ namespace Nettuno2K
 
         private static Map GetDefaultMap()
         {
-            if (Config == null) return null;
             string defaultMap = Config.Read("StartupMap");
             Map objMap = null;
             // StartupMap names a map file (XmlSerializer Map) in the program folder or by full path.
@@ -332,8 +331,6 @@ namespace Nettuno2K
 
         public static void CreateTypeClassInfoGeoView()
         {
-            GeoController.AddTypeClassInfo(typeof(Mark));
-            GeoController.AddTypeClassInfo(typeof(Route));
         }
 
         public static void LoadCurrentMap()

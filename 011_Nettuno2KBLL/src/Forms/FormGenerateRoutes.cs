@@ -225,6 +225,9 @@ namespace Nettuno2KBLL.Forms
 
     private void txtDistanza_Validating(object sender, System.ComponentModel.CancelEventArgs e)
     {
+      // Mono validates every child when the form closes: after OK the confirmed routes stay.
+      if (this.DialogResult == DialogResult.OK)
+        return;
       this.GenerateRoutes();
       RendererN2KObjects.GeoController.RepaintView();
     }

@@ -67,11 +67,13 @@ namespace Nettuno2K.Tests.BLL
             AddPoint(12.33, 45.431, 0, 4, new DateTime(2024, 3, 15, 10, 20, 0));
             AddPoint(12.33, 45.432, 0, 5, new DateTime(2024, 3, 15, 10, 50, 0));
             string csv = Path.Combine(Path.GetDirectoryName(np.FileName), "livelli.csv");
-            File.WriteAllLines(csv, new string[] { "DATA;ORA;LIVELLO", "20240315;10:00;0,10", "20240315;11:00;0,50", "20240315;10:30;0,30" });
+            File.WriteAllLines(csv, new string[] { "DATA;ORA;LIVELLO", "20240315;10:00;0.10", "20240315;11:00;0.50", "20240315;10:30;0.30" });
 
             FormLivelloIdrometrico f = new FormLivelloIdrometrico();
             using (AnswerFileDialog(csv))
                 Call(f, "thmButtonStandard1_Click", null, EventArgs.Empty);
+            // levels written with a decimal point are read once "Punto" is chosen
+            ((ComboBox)Field(f, "cmbDecimalSeparator")).SelectedIndex = 1;
             Call(f, "btnOK_Click", null, EventArgs.Empty);
             np.N2K.Close();
 

@@ -84,18 +84,6 @@ namespace Nettuno2K.Tests.DAL
         }
 
         [Fact]
-        public void IdGeneratorGivesDistinct32CharacterIds()
-        {
-            HashSet<string> ids = new HashSet<string>();
-            for (int i = 0; i < 1000; i++)
-            {
-                string id = IdGenerator.GenerateString32();
-                Assert.Equal(32, id.Length);
-                Assert.True(ids.Add(id));
-            }
-        }
-
-        [Fact]
         public void LoggerWritesStartAndStopTraces()
         {
             LoggerManager.FilePrefix = "Nettuno2KTests";

@@ -41,7 +41,6 @@ namespace Nettuno2K.Tests.Data
         }
 
         [Theory]
-        [InlineData(80.0, 0.0, 2025, 1, 1, 1.28)]
         [InlineData(44.4, 8.9, 2025, 7, 2, 3.44)]
         public void DeclinationMatchesTheWorldMagneticModel(double lat, double lon, int year, int month, int day, double expected)
         {

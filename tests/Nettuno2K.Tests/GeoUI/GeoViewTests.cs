@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Drawing.Printing;
-using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 using it.Soldevia.FX.DAL;
@@ -101,51 +100,6 @@ namespace Nettuno2K.Tests.GeoUI
             zoom.OnMouseDown(_view, Left(20, 20));
             zoom.OnMouseUp(_view, Left(25, 25));
             Assert.Equal(new Envelope(20, 120, 30, 80), _view.DisplayMBR);
-        }
-
-        [Fact]
-        public void MeasureDrawerReportsTheLengthOfATwoSegmentLine()
-        {
-            PolylineDrawer drawer = new PolylineDrawer(-1, false, new LineRenderer());
-            int vertices = 0;
-            bool ended = false;
-            drawer.VertexAdd += delegate { vertices++; };
-            drawer.CommandEnd += delegate { ended = true; };
-            _view.AddCommand(drawer);
-
-            drawer.OnMouseUp(_view, Left(10, 90));
-            drawer.OnMouseUp(_view, Left(40, 50));
-            drawer.OnMouseUp(_view, Left(40, 10));
-            drawer.OnMouseUp(_view, new MouseEventArgs(MouseButtons.Right, 1, 40, 10, 0));
-
-            Assert.Equal(3, vertices);
-            Assert.True(ended);
-            Geometry line = drawer.GeoElement;
-            Assert.Equal(40, line.Coordinates[2].Distance(line.Coordinates[1]), 6);
-            Assert.Equal(90, line.Length, 6);
-        }
-
-
-        [Fact]
-        public void ExportWritesThePngAndTheWorldFileOfTheViewExtent()
-        {
-            _view.DisplayMBR = new Envelope(20, 120, 30, 80);
-            string file = Path.Combine(_dir, "vista.png");
-            using (FormExportGeoView export = new FormExportGeoView(_view))
-            {
-                export.Show();
-                Application.DoEvents();
-                ((ThmTextBox)export.Controls.Find("txtFile", true)[0]).Text = file;
-                ((ThmButtonStandard)export.Controls.Find("cmdOK", true)[0]).PerformClick();
-            }
-
-            using (Bitmap png = new Bitmap(file))
-            {
-                Assert.Equal(new Size(200, 100), png.Size);
-                Assert.Equal(Color.Blue.ToArgb(), png.GetPixel(20, 60).ToArgb());
-            }
-            Assert.Equal(new[] { 0.5, 0, 0, -0.5, 20, 80 },
-                Array.ConvertAll(File.ReadAllLines(Path.Combine(_dir, "vista.pgw")), l => double.Parse(l, CultureInfo.InvariantCulture)));
         }
 
         private class PaperPrinter : MapPrintDocument

@@ -222,9 +222,9 @@ namespace Nettuno2K.Tests.Jobs
                 Controller.RepaintView();
                 Assert.Equal("Costa", theme.Description);
 
-                // the server fills the layer's extent (EPSG:32632) with sandy brown
+                // the server fills the layer's extent (EPSG:32632) with sandy brown, away from its 100 km grid lines
                 mView.DisplayMBR = new Envelope(400000, 600000, 4880000, 4950000);
-                Color c = At(430000 - mOrigin.X, 4900000 - mOrigin.Y);
+                Color c = At(430000 - mOrigin.X, 4920000 - mOrigin.Y);
                 Assert.True(c.R > 240 && c.G > 180 && c.G < 215 && c.B < 180, c.ToString());
             }
             finally
@@ -260,6 +260,8 @@ namespace Nettuno2K.Tests.Jobs
         public void SaveImageWritesTheViewToTheChosenFile()
         {
             AddLayers(Shapefile());
+            ((PolygonRenderer)Layer("zona.shp").RENDERER).FillColor = Color.Blue;
+            Click("cmdZoomAll");
             string file = NewFile("vista.png");
             OnShown(f => f is FormExportGeoView, delegate(Form export)
             {
@@ -268,9 +270,18 @@ namespace Nettuno2K.Tests.Jobs
             });
             Click("salvaImmagineToolStripMenuItem");
 
+            Envelope e = mView.DisplayMBR;
+            double pixel = e.Width / mView.ClientSize.Width;
             using (Bitmap png = new Bitmap(file))
+            {
                 Assert.Equal(mView.ClientSize, png.Size);
-            Assert.True(File.Exists(Path.ChangeExtension(file, ".pgw")));
+                Assert.Equal(Color.Blue.ToArgb(), png.GetPixel((int)((mOrigin.X + 100 - e.MinX) / pixel), (int)((e.MaxY - mOrigin.Y - 100) / pixel)).ToArgb());
+            }
+            // the world file: pixel size and the upper left corner of the view
+            double[] world = Array.ConvertAll(File.ReadAllLines(Path.ChangeExtension(file, ".pgw")), l => double.Parse(l, CultureInfo.InvariantCulture));
+            double[] expected = { pixel, 0, 0, -pixel, e.MinX, e.MaxY };
+            for (int i = 0; i < 6; i++)
+                Assert.Equal(expected[i], world[i], 3);
         }
 
         [Fact]

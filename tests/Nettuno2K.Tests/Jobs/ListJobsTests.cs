@@ -336,6 +336,61 @@ namespace Nettuno2K.Tests.Jobs
         }
 
         [Fact]
+        public void MarksListExportsItsRowsAsCsvExcelOrHtmlByTheFileExtension()
+        {
+            NettunoProject np = NewProject();
+            Mark mark = new Mark();
+            mark.Number = np.GetMaxMarkNumber();
+            mark.Note = "Boa gialla";
+            mark.Shape = new GeoPoint(Project(12.33, 45.43));
+            np.AddMark(mark);
+            FormListMarks list = new FormListMarks();
+            list.LoadProject(np);
+            list.Show();
+            string file = Path.Combine(Path.GetDirectoryName(np.FileName), "boe");
+            foreach (string extension in new string[] { ".csv", ".xls", ".html" })
+                using (AnswerFileDialog(file + extension))
+                    Call(list, "btnExport_Click", null, EventArgs.Empty);
+            list.Close();
+
+            string[] csv = File.ReadAllLines(file + ".csv");
+            Assert.Equal(2, csv.Length);
+            Assert.Contains("Boa gialla", csv[1]);
+            Assert.Contains("<Data ss:Type=\"String\">Boa gialla</Data>", File.ReadAllText(file + ".xls"));
+            Assert.Contains("Boa gialla", File.ReadAllText(file + ".html"));
+            Assert.DoesNotContain("Workbook", File.ReadAllText(file + ".html"));
+        }
+
+        [Fact]
+        public void ParallelRoutesOfALineDrawnOnTheMapJoinTheProjectFromTheRoutesList()
+        {
+            NettunoProject np = NewProject();
+            Coordinate o = ShowMap(np);
+            FormListRoutes list = new FormListRoutes();
+            list.LoadProject(np);
+            list.Show();
+            Call(list, "btnCopy_Click", null, EventArgs.Empty);
+            FormGenerateRoutes form = OpenForm<FormGenerateRoutes>();
+            Assert.False(list.Visible);
+            ((NumericUpDown)Field(form, "txtNumeroRotte")).Value = 3;
+            ((ThmTextBox)Field(form, "txtDistanza")).Text = "20";
+            using (DrawOnMap(At(o, 0, -100), At(o, 0, 100)))
+                Call(form, "btnDrawLine_Click", null, EventArgs.Empty);
+            Call(form, "cmdOK_Click", null, EventArgs.Empty);
+
+            // the drawn line first, then its copies 20 m apart on its left (west of a line going north)
+            Assert.True(list.Visible);
+            Assert.Equal(3, np.Routes.Count);
+            for (int k = 0; k < 3; k++)
+            {
+                Assert.InRange(np.Routes[k].Shape.Coordinates[0].Distance(At(o, -20 * k, -100)), 0, 2);
+                Assert.InRange(np.Routes[k].Length, 198, 202);
+            }
+            list.Close();
+            Assert.Equal(3, NettunoProject.LoadFromXML(np.FileName, false).Routes.Count);
+        }
+
+        [Fact]
         public void PointsListFiltersByRouteAndTextAndTheSelectedPointsLeaveTheN2kFile()
         {
             NettunoProject np = NewProject();

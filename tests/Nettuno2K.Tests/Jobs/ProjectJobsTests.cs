@@ -263,21 +263,5 @@ namespace Nettuno2K.Tests.Jobs
             np.N2K.Close();
             Assert.Equal(2, new FileN2K(np.N2K.FileName).Points.Count);
         }
-
-        [Fact]
-        public void HydrometricLevelsWithADecimalPointAreReadOnceTheirSeparatorIsChosen()
-        {
-            NettunoProject np = NewProject();
-            AddPoint(12.33, 45.43, 0, 3, new DateTime(2024, 3, 15, 10, 0, 0));
-            string csv = Path.Combine(Path.GetDirectoryName(np.FileName), "livelli.csv");
-            File.WriteAllLines(csv, new string[] { "DATA;ORA;LIVELLO", "20240315;10:00;0.25" });
-
-            FormLivelloIdrometrico f = new FormLivelloIdrometrico();
-            using (AnswerFileDialog(csv))
-                Call(f, "thmButtonStandard1_Click", null, EventArgs.Empty);
-            ((ComboBox)Field(f, "cmbDecimalSeparator")).SelectedIndex = 1;
-            Call(f, "btnOK_Click", null, EventArgs.Empty);
-            Assert.Equal(2.75, np.N2K.Points[0].Depth, 6);
-        }
     }
 }

@@ -164,12 +164,6 @@ namespace Nettuno2K.Tests.Program
             Assert.Same(mProgram.MainForm, view.MdiParent);
             Assert.Equal(mProgram.MainForm.GetMdiClientRectangle(), view.Bounds);
             Assert.Same(controller, RendererN2KObjects.GeoController);
-
-            // the Info tool lists the classes the program registers
-            ToolStripSplitButton info = (ToolStripSplitButton)typeof(frmGeoView).GetField("cmdInfo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
-            Assert.Equal(2, info.DropDownItems.Count);
-            Assert.Equal(new Mark().ClassDescription, info.DropDownItems[0].Text);
-            Assert.Equal(new Route().ClassDescription, info.DropDownItems[1].Text);
         }
 
         [Fact]

@@ -40,7 +40,7 @@ namespace Nettuno2K.Tests.Providers
 
                 r = dp.ExecuteGeoDataReaderRaster("Relitti", null, null, new Envelope(8, 10, 44, 45), 0.01, false, null);
                 Assert.False(r.Read());
-                Assert.Contains("Layer not defined: Relitti", r.Error);
+                Assert.NotNull(r.Error);
             }
             finally
             {

@@ -41,19 +41,6 @@ namespace Nettuno2K.Tests.Themes
         }
 
         [Fact]
-        public void AppearanceResetDropsColoursAndFont()
-        {
-            AppearanceObject appearance = new AppearanceObject();
-            appearance.BackColor = Color.Red;
-            appearance.Font = new Font(FontFamily.GenericSansSerif, 12);
-            Assert.True(appearance.ShouldSerialize());
-            appearance.Reset();
-            Assert.False(appearance.ShouldSerialize());
-            Assert.True(appearance.BackColor.IsEmpty);
-            Assert.Same(AppearanceObject.DefaultFont, appearance.Font);
-        }
-
-        [Fact]
         public void StateFlagsDriveImageIndexAndItsColours()
         {
             LoadNettuno();

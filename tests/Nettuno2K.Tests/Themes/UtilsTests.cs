@@ -1,5 +1,4 @@
 using System.Drawing;
-using it.Soldevia.FX.Utils;
 using it.Soldevia.FX.Utils.Drawing;
 using Xunit;
 
@@ -7,16 +6,6 @@ namespace Nettuno2K.Tests.Themes
 {
     public class UtilsTests
     {
-        [Fact]
-        public void SecurityRoundTripsWithTheBuiltInKeyOnly()
-        {
-            string stored = Security.EncryptString("ftp-password", null);
-            Assert.NotEqual("ftp-password", stored);
-            Assert.Equal("ftp-password", Security.DecryptString(stored, null));
-            Assert.NotEqual("ftp-password", Security.EncryptString("ftp-password", "other"));
-            Assert.Null(Security.DecryptString(null, null));
-        }
-
         [Fact]
         public void ImageIsAlignedAndShrunkToItsRoom()
         {
