@@ -69,6 +69,7 @@ namespace Nettuno2K
             // 
             this.lblCoordinate.AutoSize = false;
             this.lblCoordinate.BackColor = System.Drawing.Color.Black;
+            this.lblCoordinate.ForeColor = System.Drawing.Color.White;
             this.lblCoordinate.Font = new System.Drawing.Font("Segoe UI Semibold", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblCoordinate.Margin = new System.Windows.Forms.Padding(2, 4, 0, 4);
             this.lblCoordinate.Name = "lblCoordinate";

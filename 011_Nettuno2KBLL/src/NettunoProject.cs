@@ -261,7 +261,7 @@ namespace Nettuno2KBLL
             if (mTransformationInverse == null || c == null)
                 return null;
             double[] p = mTransformationInverse.MathTransform.Transform(new double[] { c.X, c.Y });
-            return new Coordinate(p[0], p[1]);
+            return new Coordinate(p[0], p[1], double.IsNaN(c.Z) ? 0 : c.Z);
         }
 
         /// <summary>

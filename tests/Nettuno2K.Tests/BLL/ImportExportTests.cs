@@ -1,8 +1,11 @@
 using System;
+using System.ComponentModel;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
+using it.Soldevia.FX.DAL.GeoFile.Kml;
 using it.Soldevia.FX.Geo.Geometries;
 using it.Soldevia.FX.Windows.Forms.ListView;
 using Nettuno2K.Data;
@@ -99,6 +102,34 @@ namespace Nettuno2K.Tests.BLL
             Assert.Equal(12.332, double.Parse(fields[1], CultureInfo.CurrentCulture), 8);
             Assert.Equal(45.432, double.Parse(fields[2], CultureInfo.CurrentCulture), 8);
             Assert.Equal(8.5, double.Parse(fields[3], CultureInfo.CurrentCulture), 3);
+        }
+
+        [Fact]
+        public void PointsExportToKmlWritesTheRoutesAsNumbers()
+        {
+            NettunoProject np = NewProject();
+            AddPoint(12.331, 45.431, 0, 3, DateTime.UtcNow);
+            Route route = new Route();
+            route.Shape = new LineString(new Coordinate[] { Project(12.331, 45.431), Project(12.332, 45.432) });
+            np.AddRoute(route);
+            FormListPoints f = new FormListPoints();
+            f.LoadPoints();
+            string file = Path.Combine(Path.GetDirectoryName(np.FileName), "rilievo.kml");
+            using (AnswerFileDialog(file))
+                try
+                {
+                    Call(f, "tsbExport_Click", null, EventArgs.Empty);
+                }
+                catch (TargetInvocationException e)
+                {
+                    // no program opens .kml here, after the file is saved
+                    Assert.IsType<Win32Exception>(e.InnerException);
+                }
+
+            FolderType routes = (FolderType)((DocumentType)Kml21Type.LoadKML(file).Item).Items1[1];
+            string[] coords = ((LineStringType)((PlacemarkType)routes.Items1[0]).Item1).coordinates.Split(' ');
+            Assert.Equal(new string[] { "12.331,45.431,0", "12.332,45.432,0" }, Array.ConvertAll(coords, c => string.Join(",", Array.ConvertAll(c.Split(','),
+                v => Math.Round(double.Parse(v, CultureInfo.InvariantCulture), 6).ToString(CultureInfo.InvariantCulture)))));
         }
     }
 }
