@@ -130,7 +130,7 @@ namespace Nettuno2KBLL
         /// </summary>
         static void GPS_PositionRecive(object sender, EventArgs e)
         {
-            if (!_recording) return;
+            if (!_recording || Main.CurrentCoordinate == null) return;
 
             //Eventuale offset dovuto a posizionamento antenna gps e ecoscandaglio
             double X = 0;

@@ -1168,6 +1168,8 @@ namespace Nettuno2KBLL
                             System.Xml.Serialization.XmlSerializer xmlSerial;
                             xmlSerial = new System.Xml.Serialization.XmlSerializer(typeof(List<Vessel>));
                             mVessels = (List <Vessel>)xmlSerial.Deserialize(tr1);                            
+                            foreach (Vessel v in mVessels)
+                                v.CreateShape();
                         }
                         catch { }
                         tr1.Close();

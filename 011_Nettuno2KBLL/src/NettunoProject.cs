@@ -66,6 +66,8 @@ namespace Nettuno2KBLL
             {
                 using (StreamReader sr = new StreamReader(file))
                     np = (NettunoProject)new XmlSerializer(typeof(NettunoProject)).Deserialize(sr);
+                if (np.Vessel != null)
+                    np.Vessel.CreateShape();
             }
             else
             {

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using it.Soldevia.FX.Geo.Geometries;
 using it.Soldevia.FX.Windows.Forms;
@@ -64,6 +65,45 @@ namespace Nettuno2K.Tests.BLL
             Assert.Equal(2, back.Vessel.VesselPoints.Count);
             Assert.Equal(0.5, back.Vessel.DeltaX_SingleBeam);
             Assert.True(File.Exists(Path.ChangeExtension(np.FileName, ".n2k")));
+        }
+
+        [Fact]
+        public void VesselWithOffsetSensorsKeepsItsOffsetsThroughVesselsXmlAndTheProjectXml()
+        {
+            NettunoProject np = NewProject();
+            Vessel v = Vessel.CreateNew();
+            v.LengthTot = 8.4;
+            v.WidthMin = 2.1;
+            v.WidthMax = 3;
+            v.VesselPoints[0].DeltaX = 0.3;
+            v.VesselPoints[0].DeltaY = 1.5;
+            v.VesselPoints.Add(new VesselPointSensor("Single Beam"));
+            v.VesselPoints[1].DeltaX = 0.6;
+            v.VesselPoints[1].DeltaY = -1.2;
+            v.CreateShape();
+            np.Vessel = v;
+            np.SaveXML();
+            np.N2K.Close();
+            Main.Vessels.Add(v);
+            try
+            {
+                Main.SaveVesselXML();
+                // the program's next start reads vessels.xml again
+                typeof(Main).GetField("mVessels", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+                Vessel listed = Main.Vessels.Find(x => x.Id == v.Id);
+                Main.CurrentProject = NettunoProject.LoadFromXML(np.FileName);
+                foreach (Vessel back in new Vessel[] { listed, Main.CurrentProject.Vessel })
+                {
+                    Assert.Equal(8.4, back.LengthTot);
+                    Assert.Equal(new double[] { 0.3, 1.5, 0.6, -1.2 }, new double[] { back.DeltaX_GPS, back.DeltaY_GPS, back.DeltaX_SingleBeam, back.DeltaY_SingleBeam });
+                }
+            }
+            finally
+            {
+                Main.Vessels.RemoveAll(x => x.Id == v.Id);
+                if (Main.Vessels.Count == 0) File.Delete(Path.Combine(Application.StartupPath, "vessels.xml"));
+                Main.SaveVesselXML();
+            }
         }
 
         [Fact]

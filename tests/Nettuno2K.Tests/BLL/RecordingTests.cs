@@ -74,6 +74,49 @@ namespace Nettuno2K.Tests.BLL
             }
         }
 
+        [Fact]
+        public void RecordingAcrossEpochsWithoutAFixStoresOnlyTheFixedEpochs()
+        {
+            NettunoProject np = NewProject();
+            // GGA and RMC of the sample: a no-fix epoch (s[0], s[1]), then fixes; the GPS is left without a fix
+            string[] s = Array.FindAll(File.ReadAllLines(PlayerDevice.SampleFile("gps.nmea")), l => l.StartsWith("$GPGGA") || l.StartsWith("$GPRMC"));
+            string[] lines = { s[0], s[1], s[0], s[1], s[2], s[3], s[4], s[5], s[0], s[1], s[6], s[7], s[8], s[9], s[0], s[1] };
+            string file = Path.GetTempFileName();
+            File.WriteAllLines(file, lines);
+            int positions = 0;
+            EventHandler last = delegate
+            {
+                // recording stops with the last line, before the device plays the file again
+                if (++positions == lines.Length)
+                    DataRegister.StopRecording();
+            };
+            Main.PositionRecive += last;
+            try
+            {
+                Main.StartGPS(new PlayerDevice(file, 20));
+                // F3 before the fix
+                Assert.True(WaitFor(() => double.IsNaN(Main.CurrentPosition.Latitude.DecimalDegrees)));
+                DataRegister.StartRecording();
+                Assert.True(WaitFor(() => positions >= lines.Length));
+            }
+            finally
+            {
+                Main.PositionRecive -= last;
+                Main.CloseSensorConnection();
+            }
+
+            List<double[]> fixes = GgaFixes(file);
+            Assert.Equal(4, fixes.Count);
+            Assert.Equal(fixes.Count, np.N2K.Points.Count);
+            for (int i = 0; i < fixes.Count; i++)
+            {
+                PointN2K p = np.N2K.Points[i];
+                Assert.Equal(fixes[i][1], p.Latitude, 9);
+                Assert.Equal(fixes[i][0], p.Longitude, 9);
+                Assert.Equal(0, p.Location.Distance(Project(fixes[i][0], fixes[i][1])), 3);
+            }
+        }
+
         /// <summary>
         /// Longitude, latitude and MSL altitude of every GGA with a fix
         /// </summary>
