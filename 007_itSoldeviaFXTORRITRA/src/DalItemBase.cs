@@ -96,7 +96,8 @@ namespace it.Soldevia.FX.TORRITRA
 
         public virtual void Save(IDataProvider dp)
         {
-            if (!IsValidEntity()) return;
+            // Without a database (dp null, as Map.Save allows) there is nothing to write
+            if (!IsValidEntity() || dp == null) return;
             if (MapperHelper.GetID_Property(GetType()).GetValue(this, null) == null)
                 dp.Create(this, GetType());
             else if (_edit)

@@ -330,7 +330,7 @@ namespace it.Soldevia.FX.GeoUI.Controls {
             if (dlvThemes.SelectedObject == null) return;
             // Cancelling the properties form returns without rebuilding the preview or touching
             // other users' themes.
-            if (DAL.FormDalItemFactory.OpenItemFormDialog<Theme>(this.SelectedTheme, base.Owner) == DialogResult.Cancel) return;
+            if (DAL.FormDalItemFactory.OpenItemFormDialog(typeof(Theme), this.SelectedTheme, base.Owner, null, false, false) == DialogResult.Cancel) return;
             this.SelectedTheme.Preview = SetRendererPreview(this.SelectedTheme);
             dlvThemes.RefreshItem(dlvThemes.SelectedItem);
             if (S2K.Main.CurrentUser != null) {

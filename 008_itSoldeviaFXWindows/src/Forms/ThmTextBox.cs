@@ -121,6 +121,7 @@ namespace it.Soldevia.FX.Windows.Forms
                     //-we have found the Text property to bind to, track it -
                     textBinding = b;
                     textBinding.BindingComplete += new BindingCompleteEventHandler ( textBinding_BindingComplete);
+                    textBinding.Parse += new ConvertEventHandler(textBinding_Parse);
                     if (b.DataSource is BindingSource)
                     {
                         ((BindingSource)b.DataSource).DataSourceChanged += new EventHandler(ThmTextBox_DataSourceChanged);
@@ -223,6 +224,16 @@ namespace it.Soldevia.FX.Windows.Forms
 
         private void textBinding_BindingComplete(object sender, System.Windows.Forms.BindingCompleteEventArgs e)
         {
+        }
+
+        /// <summary>
+        /// Mono's binding reads a double with NumberStyles.Float, which refuses the group separators of
+        /// the "{0:N2}" text: the text is read here as the validator reads it.
+        /// </summary>
+        private void textBinding_Parse(object sender, System.Windows.Forms.ConvertEventArgs e)
+        {
+            double d;
+            if (e.DesiredType == typeof(double) && double.TryParse(e.Value as string, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, null, out d)) e.Value = d;
         }
         #endregion
 

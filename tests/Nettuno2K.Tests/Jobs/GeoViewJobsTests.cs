@@ -257,6 +257,27 @@ namespace Nettuno2K.Tests.Jobs
         }
 
         [Fact]
+        public void LegendThemePropertiesChangeTheMaxScaleAndTheProjectKeepsIt()
+        {
+            AddLayers(Shapefile());
+            OnShown(f => f is FormMapLegend, delegate(Form legend)
+            {
+                ((ThmDataListView)Field(legend, "dlvThemes")).Items[0].Selected = true;
+                OnShown(f => f is it.Soldevia.FX.TORRITRA.Forms.FormTheme, delegate(Form form)
+                {
+                    ((ThmTextBox)Field(form, "txtMaxScale")).Text = "50000";
+                    ((ThmButtonStandard)Field(form, "cmdOK")).PerformClick();
+                });
+                ((ToolStripMenuItem)Field(legend, "menuItemThemeProperties")).PerformClick();
+                legend.Close();
+            });
+            Click("cmdMapLegend");
+
+            Assert.Equal(50000, Layer("zona.shp").MaxScale);
+            Assert.Equal(50000, NettunoProject.LoadFromXML(mProject.FileName, false).Map.Themes[0].MaxScale);
+        }
+
+        [Fact]
         public void SaveImageWritesTheViewToTheChosenFile()
         {
             AddLayers(Shapefile());
