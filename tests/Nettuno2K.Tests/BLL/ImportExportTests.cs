@@ -130,8 +130,8 @@ namespace Nettuno2K.Tests.BLL
 
             FolderType routes = (FolderType)((DocumentType)Kml21Type.LoadKML(file).Item).Items1[1];
             string[] coords = ((LineStringType)((PlacemarkType)routes.Items1[0]).Item1).coordinates.Split(' ');
-            Assert.Equal(new string[] { "12.331,45.431,0", "12.332,45.432,0" }, Array.ConvertAll(coords, c => string.Join(",", Array.ConvertAll(c.Split(','),
-                v => Math.Round(double.Parse(v, CultureInfo.InvariantCulture), 6).ToString(CultureInfo.InvariantCulture)))));
+            double[] xyz = Array.ConvertAll(string.Join(",", coords).Split(','), v => double.Parse(v, CultureInfo.InvariantCulture));
+            Assert.Equal(new double[] { 12.331, 45.431, 0, 12.332, 45.432, 0 }, Array.ConvertAll(xyz, v => Math.Round(v, 6)));
         }
     }
 }

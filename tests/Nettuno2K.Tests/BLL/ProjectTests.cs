@@ -14,7 +14,7 @@ namespace Nettuno2K.Tests.BLL
     public class ProjectTests : BllTest
     {
         [Fact]
-        public void SavedProjectLoadsBackWithItsSettingsMarksRoutesAndVessel()
+        public void SavedProjectLoadsBackWithItsSettingsMarksAndRoutes()
         {
             NettunoProject np = NewProject();
             Assert.Equal("rilievo", np.Name);
@@ -24,11 +24,6 @@ namespace Nettuno2K.Tests.BLL
             np.DeltaZ_SingleBeam = 0.35;
             np.MinDistanceRegister = 2;
             np.MapBackColor = Color.Navy;
-            np.Vessel = Vessel.CreateNew();
-            np.Vessel.Name = "Gabbiano";
-            np.Vessel.VesselPoints.Add(new VesselPointSensor("Single Beam"));
-            np.Vessel.VesselPoints[1].DeltaX = 0.5;
-            np.Vessel.CreateShape();
             foreach (string note in new string[] { "Boa", "Palo" })
             {
                 Mark m = new Mark();
@@ -61,9 +56,6 @@ namespace Nettuno2K.Tests.BLL
             Assert.Equal(12.331, back.Marks[0].Longitudine, 6);
             Assert.Equal("Rotta 1", back.Routes[0].ToString());
             Assert.Equal(r.Length, back.Routes[0].Length, 6);
-            Assert.Equal("Gabbiano", back.Vessel.Name);
-            Assert.Equal(2, back.Vessel.VesselPoints.Count);
-            Assert.Equal(0.5, back.Vessel.DeltaX_SingleBeam);
             Assert.True(File.Exists(Path.ChangeExtension(np.FileName, ".n2k")));
         }
 

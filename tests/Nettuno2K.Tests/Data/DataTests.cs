@@ -22,6 +22,8 @@ namespace Nettuno2K.Tests.Data
             double[] en = t.MathTransform.Transform(new double[] { 9, 45 });
             Assert.Equal(500000, en[0], 0);
             Assert.InRange(en[1], 4982949.9, 4982950.9);
+            double[] ll = new CoordinateTransformationFactory().CreateFromCoordinateSystems(utm.SRID, DataManager.FindCoordinateSystem(4326).SRID).MathTransform.Transform(en);
+            Assert.Equal(45, ll[1], 8);
             Assert.Null(DataManager.FindCoordinateSystem(1));
         }
 

@@ -8,28 +8,11 @@ namespace Nettuno2K.Tests.Geo
     public class CoordinateSystemTests
     {
         const string Wgs84 = "GEOGCS[\"WGS 84\",DATUM[\"WGS_1984\",SPHEROID[\"WGS 84\",6378137,298.257223563,AUTHORITY[\"EPSG\",\"7030\"]],AUTHORITY[\"EPSG\",\"6326\"]],PRIMEM[\"Greenwich\",0,AUTHORITY[\"EPSG\",\"8901\"]],UNIT[\"degree\",0.01745329251994328,AUTHORITY[\"EPSG\",\"9122\"]],AUTHORITY[\"EPSG\",\"4326\"]]";
-        const string Utm32N = "PROJCS[\"WGS 84 / UTM zone 32N\",GEOGCS[\"WGS 84\",DATUM[\"WGS_1984\",SPHEROID[\"WGS 84\",6378137,298.257223563]],PRIMEM[\"Greenwich\",0],UNIT[\"degree\",0.0174532925199433]],PROJECTION[\"Transverse_Mercator\"],PARAMETER[\"latitude_of_origin\",0],PARAMETER[\"central_meridian\",9],PARAMETER[\"scale_factor\",0.9996],PARAMETER[\"false_easting\",500000],PARAMETER[\"false_northing\",0],UNIT[\"metre\",1],AXIS[\"Easting\",EAST],AXIS[\"Northing\",NORTH],AUTHORITY[\"EPSG\",\"32632\"]]";
         const string MonteMario = "GEOGCS[\"Monte Mario\",DATUM[\"Monte_Mario\",SPHEROID[\"International 1924\",6378388,297]],PRIMEM[\"Greenwich\",0],UNIT[\"degree\",0.0174532925199433]]";
 
         static IMathTransform Transform(ICoordinateSystem from, ICoordinateSystem to)
         {
             return new CoordinateTransformationFactory().CreateFromCoordinateSystems(from, to).MathTransform;
-        }
-
-        [Fact]
-        public void Wgs84ToUtm32NAndBack()
-        {
-            ICoordinateSystem wgs = CoordinateSystemWktReader.Parse(Wgs84) as ICoordinateSystem;
-            ICoordinateSystem utm = CoordinateSystemWktReader.Parse(Utm32N) as ICoordinateSystem;
-            Assert.Equal(32632, utm.AuthorityCode);
-
-            double[] en = Transform(wgs, utm).Transform(new[] { 10.9, 42.36 });
-            Assert.Equal(656466.144, en[0], 2);
-            Assert.Equal(4691496.218, en[1], 2);
-
-            double[] ll = Transform(utm, wgs).Transform(en);
-            Assert.Equal(10.9, ll[0], 8);
-            Assert.Equal(42.36, ll[1], 8);
         }
 
         [Fact]

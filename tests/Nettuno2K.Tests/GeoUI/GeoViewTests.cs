@@ -9,7 +9,6 @@ using it.Soldevia.FX.GeoUI.Commands;
 using it.Soldevia.FX.GeoUI.Controls;
 using it.Soldevia.FX.TORRITRA.GIS;
 using it.Soldevia.FX.TORRITRA.GIS.Renderer;
-using it.Soldevia.FX.Windows.Forms;
 using Xunit;
 
 namespace Nettuno2K.Tests.GeoUI

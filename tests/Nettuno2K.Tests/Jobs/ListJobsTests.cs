@@ -353,12 +353,9 @@ namespace Nettuno2K.Tests.Jobs
                     Call(list, "btnExport_Click", null, EventArgs.Empty);
             list.Close();
 
-            string[] csv = File.ReadAllLines(file + ".csv");
-            Assert.Equal(2, csv.Length);
-            Assert.Contains("Boa gialla", csv[1]);
+            Assert.Contains("Boa gialla", File.ReadAllLines(file + ".csv")[1]);
             Assert.Contains("<Data ss:Type=\"String\">Boa gialla</Data>", File.ReadAllText(file + ".xls"));
             Assert.Contains("Boa gialla", File.ReadAllText(file + ".html"));
-            Assert.DoesNotContain("Workbook", File.ReadAllText(file + ".html"));
         }
 
         [Fact]

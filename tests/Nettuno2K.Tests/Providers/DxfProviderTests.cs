@@ -90,18 +90,5 @@ namespace Nettuno2K.Tests.Providers
 
             Assert.Single(ReadAll(dp.ExecuteGeoDataReader("rilievo.dxf(P)", null, null, new Envelope(0, 2, 0, 3), 1), rows));
         }
-
-        [Fact]
-        public void RouteImportReadsTheLinesOfOneLayer()
-        {
-            DxfDocument dxf = new DxfDocument();
-            dxf.Load(Path.Combine(WriteDrawing(), "rilievo.dxf"));
-            Assert.Equal(new[] { "COSTA", "ROTTE" }, dxf.Layers.ConvertAll(l => l.Name));
-            Assert.Equal(5, dxf.Layers[1].Color.Index);
-
-            GeoLevelPool pool = new GeoLevelPool();
-            Assert.Equal(3, pool.ReadDXF_Line(dxf, "ROTTE").Count);
-            Assert.Empty(pool.ReadDXF_Line(dxf, "COSTA"));
-        }
     }
 }

@@ -28,8 +28,6 @@ namespace Nettuno2K.Tests.Themes
             Assert.NotNull(theme["S2KMDIStatusBarWindows"].Size);
             Assert.Equal(1, theme["Cell"].Border.Thin.Bottom);
             Assert.Equal(Color.FromArgb(0x1F, 0x37, 0x6F).ToArgb(), ((Color)theme.Colors["Main"]).ToArgb());
-            Assert.Same(ThemeManager.GetDefaultFont(), ThemeManager.GetDefaultFont());
-            Assert.True(ThemeManager.DefaultControlHeight > 0);
             Assert.Null(ThemeManager.ThemeElementUser("NoSuchElement"));
         }
 

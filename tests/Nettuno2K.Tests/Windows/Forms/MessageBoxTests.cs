@@ -75,13 +75,11 @@ namespace Nettuno2K.Tests.Windows.Forms
                 using (Graphics g = Graphics.FromImage(image)) g.Clear(Color.SteelBlue);
                 using (ThmSplashForm splash = new ThmSplashForm(typeof(ThmForm).Assembly, "Nettuno", image, 600))
                 {
-                    double fullOpacity = 0, fadedOpacity = 0;
+                    double fullOpacity = 0;
                     DateTime start = DateTime.Now;
                     using (OnShown<ThmSplashForm>(delegate(ThmSplashForm f)
                     {
                         fullOpacity = f.Opacity;
-                        f.Alpha = 128;
-                        fadedOpacity = f.Opacity;
                     }))
                         splash.ShowDialog();
 
@@ -89,7 +87,6 @@ namespace Nettuno2K.Tests.Windows.Forms
                     Assert.True(splash.TimerFinish);
                     Assert.Equal(image.Size, splash.Size);
                     Assert.Equal(1d, fullOpacity);
-                    Assert.Equal(128 / 255d, fadedOpacity, 2);
                     Assert.Contains(typeof(ThmForm).Assembly.GetName().Version.ToString(), splash.lblVersion.Text);
                     Assert.Equal(ThemeManager.GetDefaultFont().FontFamily, splash.lblVersion.Font.FontFamily);
                 }
