@@ -68,6 +68,16 @@ namespace Nettuno2K.Tests.BLL
         }
 
         /// <summary>
+        /// Takes the vessel out of vessels.xml
+        /// </summary>
+        protected static void RemoveVessel(Vessel vessel)
+        {
+            Main.Vessels.RemoveAll(v => v.Id == vessel.Id);
+            if (Main.Vessels.Count == 0) File.Delete(Path.Combine(Application.StartupPath, "vessels.xml"));
+            Main.SaveVesselXML();
+        }
+
+        /// <summary>
         /// A sounding added to the current project as DataRegister adds it
         /// </summary>
         protected static PointN2K AddPoint(double lon, double lat, double altitude, double depth, DateTime utc)

@@ -92,9 +92,7 @@ namespace Nettuno2K.Tests.BLL
             }
             finally
             {
-                Main.Vessels.RemoveAll(x => x.Id == v.Id);
-                if (Main.Vessels.Count == 0) File.Delete(Path.Combine(Application.StartupPath, "vessels.xml"));
-                Main.SaveVesselXML();
+                RemoveVessel(v);
             }
         }
 

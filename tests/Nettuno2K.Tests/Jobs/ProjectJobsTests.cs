@@ -160,9 +160,7 @@ namespace Nettuno2K.Tests.Jobs
             }
             finally
             {
-                Main.Vessels.RemoveAll(v => v.Id == listed.Id);
-                if (Main.Vessels.Count == 0) File.Delete(Path.Combine(Application.StartupPath, "vessels.xml"));
-                Main.SaveVesselXML();
+                RemoveVessel(listed);
             }
         }
 
