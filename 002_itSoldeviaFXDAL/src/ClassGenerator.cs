@@ -144,13 +144,13 @@ namespace it.Soldevia.FX.DAL
                     columndef += ", " + columnSize.ToString();
                 string propertyType = rdr.GetFieldType(i).Name;
                 // Spatial columns, recognised by type name or by the column name SHP, map to
-                // Geometry. Every type except DateTime is lower-cased so it matches the keyword
-                // checks that follow.
+                // Geometry. Every type except DateTime, Guid and TimeSpan is lower-cased so it
+                // matches the keyword checks that follow.
                 if ( propertyType == "SdoGeometry")
                     propertyType = "Geometry";
                 else if (rdr.GetName(i).ToUpper() == "SHP")
                     propertyType = "Geometry";
-                else if (propertyType!="DateTime")
+                else if (propertyType!="DateTime" && propertyType!="Guid" && propertyType!="TimeSpan")
                     propertyType = propertyType.ToLower();
 
                 if (propertyType.StartsWith("int"))
@@ -169,6 +169,7 @@ namespace it.Soldevia.FX.DAL
                         propertyType = "long";
                 }
                 if (propertyType == "boolean") propertyType = "bool";
+                if (propertyType == "single") propertyType = "float";
 
                 // Decimal columns become double, so values with more significant digits than a
                 // double holds lose precision.
