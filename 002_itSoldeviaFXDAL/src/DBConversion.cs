@@ -32,7 +32,7 @@ namespace it.Soldevia.FX.DAL
             if (type == typeof(double))
                 return ToDouble(value);
             if (type == typeof(float))
-                return ToDouble(value);
+                return ToFloat(value);
             if (type == typeof(bool))
                 return ToBool(value);
             if (type == typeof(DateTime))
@@ -163,9 +163,9 @@ namespace it.Soldevia.FX.DAL
 
                 byte[] array = (byte[])value;
 
-                MemoryStream ms = new MemoryStream(array, 0, array.Length - 1);                
+                MemoryStream ms = new MemoryStream(array, 0, array.Length);
                 Image result = Image.FromStream(ms);
-                ms.Dispose();
+                // The stream stays open: the image reads from it for its whole lifetime.
                 return result;
             }
             catch
@@ -196,9 +196,9 @@ namespace it.Soldevia.FX.DAL
 
                 byte[] array = (byte[])value;
 
-                MemoryStream ms = new MemoryStream(array, 0, array.Length - 1);
+                MemoryStream ms = new MemoryStream(array, 0, array.Length);
                 Image result = Image.FromStream(ms);
-                ms.Dispose();
+                // The stream stays open: the image reads from it for its whole lifetime.
                 return result;
             }
             catch

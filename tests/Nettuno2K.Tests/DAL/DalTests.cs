@@ -19,6 +19,8 @@ namespace Nettuno2K.Tests.DAL
             public string Name { get; set; }
             [DBField("CODE", "Int")]
             public int Code { get; set; }
+            [DBField("DEPTH", "Single")]
+            public float Depth { get; set; }
         }
 
         [Fact]
@@ -81,6 +83,14 @@ namespace Nettuno2K.Tests.DAL
             Assert.Equal(LoggerOperationType.ApplicationStart, items[0].OperationType);
             Assert.Null(items[1].UserName);
             Assert.Equal(LoggerOperationType.ApplicationStop, items[1].OperationType);
+
+            DataTable depths = new DataTable();
+            depths.Columns.Add("DEPTH", typeof(float));
+            depths.Rows.Add(12.5f);
+            List<Place> places = new List<Place>();
+            rdr = depths.CreateDataReader();
+            mapper.ReadItemsFromReader<Place>(rdr, mapper.GenerateMapProperty(typeof(Place), rdr, null), places);
+            Assert.Equal(12.5f, places[0].Depth);
         }
 
         [Fact]
