@@ -560,7 +560,7 @@ namespace it.Soldevia.FX.DAL
                 try
                 {
                     PropertyInfo pOwner = t.GetProperty("MdiParent");
-                    pOwner.SetValue(obj, owner, null);
+                    pOwner.SetValue(obj, owner.MdiParent, null);
                 }
                 catch { }
             } 
@@ -779,7 +779,7 @@ namespace it.Soldevia.FX.DAL
                     try
                     {
                         PropertyInfo pOwner = t.GetProperty("MdiParent");
-                        pOwner.SetValue(obj, owner, null);
+                        pOwner.SetValue(obj, owner.MdiParent, null);
                     }
                     catch { }
                 }
