@@ -192,7 +192,7 @@ namespace it.Soldevia.FX.DAL
 
             if (openExist)
             {
-                Form fExist = FindChildForm(owner, tform);
+                Form fExist = owner == null ? FindChildForm(tform) : FindChildForm(owner.IsMdiChild ? owner.MdiParent : owner, tform);
                 if (fExist != null)
                 {
                     fExist.Focus();
