@@ -795,6 +795,7 @@ namespace it.Soldevia.FX.DAL
             {
                 LastError = ex.Message;
                 LoggerManager.TraceError(item, ex.Message);
+                return;
             }
 
             {
@@ -1271,9 +1272,13 @@ namespace it.Soldevia.FX.DAL
                                     }
                             }
                         }
-                        // Any row returned counts as a conflict, even when the only match is the
-                        // item itself.
-                        return false;
+                        // A row returned counts as a conflict unless it is the item itself.
+                        foreach (IDalItem cc in listchek)
+                        {
+                            PropertyInfo iditem2 = MapperHelper.GetID_Property(itemType);
+                            if (iditem2.GetValue(item, null) == null || iditem2.GetValue(item, null).ToString() != iditem2.GetValue(cc, null).ToString())
+                                return false;
+                        }
                     }
                 }
             }
