@@ -364,9 +364,15 @@ namespace it.Soldevia.FX.DAL.CadFile
                 foreach (PolylineVertex lv in pl.Vertexes) lp.Add(new Coordinate(lv.Location.X, lv.Location.Y));
                 int v2 = pl.Vertexes.Count - 1;
                 if (pl.Vertexes[0].Location.X != pl.Vertexes[v2].Location.X || pl.Vertexes[0].Location.Y != pl.Vertexes[v2].Location.Y) lp.Add(new Coordinate(pl.Vertexes[0].Location.X, pl.Vertexes[0].Location.Y));
-                // Unlike the other two branches this one has no try, so an invalid ring throws to
-                // the caller.
-                g = new Polygon(new LinearRing(lp.ToArray()));
+                // As in the other two branches, an invalid ring is skipped with a null result.
+                try
+                {
+                    g = new Polygon(new LinearRing(lp.ToArray()));
+                }
+                catch
+                {
+                    g = null;
+                }
             }
             else if (poly is Polyline3d)
             {
