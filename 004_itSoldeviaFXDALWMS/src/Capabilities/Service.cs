@@ -57,7 +57,7 @@ namespace it.Soldevia.FX.DAL.WMS.Capabilities
                                     lService.Abstract = reader.ReadString();
                                     break;
 
-                                case "AccessContraints":
+                                case "AccessConstraints":
                                     lService.AccessContraints = reader.ReadString();
                                     break;
 
