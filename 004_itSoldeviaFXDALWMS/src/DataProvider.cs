@@ -1455,7 +1455,8 @@ namespace it.Soldevia.FX.DAL.WMS
             if (dbt == null) return;
             PropertyInfo pi_id = MapperHelper.GetID_Property(type, dbt.FieldKey);
             if (pi_id == null) return;
-            string id = (string)pi_id.GetValue(item, null);
+            object idValue = pi_id.GetValue(item, null);
+            string id = (idValue == null) ? null : idValue.ToString();
             if (id != null)
             {
                 IDbCommand cmd = this.CreateCommand();
