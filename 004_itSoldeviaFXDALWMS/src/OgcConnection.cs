@@ -81,12 +81,15 @@ namespace it.Soldevia.FX.DAL.WMS
 		public string GetSRS(string SRS_Layer)
 		{
 			string retSRS = SRS_Layer;
-			// Takes "EPSG:" plus the next four characters, e.g. "...&SRS=EPSG:4326&..." gives
+			// Takes "EPSG:" plus the digits that follow, e.g. "...&SRS=EPSG:4326&..." gives
 			// "EPSG:4326". A match at index 0 or 1 is ignored and the layer SRS is returned.
 			int pos = ConnectionString.IndexOf("EPSG:");
 			if(pos > 1)
 			{
-				retSRS = ConnectionString.Substring(pos, "EPSG:".Length + 4);
+				int end = pos + "EPSG:".Length;
+				while (end < ConnectionString.Length && char.IsDigit(ConnectionString[end]))
+					end++;
+				retSRS = ConnectionString.Substring(pos, end - pos);
 			}
 			return retSRS;
 		}

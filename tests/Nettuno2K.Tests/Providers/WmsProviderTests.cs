@@ -41,6 +41,10 @@ namespace Nettuno2K.Tests.Providers
                 r = dp.ExecuteGeoDataReaderRaster("Relitti", null, null, new Envelope(8, 10, 44, 45), 0.01, false, null);
                 Assert.False(r.Read());
                 Assert.NotNull(r.Error);
+
+                OgcConnection cnn = new OgcConnection();
+                cnn.ConnectionString = server.Url + "SRS=EPSG:32632";
+                Assert.Equal("EPSG:32632", cnn.GetSRS("EPSG:4326"));
             }
             finally
             {
