@@ -79,7 +79,7 @@ namespace it.Soldevia.FX.GeoUI.Commands
                 r.Add(new Coordinate(Math.Min(cr1.X, cr0.X), Math.Min(cr1.Y, cr0.Y)));
                 _element = new Polygon(new LinearRing(r));
                 _item = view.activeDevice.TranformGeometry(_element);
-                // Escape leaves _cancelled unchanged, so only this path and a right click set it.
+                // This path clears _cancelled; a right click or Escape sets it.
                 _cancelled = false;
                 OnCommandEnd();
             }
@@ -108,6 +108,7 @@ namespace it.Soldevia.FX.GeoUI.Commands
             if (e.KeyChar == (char)27)
             {
                 _element = null;
+                _cancelled = true;
                 OnCommandEnd();
             }
             view.Refresh();
