@@ -16,7 +16,7 @@ namespace it.Soldevia.FX.GeoUI.Commands
         //variabili private
         private LineRenderer _elementrenderer;
         /// <summary>
-        /// Assigned only by Escape, which clears it; Process transforms it as it stands.
+        /// Assigned only by Escape, which clears it; Process draws the current coordinates instead.
         /// </summary>
         private Geometry _element;
         private int _maxpoints = 1;
@@ -24,7 +24,7 @@ namespace it.Soldevia.FX.GeoUI.Commands
         private bool _showDistance;
         /// <summary>
         /// Current translated copy of basecoordinates; rebuilt from scratch on every move and
-        /// left-button release, emptied by right button and any key.
+        /// left-button release, emptied by right button and Escape.
         /// </summary>
         private List<Coordinate> coordinates = new List<Coordinate>();
         /// <summary>
@@ -78,9 +78,10 @@ namespace it.Soldevia.FX.GeoUI.Commands
             _isclosed = false;
             //memorizza input
             _elementrenderer = elementRenderer;
-            // This constructor fills coordinates but not basecoordinates, so the first mouse move
-            // empties coordinates and nothing remains to translate or draw.
+            // This constructor fills both coordinates and basecoordinates with the single point,
+            // so each mouse move has a vertex to translate and draw.
             coordinates.Add(movePoint);
+            basecoordinates.Add(movePoint);
             basePoint = movePoint;
         }
 
@@ -128,8 +129,8 @@ namespace it.Soldevia.FX.GeoUI.Commands
         {
             get
             {
-                // The first point is appended again to close the ring, e.g. A,B,C becomes A,B,C,A.
-                return coordinates.Count > 0 ? new LineString(new List<Coordinate>(coordinates) { coordinates[0] }.ToArray()) : null;
+                // When IsClosed is set, the first point is appended again to close the ring, e.g. A,B,C becomes A,B,C,A.
+                return coordinates.Count > 0 ? new LineString((_isclosed ? new List<Coordinate>(coordinates) { coordinates[0] } : new List<Coordinate>(coordinates)).ToArray()) : null;
             }
         }
 
@@ -140,7 +141,7 @@ namespace it.Soldevia.FX.GeoUI.Commands
             // Nothing to draw until a start point has been supplied.
             if (coordinates.Count == 0) return;
             it.Soldevia.FX.GeoUI.Controls.GeoView geoView = (it.Soldevia.FX.GeoUI.Controls.GeoView)sender;
-            _item = geoView.activeDevice.TranformGeometry(_element);
+            _item = geoView.activeDevice.TranformGeometry(coordinates);
             geoView.activeDevice.Draw(_item, _elementrenderer);
         }
 
@@ -222,8 +223,8 @@ namespace it.Soldevia.FX.GeoUI.Commands
                 Coordinate snapPoint = _parent.GeoView.GetSnapPoint(_parent.GeoView.activeDevice.TransformPoint(e.Location));
                 // Same offset rule as the mouse move, so the committed position matches the last
                 // preview.
-                double offsetX = snapPoint.X - basePoint.X;
-                double offsetY = snapPoint.Y - basePoint.Y;
+                double offsetX = basePoint == null ? 0 : snapPoint.X - basePoint.X;
+                double offsetY = basePoint == null ? 0 : snapPoint.Y - basePoint.Y;
                 //init
                 coordinates.Clear();
                 //legge e modifica
@@ -279,8 +280,7 @@ namespace it.Soldevia.FX.GeoUI.Commands
         public override void OnMouseWheel(object sender, MouseEventArgs e) { }
         public override void OnKeyPress(object sender, KeyPressEventArgs e)
         {
-            // Any key, not only Enter or Escape, empties the moved coordinates.
-            coordinates.Clear();
+            // Only Escape empties the moved coordinates.
             if (e.KeyChar == (char)Keys.Enter)
             {
                if (_showDistance) _parent.GeoView.InfoToolTip.Visible = false;
@@ -289,6 +289,7 @@ namespace it.Soldevia.FX.GeoUI.Commands
             if (e.KeyChar == (char)Keys.Escape)
             {
                 //annulla immissione elemento corrente
+                coordinates.Clear();
                 _element = null;
                 if (_showDistance) _parent.GeoView.InfoToolTip.Visible = false;
                 // Escape marks the command cancelled so the caller can discard the result, unlike
