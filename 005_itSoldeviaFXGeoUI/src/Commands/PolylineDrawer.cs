@@ -120,7 +120,7 @@ namespace it.Soldevia.FX.GeoUI.Commands
         {
             if (coordinates.Count == 0) return;
             GeoView gv = (GeoView)sender;
-            _item = gv.activeDevice.TranformGeometry(_element);
+            _item = gv.activeDevice.TranformGeometry(coordinates);
             gv.activeDevice.Draw(_item, _elementrenderer);
         }
 
@@ -174,9 +174,9 @@ namespace it.Soldevia.FX.GeoUI.Commands
 
             if (_showDistance && coordinates.Count > 0)
             {
-                // The last point is turned from screen back to map units, so the distance from the
+                // The cursor point is turned from screen back to map units, so the distance from the
                 // last vertex is in map units.
-                Coordinate a = _parent.GeoView.activeDevice.TransformPoint(_item.Points[_item.Points.Count - 1]);
+                Coordinate a = _parent.GeoView.activeDevice.TransformPoint(_item.Points[1]);
                 double d = a.Distance(coordinates[coordinates.Count - 1]);
                 _parent.GeoView.InfoToolTip.Present(_parent.GeoView, d.ToString("0.000"));
             }            
