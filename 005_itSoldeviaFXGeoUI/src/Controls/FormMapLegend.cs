@@ -79,7 +79,7 @@ namespace it.Soldevia.FX.GeoUI.Controls {
                     // Removing the theme first shifts every later row up by one, so a target after
                     // the old position moves down to match. Example: with rows 0..4, dragging row
                     // 1 below row 3 gives target 4, which becomes 3 after the removal.
-                    if (iThemeOld <= targetIndex) targetIndex--;
+                    if (iThemeOld < targetIndex) targetIndex--;
                 }
             }
             arrayThemes.Insert(targetIndex, themeMove);
@@ -274,7 +274,8 @@ namespace it.Soldevia.FX.GeoUI.Controls {
             if (lt == null) return;
             S2K.GIS.Renderer.IRenderer rend = null;
             // All "new renderer" items share this handler, so the sender decides which renderer is
-            // created. The chosen renderer is assigned to the theme before the edit dialog opens.
+            // created. The chosen renderer is assigned to the theme before the edit dialog opens,
+            // and the previous one is put back if the dialog is cancelled.
             if (sender == menuItemThemePointRenderer) rend = new PointRenderer();
             if (sender == menuItemThemeLineRenderer) rend = new LineRenderer();
             if (sender == menuItemThemeCompoundLineRenderer) rend = new CompoundLineRenderer();
@@ -282,8 +283,10 @@ namespace it.Soldevia.FX.GeoUI.Controls {
             if (sender == menuItemThemePolygonRenderer) rend = new PolygonRenderer();
             if (sender == menuItemThemeRasterRenderer) rend = new ImageRenderer();
             if (sender == menuItemThemeRendLabel) rend = new LabelRenderer();
+            if (rend == null) return;
+            S2K.GIS.Renderer.IRenderer oldRend = lt.RENDERER;
             lt.RENDERER = rend;
-            EditRenderer(lt);
+            if (!EditRenderer(lt)) lt.RENDERER = oldRend;
             // The Edit item is enabled only while the theme has a renderer.
             menuItemRendererEdit.Enabled = (lt.Renderer != null);
         }
@@ -293,7 +296,7 @@ namespace it.Soldevia.FX.GeoUI.Controls {
         /// <summary>
         /// Chiama la funzione di edit per aggiornare le proprietà del renderer associato al tema.
         /// </summary>
-        private void EditRenderer( Theme lt ) {
+        private bool EditRenderer( Theme lt ) {
             S2K.GIS.Renderer.IRenderer _rend = lt.RENDERER;
             // Nothing changes unless the properties dialog returns OK. The preview is then rebuilt
             // and only the selected row is refreshed.
@@ -320,7 +323,9 @@ namespace it.Soldevia.FX.GeoUI.Controls {
                         }
                     }
                 }
+                return true;
             }
+            return false;
         }
 
         /// <summary>

@@ -257,6 +257,23 @@ namespace Nettuno2K.Tests.Jobs
         }
 
         [Fact]
+        public void LegendLayerDroppedBelowTheRowAboveItKeepsItsPlace()
+        {
+            AddLayers(Shapefile());
+            AddLayers(Shapefile());
+            Theme bottom = mProject.Map.Themes[0];
+            OnShown(f => f is FormMapLegend, delegate(Form legend)
+            {
+                // the bottom row (1) dropped below row 0
+                Call(legend, "MoveThemeOrder", 1, bottom);
+                legend.Close();
+            });
+            Click("cmdMapLegend");
+
+            Assert.Same(bottom, mProject.Map.Themes[0]);
+        }
+
+        [Fact]
         public void LegendThemePropertiesChangeTheMaxScaleAndTheProjectKeepsIt()
         {
             AddLayers(Shapefile());
@@ -275,6 +292,27 @@ namespace Nettuno2K.Tests.Jobs
 
             Assert.Equal(50000, Layer("zona.shp").MaxScale);
             Assert.Equal(50000, NettunoProject.LoadFromXML(mProject.FileName, false).Map.Themes[0].MaxScale);
+        }
+
+        [Fact]
+        public void LegendNewRendererCancelledKeepsTheLayerRenderer()
+        {
+            AddLayers(Shapefile());
+            ((PolygonRenderer)Layer("zona.shp").RENDERER).FillColor = Color.Blue;
+            OnShown(f => f is FormMapLegend, delegate(Form legend)
+            {
+                ((ThmDataListView)Field(legend, "dlvThemes")).Items[0].Selected = true;
+                OnShown(f => f is it.Soldevia.FX.GeoUI.Controls.Renderer.FormRenderer, delegate(Form form)
+                {
+                    ((ThmButtonStandard)Field(form, "cmdAnnulla")).PerformClick();
+                });
+                ((ToolStripMenuItem)Field(legend, "menuItemThemePolygonRenderer")).PerformClick();
+                legend.Close();
+            });
+            Click("cmdMapLegend");
+
+            Assert.Equal(Color.Blue.ToArgb(), ((PolygonRenderer)Layer("zona.shp").RENDERER).FillColor.ToArgb());
+            Assert.Equal(Color.Blue.ToArgb(), ((PolygonRenderer)NettunoProject.LoadFromXML(mProject.FileName, false).Map.Themes[0].RENDERER).FillColor.ToArgb());
         }
 
         [Fact]
