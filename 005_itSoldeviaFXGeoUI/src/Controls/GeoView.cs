@@ -71,6 +71,7 @@ namespace it.Soldevia.FX.GeoUI.Controls
             if (AfterLoad != null) AfterLoad(this, new EventArgs());
             // This is set only after the AfterLoad handlers have run.
             IsLoad = true;
+            base.OnLoad(e);
         }
 
         // --------------------------------------------------------------------------
@@ -402,6 +403,7 @@ namespace it.Soldevia.FX.GeoUI.Controls
                 {
                     // BeforeBufferSave handlers draw on a copy, so the device buffer never carries
                     // their marks and each paint starts from the plain map.
+                    if (CurrentBufferAfterDraw != null) CurrentBufferAfterDraw.Dispose();
                     CurrentBufferAfterDraw = new Bitmap(currentBuffer);
                     Graphics g = Graphics.FromImage(CurrentBufferAfterDraw);
                     OnBeforeBufferSave(new PaintEventArgs(g, e.ClipRectangle));
