@@ -33,6 +33,7 @@ namespace it.Soldevia.FX.GeoUI.Controls
 
         private Type _currentClassType;
          private List<Type> _currentListClassType;
+        private bool _infoFound = false;
 
         private IDalItem mSelectObject;
         private List<IDalItem> mSelectListObject;
@@ -1108,8 +1109,20 @@ namespace it.Soldevia.FX.GeoUI.Controls
             Geometry area = ((InfoSelector)sender).GeoElement;
             if (area == null) return;
 
-            // Started with a list of types, the command ends here with no query.
-            if (_currentClassType == null) return;
+            // Started with a list of types, each type is tried in turn until one yields a record.
+            if (_currentClassType == null)
+            {
+                if (_currentListClassType == null) return;
+                foreach (Type t in _currentListClassType)
+                {
+                    _currentClassType = t;
+                    _infoFound = false;
+                    InfoCommand_CommandEnd(sender, e);
+                    if (_infoFound) break;
+                }
+                _currentClassType = null;
+                return;
+            }
             // ottiene eventuali filtri associati a quel tipo classe
             FilterGroup typefilters = this.GetFilterGroupClassInfo(_currentClassType);
             // ottiene il data provider
@@ -1152,6 +1165,7 @@ namespace it.Soldevia.FX.GeoUI.Controls
                 if (item != null) break;
             }
             if(item==null) return;
+            _infoFound = true;
 
             // The popup opens half a cursor size below and right of the cursor's screen position.
             System.Drawing.Point point = System.Windows.Forms.Cursor.Position;
@@ -1617,7 +1631,7 @@ namespace it.Soldevia.FX.GeoUI.Controls
 
             // This list overload ends through selectorRectangle_CommandEnd, which casts the sender
             // to RectangleSelector.
-            SingleSelector cmd = new SingleSelector(14);
+            RectangleSelector cmd = new RectangleSelector();
             cmd.CommandEnd += new EndCommandEventHandler(selectorRectangle_CommandEnd);
             if (mGeoView.IsDrawing())
             {
@@ -1854,14 +1868,14 @@ namespace it.Soldevia.FX.GeoUI.Controls
         }
 
         /// <summary>
-        /// Uses the info-command filters, not the double-click filters, for the type.
+        /// Uses the double-click filters for the type.
         /// </summary>
         private IDalItem DblClickInfoClass(Type classType, Geometry gel)
         {
             if (gel == null) return null;
             if (classType == null) return null;
             // ottiene eventuali filtri associati a quel tipo classe
-            FilterGroup typefilters = this.GetFilterGroupClassInfo(classType);
+            FilterGroup typefilters = this.GetFilterGroupDblClickClassInfo(classType);
             // ottiene il data provider
             IDataProvider provider = FormDalItemFactory.GetDataProvider(classType.Assembly);
             if (provider == null) return null;
@@ -1982,7 +1996,7 @@ namespace it.Soldevia.FX.GeoUI.Controls
         private IDalItem DblClickDetail(string FilterCondition, Type classType, Geometry gel)
         {
             // ottiene eventuali filtri associati a quel tipo classe
-            FilterGroup typefilters = this.GetFilterGroupClassInfo(classType);
+            FilterGroup typefilters = this.GetFilterGroupDblClickClassInfo(classType);
             // ottiene il data provider
             IDataProvider provider = FormDalItemFactory.GetDataProvider(classType.Assembly);
             if (provider == null) return null;
