@@ -646,10 +646,26 @@ namespace it.Soldevia.FX.GeoUI.Controls
 			if (sender == menuItemThemeRendLabel)
 				pIRenderer = new LabelRenderer();
 
-			// The new renderer is assigned before the dialog opens, so the theme keeps it even if
+			if (pIRenderer == null) return;
+
+			// The new renderer is assigned before the dialog opens; the previous one is restored if
 			// the dialog is cancelled.
+			IRenderer oldRenderer = lt.RENDERER;
 			lt.RENDERER = pIRenderer;
-			EditRenderer(lt);
+			if (RendererTools.ShowDialogProperties(pIRenderer, this) == DialogResult.OK)
+			{
+				ItemTheme item = ((ItemTheme)thmCustomListBox1.SelectedItem);
+				item.GeoTheme = lt;
+
+				OnThemeRendererChange();
+
+				this.Refresh();
+				OnMapChange();
+			}
+			else
+			{
+				lt.RENDERER = oldRenderer;
+			}
 
 			menuItemRendererEdit.Enabled = ! (lt.Renderer == null);
 		}
