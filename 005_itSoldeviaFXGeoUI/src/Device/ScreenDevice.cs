@@ -400,7 +400,7 @@ namespace it.Soldevia.FX.GeoUI.Device
 
         /// <summary>
         /// Clears the snaps first, so only geometries from this pass can be snapped to. Referenced
-        /// maps drawn through this method clear the snaps again.
+        /// maps are drawn within the same pass and add to the same snaps.
         /// </summary>
         public void DrawMap(Map map)
         {
@@ -441,7 +441,10 @@ namespace it.Soldevia.FX.GeoUI.Device
                 if (theme.Level != null)
                     DrawTheme(theme);
                 else if (theme.RefMap != null)
-                    DrawMap( theme.RefMap);
+                {
+                    DrawMapInternal(theme.RefMap);
+                    _map = map;
+                }
             }
         }
 
@@ -449,9 +452,8 @@ namespace it.Soldevia.FX.GeoUI.Device
         {
             try
             {
-                // The resolution passed is map units per buffer pixel. Reading Buffer here also
-                // flushes any queued direct-draw elements.
-                IGeoDataReader gdr = theme.Read(MBR,  this.MBR.Width / this.Buffer.Width, (_map.CoordinateSystem != null) ? _map.CoordinateSystem.AuthoritySRID.ToString():null);
+                // The resolution passed is map units per pixel of the drawing area.
+                IGeoDataReader gdr = theme.Read(MBR,  this.MBR.Width / gc_ClipBounds.Width, (_map.CoordinateSystem != null) ? _map.CoordinateSystem.AuthoritySRID.ToString():null);
 
                 Draw(gdr, theme.RENDERER,theme.Snap);
 
@@ -531,7 +533,7 @@ namespace it.Soldevia.FX.GeoUI.Device
                         LabelRenderer lr = (LabelRenderer)r;
                         item.Label = new RendererLabel(gdr.GetValue(_rendererCureentFieldIndex).ToString());
                         if (_rendererCureentFieldIndex2 > -1)
-                            item.Label = new RendererLabel(item.Label.Text, (float)gdr.GetValue(_rendererCureentFieldIndex2));
+                            item.Label = new RendererLabel(item.Label.Text, Convert.ToSingle(gdr.GetValue(_rendererCureentFieldIndex2)));
                         break;
 
                     case RendererType.Point:
