@@ -41,8 +41,8 @@ namespace it.Soldevia.FX.TORRITRA.Common
 		    get 
 		    { 
                 // The linked unit is loaded lazily, once, from IdUnitaDa. Once it is cached, a
-                // later change to IdUnitaDa through its setter does not reload it, so Da can hold
-                // a different unit than the id.
+                // later change of IdUnitaDa to a different id through its setter clears it, so it
+                // is reloaded from the new id.
                 if (mUmFrom == null && !string.IsNullOrEmpty(this.IdUnitaDa))
                 {
                     mUmFrom = Main.IDP.Read<UM>(new FilterElement(UM.IdProp, FilterOperator.Equal, this.IdUnitaDa), CascadeType.DoNotLoad, false);
@@ -409,6 +409,7 @@ namespace it.Soldevia.FX.TORRITRA.Common
                     if (val.Length > 32)
                         val = val.Substring(0, 32);
 
+				if (mUmFrom != null && mUmFrom.Id != val) mUmFrom = null;
 				if (mIdUnitaDa != val && _registeredit) { _edit = true; AddPropertyUpdate(UMConv.IdUnitaDaProp); }
                 mIdUnitaDa = val; 
             }
@@ -435,6 +436,7 @@ namespace it.Soldevia.FX.TORRITRA.Common
                     if (val.Length > 32)
                         val = val.Substring(0, 32);
 
+				if (mUmTo != null && mUmTo.Id != val) mUmTo = null;
 				if (mIdUnitaA != val && _registeredit) { _edit = true; AddPropertyUpdate(UMConv.IdUnitaAProp); }
                 mIdUnitaA = val; 
             }
