@@ -27,6 +27,9 @@ namespace it.Soldevia.FX.TORRITRA.Forms {
             this.thmStatusStrip1.Items.Insert(1, this.txtSearch);
             this.LoadLog();
             LoggerManager.CurrentLogger().LogAdded += new it.Soldevia.FX.DAL.LoggerDAL.LogAddedEventHandler(FormLogItems_LogAdded);
+            this.Disposed += delegate {
+              LoggerManager.CurrentLogger().LogAdded -= new it.Soldevia.FX.DAL.LoggerDAL.LogAddedEventHandler(FormLogItems_LogAdded);
+            };
         }
 
         /// <summary>
@@ -34,6 +37,14 @@ namespace it.Soldevia.FX.TORRITRA.Forms {
         /// the same item separately through AddObject.
         /// </summary>
         void FormLogItems_LogAdded(LogItem item) {
+          if (this.InvokeRequired) {
+            try {
+              this.BeginInvoke(new MethodInvoker(delegate { this.FormLogItems_LogAdded(item); }));
+            } catch {
+              // in caso di errore non facciamo nulla
+            }
+            return;
+          }
           this.bindingDAL.Insert(0, item);
           this.dlvDAL.AddObject(item);
           this.UpdateStatusLabel();
@@ -47,7 +58,7 @@ namespace it.Soldevia.FX.TORRITRA.Forms {
         private void LoadLog() {
           bindingDAL.Clear();
           // Load the records back to the last application stop
-          for (int e = LoggerManager.CurrentLogger().Items.Count - 1; e > 0; e--) {
+          for (int e = LoggerManager.CurrentLogger().Items.Count - 1; e >= 0; e--) {
             LogItem item = LoggerManager.CurrentLogger().Items[e];
 
             this.bindingDAL.Add(item);
@@ -55,7 +66,6 @@ namespace it.Soldevia.FX.TORRITRA.Forms {
               break;
             }
           }
-            this.UpdateStatusLabel();
 
             // Column 0 is the Date column, so the descending sort below puts the newest entry on
             // top.
@@ -63,6 +73,8 @@ namespace it.Soldevia.FX.TORRITRA.Forms {
 
             // resort at startup
             this.dlvDAL.Sort(this.dlvDAL.GetColumn(0), SortOrder.Descending);
+
+            this.UpdateStatusLabel();
         }
 
         private void txtSearch_TextChanged(object sender, EventArgs e) {
