@@ -59,7 +59,7 @@ namespace it.Soldevia.FX.TORRITRA.Forms
                 else
                 {
                     ((Menu)tlvMenu.SelectedObject).ChildsMenu.Add(m);
-                    tlvMenu.RefreshObject(tlvMenu.GetParent(tlvMenu.SelectedObject));
+                    tlvMenu.RefreshObject(tlvMenu.GetParent(tlvMenu.SelectedObject) ?? tlvMenu.SelectedObject);
 
                 }
             }
@@ -147,8 +147,8 @@ namespace it.Soldevia.FX.TORRITRA.Forms
                         }
                     }
                     // Refreshing the selected node's parent redraws the selection's branch so the
-                    // new children appear; at a root the parent is null.
-                    tlvMenu.RefreshObject(tlvMenu.GetParent(tlvMenu.SelectedObject));
+                    // new children appear; at a root the parent is null, so the node itself is refreshed.
+                    tlvMenu.RefreshObject(tlvMenu.GetParent(tlvMenu.SelectedObject) ?? tlvMenu.SelectedObject);
                     dialog = null;
                 }
                 catch { }
