@@ -482,9 +482,9 @@ namespace it.Soldevia.FX.TORRITRA.Forms
             dlvDAL.ClearObjects();
             Main.FindClient(bindingDAL, txtNome.Text);
 
-            UpdateStatusLabel();
-
             dlvDAL.SetObjects(bindingDAL);
+
+            UpdateStatusLabel();
 
             Cursor.Current = Cursors.Default;
         }
@@ -710,7 +710,7 @@ namespace it.Soldevia.FX.TORRITRA.Forms
             }
             set
             {
-                if (value == mMultiSelectedMode) return;
+                if (value == mMultiSelectedMode && value == dlvDAL.MultiSelect) return;
                 mMultiSelectedMode = value;
 
                 dlvDAL.MultiSelect = mMultiSelectedMode;
