@@ -242,9 +242,9 @@ namespace it.Soldevia.FX.TORRITRA.Forms
 			Level level = (Level)dlvLivelli.SelectedObject;
 			if (FormDalItemFactory.OpenItemFormDialog<Level>(level, this) == DialogResult.OK)
 			{
-				// Edit rebinds the list to Main.ListaLivelliWPS, not to bindingDAL, so after an
-				// edit the view shows that list and not the one loaded here.
-				dlvLivelli.SetObjects(Main.ListaLivelliWPS, false);
+				// Edit rebinds the list to bindingDAL, so after an
+				// edit the view shows the levels loaded here.
+				dlvLivelli.SetObjects(bindingDAL);
 			}
 		}
 
