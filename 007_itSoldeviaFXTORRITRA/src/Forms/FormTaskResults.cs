@@ -133,7 +133,7 @@ namespace it.Soldevia.FX.TORRITRA.Forms
             // EditEntity are saved.
             foreach (TaskResult it in this.dlvDAL.Objects)
             {
-                if (it.ResultItem.EditEntity)
+                if (it.ResultItem != null && it.ResultItem.EditEntity)
                     it.ResultItem.Save();
             }
 
@@ -233,7 +233,7 @@ namespace it.Soldevia.FX.TORRITRA.Forms
             // the first.
             foreach (TaskResult it in this.dlvDAL.SelectedObjects)
             {
-                if (it.ResultItem.EditEntity)
+                if (it.ResultItem != null && it.ResultItem.EditEntity)
                 {
                     ret = true;
                     break;
@@ -329,7 +329,9 @@ namespace it.Soldevia.FX.TORRITRA.Forms
             Form fm;
             // If the parent form is itself the MDI container it hosts the item form; otherwise its
             // MdiParent does.
-            if (this.ParentForm.IsMdiContainer)
+            if (this.ParentForm == null)
+                fm = (this.MdiParent == null ? this : this.MdiParent);
+            else if (this.ParentForm.IsMdiContainer)
                 fm = this.ParentForm;
             else
                 fm = this.ParentForm.MdiParent;
