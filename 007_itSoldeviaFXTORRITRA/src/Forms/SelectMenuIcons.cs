@@ -82,6 +82,7 @@ namespace it.Soldevia.FX.TORRITRA.Forms
                 Icons icona = new Icons();
                 icona = (Icons)dlvIcons.SelectedObject;
                 icona.Delete();
+                dlvIcons.RemoveObject(icona);
                 dlvIcons.Refresh();
             }
         }
