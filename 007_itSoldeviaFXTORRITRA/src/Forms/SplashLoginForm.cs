@@ -458,7 +458,6 @@ namespace it.Soldevia.FX.TORRITRA.Forms
                     cmbDB.Items.Add(split[0]);
                 }
             }
-            cmbDB.Items.RemoveAt(0);
             cmbDB.SelectedIndex = 0;
         }
 
