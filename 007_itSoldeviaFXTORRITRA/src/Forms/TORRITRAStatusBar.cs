@@ -599,6 +599,10 @@ namespace it.Soldevia.FX.TORRITRA.Forms
             rectCircle.Offset(1, 1);
             using (SolidBrush b = new SolidBrush(Color.White))
                 graphics.DrawString(drawString, fnt, b, rectCircle, stringFormat);
+
+            stringFormat.Dispose();
+            p.Dispose();
+            fnt.Dispose();
         }
 
         private void cmdWindows_Click(object sender, EventArgs e)
