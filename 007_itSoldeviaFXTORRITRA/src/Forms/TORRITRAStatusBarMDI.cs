@@ -346,10 +346,13 @@ namespace it.Soldevia.FX.TORRITRA.Forms
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
-            // With no logos set, hover tracking stops here. rectWindows is then never tested, so
-            // the window-count menu cannot be opened.
+            // With no logos set, only the window counter is tested for hover.
             if (mLogo == null && mLogo2 == null)
+            {
+                mouseWindows = rectWindows.Contains(e.Location);
+                this.Cursor = mouseWindows ? Cursors.Hand : Cursors.Default;
                 return;
+            }
             
             if (mLogo != null)
             {
@@ -545,9 +548,8 @@ namespace it.Soldevia.FX.TORRITRA.Forms
                             int index = 0;
                             bool found = false;
 
-                            // This search runs over _windows, which has just been cleared and now
-                            // holds only windows added in this pass, not over the saved copy.
-                            foreach (FormPreview fp in _windows)
+                            // This search runs over the saved copy of the previous entries.
+                            foreach (FormPreview fp in list)
                             {
                                 if (fp.Item == f)
                                 {
@@ -563,7 +565,7 @@ namespace it.Soldevia.FX.TORRITRA.Forms
                             // A reused entry takes over the existing preview image, so the image
                             // is shared by the old and new entries.
                             if (found)
-                                fp1 = new FormPreview(f, _windows[index].Preview);
+                                fp1 = new FormPreview(f, list[index].Preview);
                             else
                                 fp1 = new FormPreview(f, BuildFormPreview(f));
 
@@ -657,6 +659,9 @@ namespace it.Soldevia.FX.TORRITRA.Forms
             {
                 e.Graphics.DrawString(s, stringFont, brush, r1, format);
             }
+
+            format.Dispose();
+            stringFont.Dispose();
         }
 
         private void OpenMenuWindows()
