@@ -72,8 +72,9 @@ namespace it.Soldevia.FX.TORRITRA.Forms
         {
             task.TaskExecutionComplete -= task_TaskExecutionComplete;
             // Clearing the removed task's results before the update drops all its entries from
-            // mResults.
-            task.QueryResult.Clear();
+            // mResults; a run-once task keeps its results so they can still be shown.
+            if (task.Execution != TaskExecutionType.RunOnceAtNextStart)
+                task.QueryResult.Clear();
             UpdateTaskResult(task);
         }
 
@@ -123,8 +124,8 @@ namespace it.Soldevia.FX.TORRITRA.Forms
             //
             if (task.Execution == TaskExecutionType.RunOnceAtNextStart)
             {
-                // A run-once task is removed at once; TaskRemove then clears its results and
-                // refreshes the list.
+                // A run-once task is removed at once; TaskRemove then refreshes the list with its
+                // results.
                 SchedulerManager.RemoveTask(task);
             }
             else
@@ -165,6 +166,20 @@ namespace it.Soldevia.FX.TORRITRA.Forms
                 Visible = true;
                 BringToFront();
             }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                SchedulerManager.BeforeCollectionChanged -= SchedulerManager_BeforeCollectionChanged;
+                SchedulerManager.AfterCollectionChanged -= SchedulerManager_AfterCollectionChanged;
+                SchedulerManager.TaskRemove -= SchedulerManager_TaskRemove;
+                SchedulerManager.TaskAdded -= SchedulerManager_TaskAdded;
+                foreach (Task task in SchedulerManager.Tasks)
+                    task.TaskExecutionComplete -= task_TaskExecutionComplete;
+            }
+            base.Dispose(disposing);
         }
 
         private void ReloadControl()
