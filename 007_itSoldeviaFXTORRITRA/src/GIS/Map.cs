@@ -42,7 +42,7 @@ namespace it.Soldevia.FX.TORRITRA.GIS
                 mUser = value;
                 // Keeps the foreign key in step with the cached user, so Save writes the new
                 // owner.
-                IdUser = mUser.Id;
+                IdUser = mUser == null ? null : mUser.Id;
             }
         }
         public static PropertyInfo IdMapProp
@@ -306,7 +306,7 @@ namespace it.Soldevia.FX.TORRITRA.GIS
         }
         public static PropertyInfo Wgs84InfoProp
         {
-            get { return MapperHelper.GetPropertyInfo(typeof(CoordinateSystem), "Wgs84Info"); }
+            get { return MapperHelper.GetPropertyInfo(typeof(Map), "Wgs84Info"); }
         }
         private string mWgs84Info;
         [DBFieldAttribute("TOWGS84", "String", true,255)]
@@ -323,7 +323,7 @@ namespace it.Soldevia.FX.TORRITRA.GIS
                     if (_registeredit)
                     {
                         _edit = true;
-                        AddPropertyUpdate(CoordinateSystem.Wgs84InfoProp);
+                        AddPropertyUpdate(Wgs84InfoProp);
                     }
                 mWgs84Info = _val;
                 // Null or empty text keeps the previously parsed conversion in _wgsconv, which the
@@ -522,10 +522,11 @@ namespace it.Soldevia.FX.TORRITRA.GIS
                     if (!mThemesDelete.Contains(mThemes[index]))
                         mThemesDelete.Add(mThemes[index]);
                 }
+                int removedOrder = mThemes[index].DisplayOrder;
                 mThemes.RemoveAt(index);
                 foreach (Theme t in mThemes)
                 {
-                    if (t.DisplayOrder >= index)
+                    if (t.DisplayOrder > removedOrder)
                         t.DisplayOrder -= 1;
                 }
             }

@@ -82,5 +82,17 @@ namespace Nettuno2K.Tests.TORRITRA
             Assert.Equal(System.Drawing.Color.Red.ToArgb(), r.LineColor.ToArgb());
             Assert.Equal(3, r.LineWidth);
         }
+
+        [Fact]
+        public void DeletingAThemeRenumbersOnlyTheThemesAfterIt()
+        {
+            Map map = new Map();
+            for (int i = 0; i < 3; i++)
+                map.AddThemes(new Theme());
+
+            map.DeleteThemes(1);
+
+            Assert.Equal(new[] { 1, 2 }, map.Themes.ConvertAll(t => t.DisplayOrder));
+        }
     }
 }
