@@ -36,6 +36,20 @@ namespace Nettuno2K.Tests.TORRITRA
         }
 
         [Fact]
+        public void CompoundLineRendererDrawsEachPartApart()
+        {
+            RendererElement item = new RendererElement();
+            item.Points.AddRange(new[] { new Point(2, 5), new Point(17, 5), new Point(2, 15), new Point(17, 15) });
+            item.PartIndexes.AddRange(new[] { 2, 4 });
+
+            Bitmap bmp = Draw(new CompoundLineRenderer() { LineColor = Color.Red, LineWidth = 1, AntiAlias = false }, item);
+
+            Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(10, 15).ToArgb());
+            // the end of the first part is not joined to the start of the second
+            Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(10, 10).ToArgb());
+        }
+
+        [Fact]
         public void PointRendererDrawsTheSymbolOnThePoint()
         {
             RendererElement item = new RendererElement();

@@ -190,7 +190,8 @@ namespace it.Soldevia.FX.TORRITRA.GIS.Renderer
 			for(int i = 0; i < item.PartIndexes.Count; i++)
 			{
 				// PartIndexes holds the end index of each part; e.g. ends {3, 7} add points 0-2
-				// then 3-6. AddLines joins consecutive parts in one open figure.
+				// then 3-6. Each part starts its own open figure.
+				path.StartFigure();
 				path.AddLines(item.Points.GetRange(startIndex,item.PartIndexes[i]-startIndex).ToArray());
 				startIndex = item.PartIndexes[i];
 			}
