@@ -256,8 +256,8 @@ namespace it.Soldevia.FX.TORRITRA.GIS.Renderer
             // Rotate first, then Append the move to the centre of the clip area, so the icon turns
             // about that centre.
             g.RotateTransform(this.angle);
-            g.TranslateTransform((clipRectangle.Right - clipRectangle.Left) / 2,
-               (clipRectangle.Bottom - clipRectangle.Top) / 2, MatrixOrder.Append);
+            g.TranslateTransform((clipRectangle.Right + clipRectangle.Left) / 2,
+               (clipRectangle.Bottom + clipRectangle.Top) / 2, MatrixOrder.Append);
 
             tempIcon = (Bitmap)icon.Clone();
             try
@@ -284,6 +284,7 @@ namespace it.Soldevia.FX.TORRITRA.GIS.Renderer
             // Resets the transform changed above; the clip set on g stays in place.
             g.ResetTransform();
             this.tempIcon.Dispose();
+            this.SetupRenderer();
 		}
 
 		/// <summary>
