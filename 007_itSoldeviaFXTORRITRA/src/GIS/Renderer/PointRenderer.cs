@@ -198,6 +198,7 @@ namespace it.Soldevia.FX.TORRITRA.GIS.Renderer
                 antialias = this.antialias,
                 symbol = this.symbol,
                 lineWidth = this.lineWidth,
+                angle = this.angle
             };
         }
 
