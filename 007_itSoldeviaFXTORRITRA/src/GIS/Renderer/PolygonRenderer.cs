@@ -249,10 +249,12 @@ namespace it.Soldevia.FX.TORRITRA.GIS.Renderer
                     SolidBrush solidBrush = new SolidBrush(fillColor);
                     // The fill uses the brush built in SetupRenderer.
                     g.FillPath(_solidbrush, gp);
+                    solidBrush.Dispose();
                     break;
                 case PolygonFillStyle.Hatch:
                     HatchBrush hatchBrush = new HatchBrush(HatchStyle, fillColor, hatchBackColor);
                     g.FillPath(_hatchbrush, gp);
+                    hatchBrush.Dispose();
                     break;
                 case PolygonFillStyle.Texture:
                     if (texture != null)
@@ -261,6 +263,7 @@ namespace it.Soldevia.FX.TORRITRA.GIS.Renderer
                         // The fill uses the brush built in SetupRenderer. When texture is null the
                         // polygon gets no fill, only the border.
                         g.FillPath(_texturebrush, gp);
+                        texturebrush.Dispose();
                     }
                     break;
                 default:
@@ -400,10 +403,10 @@ namespace it.Soldevia.FX.TORRITRA.GIS.Renderer
         /// </summary>
         public void Dispose()
         {
-            // This assumes SetupRenderer has run, because _pen and the brushes are otherwise null.
-            _pen.Dispose();
-            _solidbrush.Dispose();
-            _hatchbrush.Dispose();
+            // _pen and the brushes are null until SetupRenderer has run.
+            if (_pen != null) _pen.Dispose();
+            if (_solidbrush != null) _solidbrush.Dispose();
+            if (_hatchbrush != null) _hatchbrush.Dispose();
             if (_texturebrush != null)
                 _texturebrush.Dispose();
             matrixOffset.Reset();
