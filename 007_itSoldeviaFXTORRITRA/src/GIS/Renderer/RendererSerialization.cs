@@ -43,10 +43,9 @@ namespace it.Soldevia.FX.TORRITRA.GIS.Renderer
 
 			ms.Close();
 
-			// ASCII cannot represent bytes above 127, so this text cannot be turned back into the
+			// Base64 keeps every byte of the written data, so the text can be turned back into the
 			// original bytes.
-			System.Text.Encoding encoding = System.Text.Encoding.ASCII;
-			return encoding.GetString(ms.GetBuffer());
+			return Convert.ToBase64String(ms.ToArray());
 		}
 
 		public static IRenderer XmlDeserialize(string xml)
@@ -69,8 +68,11 @@ namespace it.Soldevia.FX.TORRITRA.GIS.Renderer
 				if (type.IsArray) return IsAllowed(type.GetElementType());
 				// The renderer assembly and the System.Drawing assembly are allowed whole; from
 				// mscorlib only primitives, enums, string, decimal, DateTime, arrays of allowed
-				// types and generic collections of allowed arguments.
+				// types and generic collections of allowed arguments; generic collections of allowed
+				// arguments are also allowed from the assembly holding SortedDictionary.
 				if (type.Assembly == typeof(IRenderer).Assembly || type.Assembly == typeof(Color).Assembly) return true;
+				if (type.Assembly == typeof(System.Collections.Generic.SortedDictionary<,>).Assembly && type.IsGenericType && type.Namespace == "System.Collections.Generic")
+					return Array.TrueForAll(type.GetGenericArguments(), IsAllowed);
 				if (type.Assembly != typeof(object).Assembly) return false;
 				if (type.IsGenericType && type.Namespace == "System.Collections.Generic")
 					return Array.TrueForAll(type.GetGenericArguments(), IsAllowed);
