@@ -344,6 +344,8 @@ namespace it.Soldevia.FX.TORRITRA
                     {
                         // Plain values are stored as their ToString text. TipoValore is not set
                         // here, so it must already match the value for the getter to read it back.
+                        Classe = null;
+                        IdClasse = null;
                         Valore = mOggetto.ToString();
                     }
                 }
