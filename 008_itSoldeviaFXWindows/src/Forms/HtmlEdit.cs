@@ -168,12 +168,19 @@ namespace it.Soldevia.FX.Windows.Forms
 			_textbox.MouseLeave += new EventHandler(_textbox_MouseLeave);
 			_textbox.GotFocus += new EventHandler(_textbox_GotFocus);
 			_textbox.Validated +=new EventHandler(_textbox_Validated);
+			_textbox.TextChanged += new EventHandler(_textbox_TextChanged);
 
 			this.Controls.Add(_textbox);
 		}
 
 		private void _textbox_Validated(object sender, System.EventArgs e)
 		{
+		}
+
+		private void _textbox_TextChanged(object sender, EventArgs e)
+		{
+			EventHandler handler = TextChanged;
+			if (handler != null) handler(this, e);
 		}
 
 		protected virtual void DestroyTextBox()
@@ -192,6 +199,7 @@ namespace it.Soldevia.FX.Windows.Forms
 			t.MouseLeave -= new EventHandler(_textbox_MouseLeave);
 			t.GotFocus -= new EventHandler(_textbox_GotFocus);
 			t.Validated -= new EventHandler(_textbox_Validated);
+			t.TextChanged -= new EventHandler(_textbox_TextChanged);
 
 			t.Dispose();
 		}
