@@ -286,7 +286,11 @@ namespace it.Soldevia.FX.Windows.Forms
                 int newvalue = (int)(MaxScroll * e.NewValue);
 
                 if (Columns[newvalue].Visible == false)
-                    FirstDisplayedScrollingColumnIndex = Columns.GetNextColumn(Columns[newvalue], DataGridViewElementStates.Visible, DataGridViewElementStates.None).Index;
+                {
+                    DataGridViewColumn nextcol = Columns.GetNextColumn(Columns[newvalue], DataGridViewElementStates.Visible, DataGridViewElementStates.None);
+                    if (nextcol != null)
+                        FirstDisplayedScrollingColumnIndex = nextcol.Index;
+                }
                 else
                     FirstDisplayedScrollingColumnIndex = newvalue;
             }
@@ -476,7 +480,7 @@ namespace it.Soldevia.FX.Windows.Forms
                     if (this.Rows[i].Cells[colindex].Value != null)
                     {
                         string value = this.Rows[i].Cells[colindex].Value.ToString();
-                        if (value.Length >= _textsearch.Length && value.Substring(0, _textsearch.Length) == _textsearch)
+                        if (value.Length >= _textsearch.Length && value.Substring(0, _textsearch.Length).ToUpper() == _textsearch)
                         {
                             this.ClearSelection();
                             this.Rows[i].Selected = true;
@@ -502,7 +506,7 @@ namespace it.Soldevia.FX.Windows.Forms
                     if (this.Rows[i].Cells[colindex].Value != null)
                     {
                         string value = this.Rows[i].Cells[colindex].Value.ToString();
-                        if (value.Length >= _textsearch.Length && value.Substring(0, _textsearch.Length) == _textsearch)
+                        if (value.Length >= _textsearch.Length && value.Substring(0, _textsearch.Length).ToUpper() == _textsearch)
                         {
                             this.ClearSelection();
                             this.Rows[i].Selected = true;
