@@ -691,7 +691,7 @@ namespace it.Soldevia.FX.Windows.Forms
             {
                 // Fonts of any other family are silently ignored; only the size of the default
                 // family can change.
-                if (value.FontFamily != ThemeManager.GetDefaultFont().FontFamily)
+                if (!value.FontFamily.Equals(ThemeManager.GetDefaultFont().FontFamily))
                     return;
                 Appearance.Font = value;
             }
