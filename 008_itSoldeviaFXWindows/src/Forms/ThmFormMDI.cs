@@ -412,7 +412,7 @@ namespace it.Soldevia.FX.Windows.Forms {
 		public override Font Font {
 			get { return this.Appearance.Font; }
 			set {
-				if(value.FontFamily != ThemeManager.GetDefaultFont().FontFamily) return;
+				if(!value.FontFamily.Equals(ThemeManager.GetDefaultFont().FontFamily)) return;
 				this.Appearance.Font = value;
 			}
 		}
