@@ -664,7 +664,7 @@ namespace it.Soldevia.FX.Windows.Forms
             {
                 //5.03.0051: Change font
 
-                if (value.FontFamily != ThemeManager.GetDefaultFont().FontFamily) return;
+                if (value == null || value.FontFamily.Name != ThemeManager.GetDefaultFont().FontFamily.Name) return;
 
                 Appearance.Font = value;
             }
