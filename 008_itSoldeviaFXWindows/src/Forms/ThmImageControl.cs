@@ -114,6 +114,7 @@ namespace it.Soldevia.FX.Windows.Forms
       // clipped.
       System.Drawing.Drawing2D.GraphicsPath path = GetRoundPath(rc);
       this.Region = new Region(path);
+      base.OnResize(e);
     }
 
     protected override void OnPaintBackground(PaintEventArgs e)
