@@ -375,7 +375,7 @@ namespace it.Soldevia.FX.Windows.Forms
         NativeMethods.SelectObject(memDc, oldBitmap);
         NativeMethods.DeleteObject(hBitmap);
         NativeMethods.DeleteDC(memDc);
-        NativeMethods.DeleteDC(screenDc);
+        Win32.ReleaseDC(IntPtr.Zero, screenDc);
       }
 
       m_bIsRefreshing = false;
