@@ -32,11 +32,11 @@ namespace it.Soldevia.FX.Windows.Forms
 				{
 					// Only controls of exactly this runtime type are touched, so subclasses and
 					// other checkable controls in the same parent are left alone. Siblings are
-					// told apart by Name, not by reference, so one sharing this control's Name is
+					// told apart by reference, so only this control itself is
 					// skipped, and hidden ones keep their state.
 					if (c.GetType() == this.GetType())
 					{
-						if (c.Name != this.Name && c.Visible)
+						if (c != this && c.Visible)
 						{
 							((ThmRadioButton)c).Checked = oldv;
 
