@@ -385,6 +385,9 @@ namespace it.Soldevia.FX.Windows.Forms
             {
                 // When BlockError is true and the value is invalid, focus is kept in the box. In
                 // that case the binding is not written either.
+                _validator.Value = _textbox.Text;
+                if (_validator.Value == null || _validator.Value.Length < this.mMinLength)
+                    _validator.Error = true;
                 if (_blockerror && _validator.Error)
                 {
                     e.Cancel = true;
@@ -1040,6 +1043,15 @@ namespace it.Soldevia.FX.Windows.Forms
             // created. It happens when CreateTextBox runs inside the ThmTextBox constructor.
             textBoxGraphics = Graphics.FromHwnd(textBox.Handle);
             AssignHandle(textBox.Handle);
+            textBox.HandleCreated += new EventHandler(parentTextBox_HandleCreated);
+        }
+
+        private void parentTextBox_HandleCreated(object sender, EventArgs e)
+        {
+            if (textBoxGraphics != null) textBoxGraphics.Dispose();
+            textBoxGraphics = Graphics.FromHwnd(parentTextBox.Handle);
+            if (this.Handle != IntPtr.Zero) ReleaseHandle();
+            AssignHandle(parentTextBox.Handle);
         }
 
         private void CustomPaint()

@@ -210,6 +210,9 @@ namespace Nettuno2K.Tests.Jobs
             form.LoadItem(np);
             using (OnShown(f => f is FormNettunoProject, delegate(Form f)
             {
+                // a name pasted with the mouse changes the text with no key released
+                ((Control)Field(f, "txtNome")).Focus();
+                ((Control)Field(Field(f, "txtNome"), "_textbox")).Text = "Laguna";
                 Type(f, "txtDistRoute", "5", "cmdOK");
                 Press(f, "cmdOK");
             }))
@@ -219,6 +222,7 @@ namespace Nettuno2K.Tests.Jobs
 
             Assert.Null(r.CompleteShape);
             Assert.Equal(5, NettunoProject.LoadFromXML(np.FileName, false).DistanceRouteFinder);
+            Assert.Equal("Laguna", np.Name);
         }
 
         [Fact]
