@@ -561,7 +561,7 @@ namespace it.Soldevia.FX.Windows.Forms
       }
       else
       {
-        if (_acceptnull && _value == "")
+        if (_acceptnull && string.IsNullOrEmpty(_value))
           return;
 
         string t = _value;
