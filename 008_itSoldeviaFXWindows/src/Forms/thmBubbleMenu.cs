@@ -195,7 +195,7 @@ namespace it.Soldevia.FX.Windows.Forms
 
                 item.Bounds = new Rectangle(ix, iy, itemsize, itemsize);
                 if (mItemAlignment.IsRight())
-                    x -= itemsize - mItemSpacing;
+                    x -= itemsize + mItemSpacing;
                 else
                     x += itemsize + this.Padding.Left;
             }
@@ -231,6 +231,8 @@ namespace it.Soldevia.FX.Windows.Forms
                 }
                 iy = y - itemsize;
                 ix = x;
+                // Right alignment: every later item ends ItemSpacing left of the one before it.
+                if (mItemAlignment.IsRight() && item != mItems[0]) ix = x - itemsize;
 
                 if (mItemAlignment.IsTop())
                     iy = y;
@@ -240,7 +242,7 @@ namespace it.Soldevia.FX.Windows.Forms
 
                 item.Bounds = new Rectangle(ix, iy, itemsize, itemsize);
                 if (mItemAlignment.IsRight())
-                    x -= itemsize - mItemSpacing;
+                    x = ix - mItemSpacing;
                 else
                     x += itemsize + this.Padding.Left;
             }
