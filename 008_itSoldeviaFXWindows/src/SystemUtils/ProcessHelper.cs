@@ -10,6 +10,9 @@ namespace it.Soldevia.FX.Windows.SystemUtils
         [DllImport("psapi")]
         public static extern bool EmptyWorkingSet(IntPtr hProcess);
 
+        [DllImport("kernel32.dll", SetLastError = true)]
+        private static extern int GetProcessId(IntPtr hProcess);
+
 
         public static string GetProcessName(int idProcess)
         {
@@ -23,9 +26,26 @@ namespace it.Soldevia.FX.Windows.SystemUtils
         {
             Process[] pp = Process.GetProcesses();
             foreach (Process p in pp)
-                if (p.Handle == hProcess) 
+                if (HasHandle(p, hProcess))
                     return p.ProcessName;
             return null;
+        }
+
+        /// <summary>
+        /// Matches the process by the id the handle refers to. Mono has no kernel32 entry point
+        /// for it; there a process's Handle is the same each time, so the handles are compared.
+        /// </summary>
+        private static bool HasHandle(Process p, IntPtr hProcess)
+        {
+            try
+            {
+                int id = GetProcessId(hProcess);
+                return id != 0 && p.Id == id;
+            }
+            catch (EntryPointNotFoundException)
+            {
+                return p.Handle == hProcess;
+            }
         }
 
         public static string MemoryInfo(string processName)
@@ -50,7 +70,7 @@ namespace it.Soldevia.FX.Windows.SystemUtils
         {
             Process[] pp = Process.GetProcesses();
             foreach (Process p in pp)
-                if (p.Handle == hProcess)
+                if (HasHandle(p, hProcess))
                     return MemoryInfo(p);
             return null;
         }
@@ -86,7 +106,7 @@ namespace it.Soldevia.FX.Windows.SystemUtils
         {
             Process[] pp = Process.GetProcesses();
             foreach (Process p in pp)
-                if (p.Handle == hProcess)
+                if (HasHandle(p, hProcess))
                     return TimeEsecutionInfo(p);
             return null;
         }
@@ -96,9 +116,9 @@ namespace it.Soldevia.FX.Windows.SystemUtils
         {
             if (process == null) return null;
 
-            // One hour is taken off the total and floored at zero; "##0" then rounds it. For
-            // 2h30m15s, 2.504 - 1 = 1.504 gives "2:30:15".
-            double total = (process.TotalProcessorTime.TotalHours - 1.0 < 0.0 ? 0.0 : process.TotalProcessorTime.TotalHours - 1.0);
+            // The total is floored to whole hours; "##0" then prints it. For
+            // 2h30m15s, 2.504 floored to 2 gives "2:30:15".
+            double total = Math.Floor(process.TotalProcessorTime.TotalHours);
             string s = String.Format("{0}:{1}:{2}", total.ToString("##0"), process.TotalProcessorTime.Minutes.ToString("00"), process.TotalProcessorTime.Seconds.ToString("00"));
             return s;
         }
