@@ -80,6 +80,12 @@ namespace Nettuno2K
                 return;
             if (cmbCOM.SelectedItem == null)
                 return;
+            // A new test first closes the device from the previous test, so the same port can be
+            // opened again.
+            if (_LineInterpreter != null)
+                if (_LineInterpreter.Device != null)
+                    if (_LineInterpreter.Device.IsOpen)
+                        _LineInterpreter.Device.Close();
             // The cast holds because cmbBaudRate is bound to a List<int>, so SelectedItem is a
             // boxed int.
             SerialDevice dev = new SerialDevice(cmbCOM.SelectedItem.ToString(), (int)cmbBaudRate.SelectedItem);
@@ -111,11 +117,6 @@ namespace Nettuno2K
                 }
                 _LineInterpreter.StringLineReceived += _LineInterpreter_StringLineReceived;
             }
-            // A new test on another port or baud rate first closes the device from the previous
-            // test.
-            if (_LineInterpreter.Device != null)
-                if (_LineInterpreter.Device.IsOpen)
-                    _LineInterpreter.Device.Close();
             txtCOMLine.Text = "";
             _LineInterpreter.Start(dev);
         }
