@@ -157,9 +157,10 @@ namespace Nettuno2K
             if (txtIndirizzoWMS.Text == "") return;
 
             // Runs the same connect path as the Connetti button before saving. The favourite
-            // stores SelectConnection with the typed description.
+            // stores SelectConnection with the typed description, only when it holds the typed
+            // address.
             btnConnect_Click(null, null);
-            if (SelectConnection == null) return;
+            if (SelectConnection == null || SelectConnection.ConnectionString != txtIndirizzoWMS.Text) return;
 
             SelectConnection.Description = txtDescrizione.Text;
             Nettuno2K.Data.DataManager.AddFavoriteWMS(SelectConnection);

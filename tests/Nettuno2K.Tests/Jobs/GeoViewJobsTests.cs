@@ -200,8 +200,12 @@ namespace Nettuno2K.Tests.Jobs
         {
             TcpListener free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
-            WmsServer.Server server = new WmsServer.Server(((IPEndPoint)free.LocalEndpoint).Port);
+            TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+            closed.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port, shut = ((IPEndPoint)closed.LocalEndpoint).Port;
+            WmsServer.Server server = new WmsServer.Server(port);
             free.Stop();
+            closed.Stop();
             server.Start();
             try
             {
@@ -212,9 +216,15 @@ namespace Nettuno2K.Tests.Jobs
                     Call(form, "btnConnect_Click", null, EventArgs.Empty);
                     ThmDataListView layers = (ThmDataListView)Field(form, "dlvGeoTables");
                     layers.Items[1].Selected = true;
+                    // a favourite for an address that does not answer is not saved, and the chosen layer stays
+                    ((ThmTextBox)Field(form, "txtIndirizzoWMS")).Text = server.Url.Replace(":" + port + "/", ":" + shut + "/");
+                    ((ThmTextBox)Field(form, "txtDescrizione")).Text = "Spenta";
+                    OnShown(f => f is MessageBoxForm, f => ((IButtonControl)Field(f, "cmdOK")).PerformClick());
+                    Call(form, "btnSaveFavorites_Click", null, EventArgs.Empty);
                     Call(form, "cmdOK_Click", null, EventArgs.Empty);
                 });
                 Assert.Equal(DialogResult.OK, form.ShowDialog());
+                Assert.NotEqual("Spenta", form.SelectConnection.Description);
                 Theme theme = MapHelper.BuildNewTheme(form.SelectConnection, form.SelectLevel);
                 mProject.Map.AddThemes(theme);
                 mProject.Map.CalculateMBR();
