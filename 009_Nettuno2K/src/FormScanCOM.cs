@@ -126,10 +126,13 @@ namespace Nettuno2K
             {
                 Devices_DeviceDetectionStarted(null, null);
 
-                foreach (var item in Devices.SerialDevices)
+                BeginInvoke((MethodInvoker)delegate
                 {
-                    dlvCOM.AddObject(item);
-                }
+                    foreach (var item in Devices.SerialDevices)
+                    {
+                        dlvCOM.AddObject(item);
+                    }
+                });
             }
         }
 
