@@ -52,6 +52,7 @@ namespace Nettuno2K
             opendlg.Filter = "File xml|*.xml"; ;
             opendlg.FilterIndex = 1;
             if (opendlg.ShowDialog() != DialogResult.OK) return;
+            string rOldFileName = Main.CurrentProject != null ? Main.CurrentProject.FileName : null;
             //CHIUDO EVENTUALE PROGETTO APERTO
             if (Main.CurrentProject != null) Main.CurrentProject.N2K.Close();
             //CANCELLO EVENTUALI FILE PRECEDENTI
@@ -71,9 +72,22 @@ namespace Nettuno2K
             form.Owner = Program.MainForm;
             form.LoadItem(Main.CurrentProject);
             DialogResult result = form.ShowDialog();
-            // On cancel the new project is already current, but its XML is not saved and the map
-            // is not reloaded.
-            if (result != DialogResult.OK) return;
+            // On cancel the new project is closed without saving its XML, and the previous project,
+            // if any, is reloaded.
+            if (result != DialogResult.OK)
+            {
+                Main.CurrentProject.N2K.Close();
+                Main.CurrentProject = null;
+                ConnectionPool.CloseConnection();
+                ConnectionPool.ClearConnection();
+                if (rOldFileName != null && File.Exists(rOldFileName))
+                {
+                    Main.CurrentProject = NettunoProject.LoadFromXML(rOldFileName);
+                    Program.UpdateCurrentProject();
+                    Program.LoadCurrentMap();
+                }
+                return;
+            }
             Cursor.Current = Cursors.WaitCursor;
             Main.CurrentProject.SaveXML();
             Program.UpdateCurrentProject();
