@@ -80,6 +80,7 @@ namespace Nettuno2KBLL.Controls
                 y[n] = points[n].Depth * -1;                
             }
 
+            myPane.XAxis.Scale.Min = 0;
             myPane.XAxis.Scale.Max = TotDist;
 
             // cancella l'eventuale grafico precedente
@@ -142,6 +143,7 @@ namespace Nettuno2KBLL.Controls
 
             // Recupera l'oggetto contenente i grafici
             GraphPane myPane = GraphPane;
+            myPane.XAxis.Scale.Min = 0;
             myPane.XAxis.Scale.Max = mRoute.Length;
 
             // cancella l'eventuale grafico precedente
@@ -207,7 +209,7 @@ namespace Nettuno2KBLL.Controls
             GraphPane.XAxis.Scale.Min = minX;
             GraphPane.XAxis.Scale.Max = maxX;
 
-            // Only the first curve labelled "Profilo" is scanned, over minX <= X < maxX. The axis
+            // Every curve labelled "Profilo" is scanned, over minX <= X < maxX. The axis
             // maximum is left unchanged.
             if (GraphPane.CurveList != null && ((List<CurveItem>)GraphPane.CurveList).Count > 1 && updateYAxis)
             {
@@ -217,11 +219,16 @@ namespace Nettuno2KBLL.Controls
                 double newY = 0;
 
                 // recupera dati
-                for (int n = 0; n < curve.NPts; n++)
+                foreach (CurveItem item in ((List<CurveItem>)GraphPane.CurveList))
                 {
-                    PointPair pnt = curve[n];
-                    if (pnt.X >= minX && pnt.X < maxX)
-                        newY = Math.Min(newY, pnt.Y);
+                    if (item.Label.Text != "Profilo")
+                        continue;
+                    for (int n = 0; n < item.NPts; n++)
+                    {
+                        PointPair pnt = item.Points[n];
+                        if (pnt.X >= minX && pnt.X < maxX)
+                            newY = Math.Min(newY, pnt.Y);
+                    }
                 }
 
                 GraphPane.YAxis.Scale.Min = newY * 1.05;
@@ -267,10 +274,12 @@ namespace Nettuno2KBLL.Controls
 
         private void UpdateSymbolSizeProfilo(int size, float borderWidth)
         {
-            LineItem profilo = GetCurveProfilo();
-            if (profilo == null) return;
-            profilo.Symbol.Size = size;
-            profilo.Symbol.Border.Width = borderWidth;
+            foreach (CurveItem curve in ((List<CurveItem>)GraphPane.CurveList))
+            {
+                if (curve.Label.Text != "Profilo") continue;
+                ((LineItem)curve).Symbol.Size = size;
+                ((LineItem)curve).Symbol.Border.Width = borderWidth;
+            }
         }
 
         private void InitializeComponent()

@@ -245,8 +245,10 @@ namespace Nettuno2K.Tests.Jobs
             route.Active = true;
             route.Shape = new LineString(new Coordinate[] { At(o, 0, -100), At(o, 0, 100) });
             np.AddRoute(route);
+            // no soundings from 30 to 45 m: the profile has two segments
             for (int d = 1; d < 200; d += 4)
-                AddPoint(np, At(o, 0, d - 100), 2 + d / 100.0);
+                if (d < 30 || d > 45)
+                    AddPoint(np, At(o, 0, d - 100), 2 + d / 100.0);
             Mark mark = new Mark();
             mark.Number = np.GetMaxMarkNumber();
             mark.Shape = new GeoPoint(At(o, 100, 0));
@@ -258,9 +260,12 @@ namespace Nettuno2K.Tests.Jobs
             // 50 m of the profile, then the next 50 m: the soundings there show on the map
             ((ComboBox)Field(graph, "cmbViewScaleX")).SelectedIndex = 3;
             Call(graph, "btnMoveRightGraph_Click", null, EventArgs.Empty);
-            ZedGraph.Scale x = ((Nettuno2KBLL.Controls.ElevationRouteGraph)Field(graph, "elevationRouteGraph1")).GraphPane.XAxis.Scale;
+            ZedGraph.GraphPane pane = ((Nettuno2KBLL.Controls.ElevationRouteGraph)Field(graph, "elevationRouteGraph1")).GraphPane;
+            ZedGraph.Scale x = pane.XAxis.Scale;
             Assert.Equal(50, x.Min);
             Assert.Equal(100, x.Max);
+            // the depth axis reaches the deepest sounding there (2.97 m at 97 m), on the second segment
+            Assert.InRange(pane.YAxis.Scale.Min, -2.97 * 1.05 - 0.01, -2.97 * 1.05 + 0.01);
             Assert.Equal("50 - 100", ((Control)Field(graph, "lblScaleViewStep")).Text);
             Assert.Equal(12, ((System.Collections.IList)typeof(FormRouteGraph).GetField("mBatimetricPoints", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Count);
             graph.Close();
