@@ -38,15 +38,15 @@ namespace Nettuno2KBLL.Controls
         void _Interpreter_DataTimeout(object sender, EventArgs e)
         {
             // Events arrive on the sensor thread. The repaint is marshalled to the UI thread and
-            // dropped while the item has no parent.
-            if (Parent == null) return;
+            // dropped while the item has no parent or the parent has no window handle yet.
+            if (Parent == null || !Parent.IsHandleCreated) return;
 
             Parent.BeginInvoke(new MethodInvoker(()=>{ Parent.Refresh();}));
         }
 
         void SingleBeamSensor_DepthChanged(object sender, it.Soldevia.FX.Geo.GeoData.DistanceEventArgs e)
         {
-            if (Parent == null) return;
+            if (Parent == null || !Parent.IsHandleCreated) return;
 
             Parent.BeginInvoke(new MethodInvoker(() => { Parent.Refresh(); })); 
         }
@@ -187,9 +187,11 @@ namespace Nettuno2KBLL.Controls
                     sf.Alignment = StringAlignment.Near;
                     sf.LineAlignment = StringAlignment.Near;
                     descRect = new Rectangle(2, imgRect.Y + 26, mItemRectangle.Width - 2, imgRect.Height - 26);
-                    g.DrawString(LanguageStrings.ListMenuSingleBeam_Text1, fnt, new SolidBrush(Color.Red), descRect, sf);
+                    using (SolidBrush redBrush = new SolidBrush(Color.Red))
+                        g.DrawString(LanguageStrings.ListMenuSingleBeam_Text1, fnt, redBrush, descRect, sf);
                     sf.Dispose();
                     sb.Dispose();
+                    tmpFnt.Dispose();
                     return;
                 }
 
@@ -199,7 +201,11 @@ namespace Nettuno2KBLL.Controls
                 sf.LineAlignment = StringAlignment.Near;
                 g.DrawString(LanguageStrings.ListMenuSingleBeam_Text2 + " 1", fnt, sb, descRect, sf);
 
-                sb = new SolidBrush(themeElement.Color.ForeColor);
+                // The values use the theme element's fore colour when one is given, else the label
+                // colour.
+                Color valueColor = themeElement != null ? themeElement.Color.ForeColor : sb.Color;
+                sb.Dispose();
+                sb = new SolidBrush(valueColor);
                 descRect = new Rectangle(86, imgRect.Y+18, mItemRectangle.Width - 86, 40);
                 str = "{0}";
                 sf.Alignment = StringAlignment.Near;
@@ -209,9 +215,11 @@ namespace Nettuno2KBLL.Controls
                     str = string.Format(str, " - ");
                 else
                     str = string.Format(str, _Interpreter.Depth.ToString());
-                sb = new SolidBrush(themeElement.Color.ForeColor);
+                sb.Dispose();
+                sb = new SolidBrush(valueColor);
 
                 // The depth values are drawn 11 points larger than the item font.
+                tmpFnt.Dispose();
                 tmpFnt = new Font(fnt.FontFamily, fnt.Size + 11f, FontStyle.Bold);
                 g.DrawString(str, tmpFnt, sb, descRect, sf);
 
@@ -220,13 +228,15 @@ namespace Nettuno2KBLL.Controls
 
 
                 sf.Alignment = StringAlignment.Far;
+                sb.Dispose();
                 if (Parent != null && Parent.Parent != null) sb = new SolidBrush(Parent.Parent.ForeColor);
                 else sb = new SolidBrush(Color.DarkGray);
                 
                 Rectangle descRect2 = new Rectangle(2, imgRect.Y + 58, 80, 40);
                 g.DrawString(LanguageStrings.ListMenuSingleBeam_Text2 + " 2", fnt, sb, descRect2, sf);
 
-                sb = new SolidBrush(themeElement.Color.ForeColor);
+                sb.Dispose();
+                sb = new SolidBrush(valueColor);
                 descRect = new Rectangle(86, imgRect.Y + 58, mItemRectangle.Width - 86, 40);
                 str = "{0}";
                 sf.Alignment = StringAlignment.Near;
@@ -234,12 +244,14 @@ namespace Nettuno2KBLL.Controls
                     str = string.Format(str, " - ");
                 else
                     str = string.Format(str, _Interpreter.Depth2.ToString());
-                sb = new SolidBrush(themeElement.Color.ForeColor);
+                sb.Dispose();
+                sb = new SolidBrush(valueColor);
                 g.DrawString(str, tmpFnt, sb, descRect, sf);
 
 
                 sf.Dispose();
                 sb.Dispose();
+                tmpFnt.Dispose();
 
             }
         }
