@@ -49,7 +49,7 @@ namespace Nettuno2KBLL.Controls
     /// </summary>
     void _nmea_DataTimeout(object sender, EventArgs e)
     {
-      if (this.Parent != null)
+      if (this.Parent != null && this.Parent.Created)
         this.Parent.BeginInvoke(new MethodInvoker(() =>
               {
                 try
@@ -64,7 +64,7 @@ namespace Nettuno2KBLL.Controls
 
     void Devices_DeviceDetectionCompleted(object sender, EventArgs e)
     {
-      if (this.Parent != null)
+      if (this.Parent != null && this.Parent.Created)
         this.Parent.BeginInvoke(new MethodInvoker(() =>
         {
           try
@@ -79,7 +79,7 @@ namespace Nettuno2KBLL.Controls
 
     void Devices_DeviceDetectionStarted(object sender, EventArgs e)
     {
-      if (this.Parent != null)
+      if (this.Parent != null && this.Parent.Created)
         this.Parent.BeginInvoke(new MethodInvoker(() =>
         {
           try
@@ -94,7 +94,7 @@ namespace Nettuno2KBLL.Controls
 
     void _nmea_ConnectionLost(object sender, it.Soldevia.FX.Geo.GeoData.ExceptionEventArgs e)
     {
-      // Unlike the other handlers this also requires the parent window handle to exist, because
+      // Like the other handlers this also requires the parent window handle to exist, because
       // BeginInvoke throws when no handle has been created.
       if (this.Parent == null || !this.Parent.Created) return;
       this.Parent.BeginInvoke(new MethodInvoker(() =>
@@ -114,10 +114,11 @@ namespace Nettuno2KBLL.Controls
     /// </summary>
     void Main_PositionRecive(object sender, EventArgs e)
     {
-      if (this.Parent != null)
-        this.Parent.BeginInvoke(new MethodInvoker(() =>
+      var parent = this.Parent;
+      if (parent != null && parent.Created)
+        parent.BeginInvoke(new MethodInvoker(() =>
         {
-          this.Parent.Refresh();
+          parent.Refresh();
         }));
     }   
 
@@ -249,6 +250,7 @@ namespace Nettuno2KBLL.Controls
 
         System.Drawing.Font f = new Font(this.fnt.FontFamily, this.fnt.Size, FontStyle.Bold);
         g.DrawString("GPS", f, sbr, rnum, sfr);
+        f.Dispose();
         
         rt = new Rectangle(2, rfill.Y + 16, 60, rfill.Height - 16);
         sfr.Alignment = StringAlignment.Far;
@@ -262,15 +264,15 @@ namespace Nettuno2KBLL.Controls
           rt = new Rectangle(2, rfill.Y + 26, mItemRectangle.Width - 2, rfill.Height - 26);
           if (!Devices.IsDetectionInProgress)
             g.DrawString(LanguageStrings.ListMenuGPS_Text1, fnt,
-                        new SolidBrush(Color.Red), rt, sfr);
+                        Brushes.Red, rt, sfr);
           else
           {
             if (_nmea != null && _nmea.IsDataTimeout)
               g.DrawString(LanguageStrings.ListMenuGPS_Text3, fnt,
-                          new SolidBrush(Color.Red), rt, sfr);
+                          Brushes.Red, rt, sfr);
             else
               g.DrawString(LanguageStrings.ListMenuGPS_Text2, fnt,
-                           new SolidBrush(Color.Red), rt, sfr);
+                           Brushes.Red, rt, sfr);
           }
 
           // Early returns must dispose the format and brush themselves, since only the graphics
@@ -285,7 +287,7 @@ namespace Nettuno2KBLL.Controls
           sfr.Alignment = sfr.LineAlignment = StringAlignment.Near;
           rt = new Rectangle(2, rfill.Y + 26, mItemRectangle.Width - 2, rfill.Height - 26);
           g.DrawString(LanguageStrings.ListMenuGPS_Text3, fnt,
-                       new SolidBrush(Color.Red), rt, sfr);
+                       Brushes.Red, rt, sfr);
 
           sfr.Dispose();
           sbr.Dispose();
@@ -297,9 +299,11 @@ namespace Nettuno2KBLL.Controls
         string s = "X\r\nY\n\rZ\n\rPDOP";
         g.DrawString(s, fnt, sbr, rt, sfr);
 
-        // The brush from the title is replaced here without being disposed; from here on
-        // themeElement must not be null.
-        sbr = new SolidBrush(themeElement.Color.ForeColor);        
+        // The brush from the title is disposed and replaced here; the values use the theme
+        // element's fore colour when one is given, else the title colour.
+        Color valueColor = themeElement != null ? themeElement.Color.ForeColor : sbr.Color;
+        sbr.Dispose();
+        sbr = new SolidBrush(valueColor);        
         rt = new Rectangle(66, rfill.Y + 16, mItemRectangle.Width - 66, rfill.Height - 16);
         s = "{0}\r\n{1}\n\r{2}\n\r{3}";
         sfr.Alignment = StringAlignment.Near;
