@@ -16,7 +16,7 @@ namespace Nettuno2KBLL.Controls {
         /// <summary>
         /// Unsubscribes before subscribing, so calling this again leaves one handler per event. The
         /// timeout handler is removed from the previous gyro before _Gyro moves on, but removal
-        /// runs after the assignment, so it acts on the new gyro; gyro must not be null.
+        /// runs after the assignment, so it acts on the new gyro; gyro may be null.
         /// </summary>
         public void UpdateNmea(it.Soldevia.FX.GPS.Gyro.GyroInterpreter gyro) {
             _Gyro = gyro;
@@ -24,13 +24,13 @@ namespace Nettuno2KBLL.Controls {
             Main.RollChanged += new EventHandler(Main_PitchRollHeadingChanged);
             Main.HeadingChanged += new EventHandler(Main_PitchRollHeadingChanged);
             Main.PitchChanged += new EventHandler(Main_PitchRollHeadingChanged);
-            _Gyro.DataTimeout += new EventHandler(_Gyro_DataTimeout);
+            if (_Gyro != null) _Gyro.DataTimeout += new EventHandler(_Gyro_DataTimeout);
         }
         private void _Gyro_DataTimeout(object sender, EventArgs e) {
-            if (Parent != null) Parent.BeginInvoke(new MethodInvoker(delegate() { Parent.Refresh(); }));
+            if (Parent != null && Parent.IsHandleCreated) Parent.BeginInvoke(new MethodInvoker(delegate() { Parent.Refresh(); }));
         }
         private void Main_PitchRollHeadingChanged(object sender, EventArgs e) {
-            if (Parent != null) Parent.BeginInvoke(new MethodInvoker(delegate() { Parent.Refresh(); }));
+            if (Parent != null && Parent.IsHandleCreated) Parent.BeginInvoke(new MethodInvoker(delegate() { Parent.Refresh(); }));
         }
         /// <summary>
         /// Removing a new delegate works because delegate equality compares target and method.
@@ -153,11 +153,12 @@ namespace Nettuno2KBLL.Controls {
                     centeredText.LineAlignment = StringAlignment.Near;
                     textRect = new Rectangle(2, imgRect.Y + 26, mItemRectangle.Width - 2, imgRect.Height - 26);
                     g.DrawString(Nettuno2KBLL.Language.LanguageStrings.ListMenuGyro_Text2, fnt,
-                        new SolidBrush(Color.Red), textRect, centeredText);
+                        Brushes.Red, textRect, centeredText);
                     // Returns early, so the cleanup at the end of the method must be repeated
                     // here.
                     centeredText.Dispose();
                     txtFore.Dispose();
+                    boldFont.Dispose();
                     return;
                 }
                 string txt = "Pitch\r\nRoll\n\rHeading";
@@ -170,15 +171,18 @@ namespace Nettuno2KBLL.Controls {
                 txt = "Heading";
                 centeredText.LineAlignment = StringAlignment.Far;
                 g.DrawString(txt, fnt, txtFore, textRect, centeredText);
-                // Assumes themeElement is set; the null check above applies only to the background
-                // drawing.
-                txtFore = new SolidBrush(themeElement.Color.ForeColor);
+                // Uses the theme colour when themeElement is set; otherwise the label brush is kept.
+                if (themeElement != null) {
+                    txtFore.Dispose();
+                    txtFore = new SolidBrush(themeElement.Color.ForeColor);
+                }
                 // Starts at 76 so the values sit to the right of the 60-wide label box. It begins
                 // 18 below the image top instead of 24, and the larger font of the values makes up
                 // the offset.
                 textRect = new Rectangle(76, imgRect.Y + 18, mItemRectangle.Width - 76, imgRect.Height - 18);
                 txt = "{0} °\r\n{1} °\n\r{2} °";
                 centeredText.Alignment = StringAlignment.Near;
+                boldFont.Dispose();
                 boldFont = new Font(fnt.FontFamily, fnt.Size + 6, FontStyle.Bold);
                 // Values come from Main.GyroSensor, not _Gyro, so the two can differ after
                 // UpdateNmea is given another interpreter.
@@ -208,6 +212,7 @@ namespace Nettuno2KBLL.Controls {
 
                 centeredText.Dispose();
                 txtFore.Dispose();
+                boldFont.Dispose();
             }
         }
     }
