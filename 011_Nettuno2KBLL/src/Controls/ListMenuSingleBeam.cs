@@ -41,13 +41,13 @@ namespace Nettuno2KBLL.Controls
     private void _Interpreter_DataTimeout(object sender, EventArgs e)
     {
       // Interpreter events may arrive off the UI thread, so the repaint is marshalled to the
-      // parent control; with no parent there is nothing to repaint.
-      if (Parent != null) Parent.BeginInvoke(new MethodInvoker(delegate() { Parent.Refresh(); }));
+      // parent control; with no parent, or no parent window handle, there is nothing to repaint.
+      if (Parent != null && Parent.IsHandleCreated) Parent.BeginInvoke(new MethodInvoker(delegate() { Parent.Refresh(); }));
     }
 
     void SingleBeamSensor_DepthChanged(object sender, DistanceEventArgs e)
     {
-      if (Parent != null) Parent.BeginInvoke(new MethodInvoker(delegate() { Parent.Refresh(); }));
+      if (Parent != null && Parent.IsHandleCreated) Parent.BeginInvoke(new MethodInvoker(delegate() { Parent.Refresh(); }));
     }
 
     public SingleBeamInterpreter Interpreter
@@ -174,17 +174,22 @@ namespace Nettuno2KBLL.Controls
           sf.LineAlignment = StringAlignment.Near;
           boundsText = new Rectangle(2, boundsIcon.Y + 26, mItemRectangle.Width - 2, boundsIcon.Height - 26);
 
-          g.DrawString(LanguageStrings.ListMenuSingleBeam_Text1, fnt, new SolidBrush(Color.Red), boundsText, sf);
+          g.DrawString(LanguageStrings.ListMenuSingleBeam_Text1, fnt, Brushes.Red, boundsText, sf);
           sf.Dispose();
           textBrush.Dispose();
+          fontCaption.Dispose();
           return;
         }
 
         String text = "Profondità";
         g.DrawString(LanguageStrings.ListMenuSingleBeam_Text2, fnt, textBrush, boundsText, sf);
 
-        // From here themeElement is read with no null check, unlike at the top of the method.
-        textBrush = new SolidBrush(themeElement.Color.ForeColor);
+        // From here the value text uses the theme element's fore colour when one is given.
+        if (themeElement != null)
+        {
+          textBrush.Dispose();
+          textBrush = new SolidBrush(themeElement.Color.ForeColor);
+        }
 
         // Value column starts at X 86, just right of the 80-pixel label column, and is drawn 13
         // points larger than the base font.
@@ -192,13 +197,14 @@ namespace Nettuno2KBLL.Controls
         text = "{0}";
          sf.Alignment = StringAlignment.Near;
         text = String.Format(text, _Interpreter.Depth.ToString());
-        textBrush = new SolidBrush(themeElement.Color.ForeColor);
+        fontCaption.Dispose();
         fontCaption = new Font(fnt.FontFamily, fnt.Size + 13, FontStyle.Bold);
 
         g.DrawString(text, fontCaption, textBrush, boundsText, sf);
 
         sf.Dispose();
         textBrush.Dispose();
+        fontCaption.Dispose();
       }
     }
 
