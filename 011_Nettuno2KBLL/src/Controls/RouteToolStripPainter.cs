@@ -72,8 +72,10 @@ namespace Nettuno2KBLL.Controls {
 			if (_AttachToolStripItem != null) {
 				// ToolStripItem has no BeginInvoke, so the repaint is queued through its Owner
 				// strip. BeginInvoke lets Refresh be called from any thread.
-				_AttachToolStripItem.Owner.BeginInvoke(new MethodInvoker(() => {
-					_AttachToolStripItem.Owner.Refresh();
+				ToolStrip owner = _AttachToolStripItem.Owner;
+				if (owner == null || !owner.Created) return;
+				owner.BeginInvoke(new MethodInvoker(() => {
+					owner.Refresh();
 				}));
 			}
 			else {
