@@ -114,9 +114,18 @@ namespace Nettuno2KBLL
             }
             else
             {
-                // New file: mPoints is created here so AddPoint can count it.
+                // New file: points of an older-layout sibling are loaded and copied in the current
+                // layout, otherwise mPoints is created here so AddPoint can count it.
+                bool hasOld = mPoints == null && _FileName.Length >= 3 && File.Exists(_FileName.Substring(0, _FileName.Length - 3) + "n2k");
+                if (hasOld) LoadFile();
                 if (mPoints == null) mPoints = new List<PointN2K>();
                 _writer = new BinaryWriter(new FileStream(_FileName, FileMode.OpenOrCreate, FileAccess.ReadWrite));
+                if (hasOld)
+                {
+                    foreach (PointN2K point in mPoints)
+                        point.Write(_writer);
+                    _writer.Flush();
+                }
             }
         }
         
