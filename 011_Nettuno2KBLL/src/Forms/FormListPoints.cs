@@ -250,8 +250,8 @@ namespace Nettuno2KBLL.Forms
 
         private void tsbSave_Click(object sender, EventArgs e)
         {
-            // Points are written only after a delete or a confirmed hydrometric-level run has set
-            // _EditData.
+            // Points are written only after a delete, a confirmed hydrometric-level run or a save
+            // accepted on removing rows has set _EditData.
             if (!_EditData)
                 return;
 
@@ -546,6 +546,7 @@ namespace Nettuno2KBLL.Forms
                 if (ThmMessageBox.Show(@"SALVARE LE MODIFICHE EFFETTUATE?", Application.ProductName,
                         MessageBoxButtons.YesNo, it.Soldevia.FX.Windows.Forms.MessageBoxIcon.Information) == DialogResult.Yes)
                 {
+                    _EditData = true;
                     tsbSave_Click(null, null);
                 }
             }
