@@ -424,14 +424,18 @@ namespace Nettuno2KBLL.Forms
             if (txtDeltaX.Text == "") return;
 
             // The text is parsed with the current culture, like the values shown in the box.
-            Main.NavigationOffestGpsX = Convert.ToDouble(txtDeltaX.Text);
+            double value;
+            if (!double.TryParse(txtDeltaX.Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out value)) return;
+            Main.NavigationOffestGpsX = value;
         }
 
         private void txtDeltaY_Validated(object sender, EventArgs e)
         {
             if (txtDeltaY.Text == "") return;
 
-            Main.NavigationOffestGpsY = Convert.ToDouble(txtDeltaY.Text);
+            double value;
+            if (!double.TryParse(txtDeltaY.Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out value)) return;
+            Main.NavigationOffestGpsY = value;
         }
 
         private void txtDeltaY_EnterPress()
@@ -480,7 +484,8 @@ namespace Nettuno2KBLL.Forms
         private void btnSavePoint_Click(object sender, EventArgs e)
         {
             // Saving ends recording. PointRegistered exists only after at least one point has been
-            // recorded.
+            // recorded; before that, saving does nothing.
+            if (PointRegistered == null) return;
             _PointsRecording = false;
 
             PointRegistered.Id = IdGenerator.GenerateString32();

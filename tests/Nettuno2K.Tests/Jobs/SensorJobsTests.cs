@@ -203,6 +203,9 @@ namespace Nettuno2K.Tests.Jobs
             Control compass = (Control)Field(form, "compass1");
             Control stakeout = (Control)Field(form, "stakeout1");
             Assert.True(WaitFor(() => distance.BackColor == Color.LightGray && compass.Visible));
+            // saving before any point is recorded saves no mark
+            ((IButtonControl)Field(form, "btnSavePoint")).PerformClick();
+            Assert.DoesNotContain(np.Marks, m => m.Note == "Boa [reg]");
             // the same window takes the next mark; within 10 m the stake-out replaces the compass
             Main.OpenNavigationWayPoint(markEast(3), mProgram.MainForm);
             Assert.True(WaitFor(() => distance.BackColor == Color.Yellow && stakeout.Visible && !compass.Visible));
