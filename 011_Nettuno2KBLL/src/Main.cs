@@ -258,8 +258,8 @@ namespace Nettuno2KBLL
         /// <returns></returns>
         public static Mark NewMarkFromGps()
         {
-            // Returns null when there is no project or no live GPS interpreter. The mark takes
-            // CurrentCoordinate, which may be null after an invalid fix.
+            // Returns null when there is no project, no live GPS interpreter, or no current
+            // coordinate (as after an invalid fix). The mark takes CurrentCoordinate.
             if (CurrentProject == null)
                 return null;
 
@@ -267,6 +267,9 @@ namespace Nettuno2KBLL
                 return null;
 
             if(GPS_Sensor.IsDisposed==true)
+                return null;
+
+            if (CurrentCoordinate == null)
                 return null;
 
             Mark m = new Mark();
