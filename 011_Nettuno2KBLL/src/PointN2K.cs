@@ -105,9 +105,8 @@ namespace Nettuno2KBLL
                 mSensorDataType.Add(reader.ReadInt16());
                 mSensorDataLegnth.Add(reader.ReadInt32());
                 
-                // A sensor saved with length zero gets no entry in mSensorData, so from here on
-                // that list can be shorter than mSensorCount and out of step with the other
-                // per-sensor lists.
+                // A sensor saved with length zero gets a null entry in mSensorData, so that list
+                // stays in step with mSensorCount and the other per-sensor lists.
                 if (mSensorDataLegnth[i] > 0)
                 {
                     // The length prefix is trusted as read. A truncated file returns fewer bytes,
@@ -115,6 +114,8 @@ namespace Nettuno2KBLL
                     byte[] buffer = reader.ReadBytes(mSensorDataLegnth[i]);
                     mSensorData.Add(SensorDataFactory.CreateBeamData(mSensorDataType[i], buffer));
                 }
+                else
+                    mSensorData.Add(null);
             }
         }
 
@@ -129,6 +130,7 @@ namespace Nettuno2KBLL
             mAltitude = reader.ReadDouble();
             mUtcDate = DateTime.FromBinary(reader.ReadInt64());
             mDraft = reader.ReadInt32();
+            // Zero-length sensors below are kept as null entries, as in LoadDati.
             mRoll = reader.ReadDouble();
             mPitch = reader.ReadDouble();
             mHeading = reader.ReadDouble();
@@ -148,6 +150,8 @@ namespace Nettuno2KBLL
                     byte[] buffer = reader.ReadBytes(mSensorDataLegnth[i]);
                     mSensorData.Add(SensorDataFactory.CreateBeamData(mSensorDataType[i], buffer));
                 }
+                else
+                    mSensorData.Add(null);
             }
         }
 
@@ -181,8 +185,8 @@ namespace Nettuno2KBLL
                 writer.Write(mDeltaZSensor[i]);
 
                 writer.Write(mSensorDataType[i]);
-                // A null sensor is written with length zero, which the reader then skips, so it
-                // does not come back as null.
+                // A null sensor is written with length zero, which the reader loads back as a
+                // null entry.
                 if (mSensorData[i] == null)
                 {
                     writer.Write((int)0);
@@ -212,6 +216,7 @@ namespace Nettuno2KBLL
 
             foreach (ISensorData sensor in mSensorData)
             {
+                if (sensor == null) continue;
                 sensor.CalculatePoints(mLocation, new RollPitchYawTransformation(mRoll, mPitch, mHeading));
             }
         }
@@ -230,18 +235,23 @@ namespace Nettuno2KBLL
                 {
                     if (mSensorData != null && mSensorData.Count > 0)
                     {
-                        mBatimetricPoints = new List<GeoPoint>();
+                        List<GeoPoint> points = new List<GeoPoint>();
                         foreach (ISensorData sensor in mSensorData)
                         {
+                            if (sensor == null) continue;
                             // Computes the sensor points on demand only when a Location exists.
-                            // Without one, BatimetricPoints stays null and the loop below throws.
+                            // Without one, nothing is cached and null is returned.
                             if (sensor.BatimetricPoints == null)
                                 if (mLocation != null)
                                     sensor.CalculatePoints(mLocation, new RollPitchYawTransformation(mRoll, mPitch, mHeading));
 
+                            if (sensor.BatimetricPoints == null)
+                                return null;
+
                             foreach (Coordinate coord in sensor.BatimetricPoints)
-                                mBatimetricPoints.Add(new GeoPoint(coord));
+                                points.Add(new GeoPoint(coord));
                         }
+                        mBatimetricPoints = points;
                     }
                 }
                 
@@ -293,7 +303,8 @@ namespace Nettuno2KBLL
             if (mSensorData == null) return;
 
             foreach (ISensorData sensor in mSensorData)
-                sensor.AddDepthInterval(valore);
+                if (sensor != null)
+                    sensor.AddDepthInterval(valore);
         }
 
         /// <summary>

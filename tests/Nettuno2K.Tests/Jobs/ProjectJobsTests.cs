@@ -237,6 +237,9 @@ namespace Nettuno2K.Tests.Jobs
                 p.Longitude = 12.331;
                 p.Latitude = 45.431;
                 p.AddSensorData(new SingleBeamData(2.5));
+                // a second sounder without a reading is saved with length zero
+                p.AddSensorData(new SingleBeamData(0));
+                p.SensorData[1] = null;
                 p.Write(w);
             }
             string dat = Path.Combine(dir, "punti.dat");
