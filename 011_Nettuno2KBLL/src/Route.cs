@@ -102,6 +102,8 @@ namespace Nettuno2KBLL
 
                 if (mCompleteLenght > 0)
                     mCompleteProgress = Math.Round(mCompleteLenght / this.Length * 100, 2);
+                else
+                    mCompleteProgress = 0;
             }
         }
 
