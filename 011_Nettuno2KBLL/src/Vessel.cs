@@ -250,9 +250,9 @@ namespace Nettuno2KBLL
         #region Metodi
 
         /// <summary>
-        /// Setters run CreateShape only for dimensions that differ from the defaults, and this
-        /// happens before any sensors are present. Shape then receives the same geometry object.
-        /// The list is new but holds the same sensor objects, and the Delta fields are not copied.
+        /// CreateShape runs once the sensors are copied, so the Delta fields follow them. Shape
+        /// then receives the same geometry object. The list is new but holds the same sensor
+        /// objects.
         /// </summary>
         public Vessel Clone()
         {
@@ -263,9 +263,10 @@ namespace Nettuno2KBLL
             v.WidthMax = this.WidthMax;
             v.WidthMin = this.WidthMin;
             v.Name = this.Name;
-            v.Shape = this.Shape;
             v.VesselPoints = new List<VesselPointSensor>();
             v.VesselPoints.AddRange(this.VesselPoints);
+            v.CreateShape();
+            v.Shape = this.Shape;
             return v;
         }
 
@@ -280,9 +281,10 @@ namespace Nettuno2KBLL
             this.WidthMax = v.WidthMax;
             this.WidthMin = v.WidthMin;
             this.Name = v.Name;
-            this.Shape = v.Shape;
             mVesselPoints = new List<VesselPointSensor>();
             mVesselPoints.AddRange(v.VesselPoints);
+            CreateShape();
+            this.Shape = v.Shape;
         }
 
         /// <summary>
