@@ -1446,9 +1446,9 @@ namespace it.Soldevia.FX.DAL.CadFile
                 PropertyInfo Pid = MapperHelper.GetID_Property(type, dbt.FieldKey);
                 if (Pid == null)
                     return;
-                // The key is read as a string, so a key property of another type makes this cast
-                // throw. A null key skips the write altogether.
-                string id = (string)Pid.GetValue(item, null);
+                // The key is read as its text form. A null key skips the write altogether.
+                object idValue = Pid.GetValue(item, null);
+                string id = (idValue == null) ? null : idValue.ToString();
 
                 if (id != null)
                 {
@@ -1483,7 +1483,8 @@ namespace it.Soldevia.FX.DAL.CadFile
             PropertyInfo Pid = MapperHelper.GetID_Property(type, dbt.FieldKey);
             if (Pid == null)
                 return;
-            string id = (string)Pid.GetValue(item, null);
+            object idValue = Pid.GetValue(item, null);
+            string id = (idValue == null) ? null : idValue.ToString();
 
             if (id != null)
             {
@@ -1554,7 +1555,8 @@ namespace it.Soldevia.FX.DAL.CadFile
             foreach (object item in items)
             {
                 bool flagEdit = true;
-                string id = (string)Pid.GetValue(item, null);
+                object idValue = Pid.GetValue(item, null);
+                string id = (idValue == null) ? null : idValue.ToString();
                 // When the type has an EditEntity property, items with it set to false are
                 // skipped. Without that property, every item with a non-null key is written.
                 if (Pedit != null)
@@ -1592,7 +1594,8 @@ namespace it.Soldevia.FX.DAL.CadFile
             foreach (object item in items)
             {
                 bool flagEdit = true;
-                string id = (string)Pid.GetValue(item, null);
+                object idValue = Pid.GetValue(item, null);
+                string id = (idValue == null) ? null : idValue.ToString();
                 if (Pedit != null)
                     flagEdit = (bool)Pedit.GetValue(item, null);
 
@@ -1666,7 +1669,7 @@ namespace it.Soldevia.FX.DAL.CadFile
             string id = null;
             // A null item or a null key means nothing is deleted.
             if (item != null)
-                id = (string)Pid.GetValue(item, null);
+                id = (Pid.GetValue(item, null) == null) ? null : Pid.GetValue(item, null).ToString();
             if (id != null)
             {
                 ((IDataParameter)cmd.Parameters[cmd.Parameters.Count - 1]).Value = id;
@@ -1708,7 +1711,7 @@ namespace it.Soldevia.FX.DAL.CadFile
             // One command is reused for the whole list, and items whose key is null are skipped.
             foreach (object item in items)
             {
-                id = (string)Pid.GetValue(item, null);
+                id = (Pid.GetValue(item, null) == null) ? null : Pid.GetValue(item, null).ToString();
                 if (id != null)
                 {
                     ((IDataParameter)cmd.Parameters[cmd.Parameters.Count - 1]).Value = id;

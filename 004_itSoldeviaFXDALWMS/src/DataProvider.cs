@@ -1424,7 +1424,8 @@ namespace it.Soldevia.FX.DAL.WMS
                 if (pi_id == null) return;
                 // The key is read as a string. A null key means the item was never saved, so
                 // nothing is written.
-                string id = (string)pi_id.GetValue(item, null);
+                object idValue = pi_id.GetValue(item, null);
+                string id = (idValue == null) ? null : idValue.ToString();
                 if (id != null)
                 {
                     IDbCommand cmd = this.CreateCommand();
@@ -1522,7 +1523,8 @@ namespace it.Soldevia.FX.DAL.WMS
             foreach (object item in items)
             {
                 bool editEntity = true;
-                string id = (string)pi_id.GetValue(item, null);
+                object idValue = pi_id.GetValue(item, null);
+                string id = (idValue == null) ? null : idValue.ToString();
                 if (pi_EditEntity != null)
                     editEntity = (bool)pi_EditEntity.GetValue(item, null);
                 if ((id != null)&&(editEntity))
@@ -1554,7 +1556,8 @@ namespace it.Soldevia.FX.DAL.WMS
             foreach (object item in items)
             {
                 bool editEntity = true;
-                string id = (string)pi_id.GetValue(item, null);
+                object idValue = pi_id.GetValue(item, null);
+                string id = (idValue == null) ? null : idValue.ToString();
                 if (pi_EditEntity != null)
                     editEntity = (bool)pi_EditEntity.GetValue(item, null);
                 if ((id != null) && (editEntity))
@@ -1623,7 +1626,7 @@ namespace it.Soldevia.FX.DAL.WMS
 
             string id = null;
             if (item != null)
-                id = (string)pi_id.GetValue(item, null);
+                id = (pi_id.GetValue(item, null) == null) ? null : pi_id.GetValue(item, null).ToString();
             if (id != null)
             {
                 ((IDataParameter)cmd.Parameters[cmd.Parameters.Count - 1]).Value = id;
@@ -1663,7 +1666,8 @@ namespace it.Soldevia.FX.DAL.WMS
             cmd.CommandText = "DELETE FROM " + dbt.TableName + " WHERE " + dbt.FieldKey + "=" + this.mParameterSign;
             foreach (object item in items)
             {
-                string id = (string)pi_id.GetValue(item, null);
+                object idValue = pi_id.GetValue(item, null);
+                string id = (idValue == null) ? null : idValue.ToString();
                 if (id != null)
                 {
                     ((IDataParameter)cmd.Parameters[cmd.Parameters.Count - 1]).Value = id;
