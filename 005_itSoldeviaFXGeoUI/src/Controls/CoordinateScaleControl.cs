@@ -97,6 +97,7 @@ namespace it.Soldevia.FX.GeoUI.Controls
 			// 4.
 			GraphicsPath path = Utilities.CreateRoundedRectangle(r, 4, 4, 4, 4);
 			this.Region = new Region(path);
+			base.OnResize(e);
 		}
 
 		private void txtX_EnterPress()

@@ -87,12 +87,12 @@ namespace it.Soldevia.FX.Windows.Forms
 		}
 
 		/// <summary>
-		/// Keeps the inner editor filling the themed content area. The base resize handling is not
-		/// called.
+		/// Keeps the inner editor filling the themed content area.
 		/// </summary>
 		protected override void OnResize(EventArgs e)
 		{
 			if (_textbox != null) _textbox.Bounds = this.ContentRectangle;
+			base.OnResize(e);
 		}
 
 		public override int CalcImageIndex(ObjectState state)

@@ -960,6 +960,7 @@ namespace it.Soldevia.FX.Windows.Forms
                 }
                 _textbox.Bounds = rect;
             }
+            base.OnResize(e);
         }
 
         /// <summary>
