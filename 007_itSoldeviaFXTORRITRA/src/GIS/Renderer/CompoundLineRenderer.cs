@@ -263,10 +263,8 @@ namespace it.Soldevia.FX.TORRITRA.GIS.Renderer
 
 			g.SmoothingMode = (antialias ? SmoothingMode.AntiAlias : SmoothingMode.None); 
 
-			// The vertical position uses Bottom / 2, not the rectangle centre, so it is centred
-			// only when Top is 0.
-			Point[] points = new Point[2] {new Point(clipRectangle.Left+5,clipRectangle.Bottom /2),
-											  new Point(clipRectangle.Right-5,clipRectangle.Bottom /2)};
+			Point[] points = new Point[2] {new Point(clipRectangle.Left+5,(clipRectangle.Top + clipRectangle.Bottom) /2),
+											  new Point(clipRectangle.Right-5,(clipRectangle.Top + clipRectangle.Bottom) /2)};
 
 			Matrix matrixPreview = new Matrix();
 
