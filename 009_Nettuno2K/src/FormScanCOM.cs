@@ -158,10 +158,15 @@ namespace Nettuno2K
             if (cmbCOM.SelectedItem == null)
                 return;
 
+            // The previous port is closed before the new one opens, so the same port can be
+            // opened again.
+            if (_LineInterpreter != null && _LineInterpreter.Device != null &&
+                _LineInterpreter.Device.IsOpen)
+                _LineInterpreter.Device.Close();
+
             var Serial = new SerialDevice(cmbCOM.SelectedItem.ToString(), (int)cmbBaudRate.SelectedItem);
 
-            // If Open fails, the exception is shown and any port already being read stays as it
-            // was.
+            // If Open fails, the exception is shown and no port is read.
             try
             {
                 Serial.Open();
@@ -188,11 +193,6 @@ namespace Nettuno2K
                 }
                 _LineInterpreter.StringLineReceived += _LineInterpreter_StringLineReceived;
             }
-
-            // The previous port is closed before the interpreter starts on the new one.
-            if (_LineInterpreter.Device != null &&
-                _LineInterpreter.Device.IsOpen)
-                _LineInterpreter.Device.Close();
 
 
             // The box is cleared so it shows only lines from the newly opened port.
