@@ -91,6 +91,10 @@ namespace it.Soldevia.FX.TORRITRA.Forms
             Dock = DockStyle.Bottom;
 
             LoggerManager.CurrentLogger().LogAdded += TORRITRAStatusBar_LogAdded;
+            this.Disposed += delegate
+            {
+                LoggerManager.CurrentLogger().LogAdded -= TORRITRAStatusBar_LogAdded;
+            };
 
             #region "Html rendering"
 

@@ -114,9 +114,12 @@ namespace it.Soldevia.FX.TORRITRA.Forms
             }
             this.Dock = DockStyle.Bottom;
 
-            // The status bar subscribes to the shared logger and never unsubscribes, so the logger
-            // keeps a reference to this control.
+            // The status bar subscribes to the shared logger and unsubscribes when it is disposed.
             LoggerManager.CurrentLogger().LogAdded += new LoggerDAL.LogAddedEventHandler(TORRITRAStatusBar_LogAdded);
+            this.Disposed += delegate
+            {
+                LoggerManager.CurrentLogger().LogAdded -= new LoggerDAL.LogAddedEventHandler(TORRITRAStatusBar_LogAdded);
+            };
             
             try
             {
