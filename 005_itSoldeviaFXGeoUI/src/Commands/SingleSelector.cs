@@ -123,6 +123,7 @@ namespace it.Soldevia.FX.GeoUI.Commands
 			if (e.KeyChar == (char)27)
 			{
 				_element = null;
+				_cancelled = true;
 				OnCommandEnd();
 			}
 
