@@ -91,6 +91,10 @@ namespace it.Soldevia.FX.TORRITRA.Forms
             Dock = DockStyle.Bottom;
 
             LoggerManager.CurrentLogger().LogAdded += TORRITRAStatusBar_LogAdded;
+            this.Disposed += delegate
+            {
+                LoggerManager.CurrentLogger().LogAdded -= TORRITRAStatusBar_LogAdded;
+            };
 
             #region "Html rendering"
 
@@ -599,6 +603,10 @@ namespace it.Soldevia.FX.TORRITRA.Forms
             rectCircle.Offset(1, 1);
             using (SolidBrush b = new SolidBrush(Color.White))
                 graphics.DrawString(drawString, fnt, b, rectCircle, stringFormat);
+
+            stringFormat.Dispose();
+            p.Dispose();
+            fnt.Dispose();
         }
 
         private void cmdWindows_Click(object sender, EventArgs e)

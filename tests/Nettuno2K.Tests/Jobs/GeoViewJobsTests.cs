@@ -200,8 +200,12 @@ namespace Nettuno2K.Tests.Jobs
         {
             TcpListener free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
-            WmsServer.Server server = new WmsServer.Server(((IPEndPoint)free.LocalEndpoint).Port);
+            TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+            closed.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port, shut = ((IPEndPoint)closed.LocalEndpoint).Port;
+            WmsServer.Server server = new WmsServer.Server(port);
             free.Stop();
+            closed.Stop();
             server.Start();
             try
             {
@@ -212,9 +216,15 @@ namespace Nettuno2K.Tests.Jobs
                     Call(form, "btnConnect_Click", null, EventArgs.Empty);
                     ThmDataListView layers = (ThmDataListView)Field(form, "dlvGeoTables");
                     layers.Items[1].Selected = true;
+                    // a favourite for an address that does not answer is not saved, and the chosen layer stays
+                    ((ThmTextBox)Field(form, "txtIndirizzoWMS")).Text = server.Url.Replace(":" + port + "/", ":" + shut + "/");
+                    ((ThmTextBox)Field(form, "txtDescrizione")).Text = "Spenta";
+                    OnShown(f => f is MessageBoxForm, f => ((IButtonControl)Field(f, "cmdOK")).PerformClick());
+                    Call(form, "btnSaveFavorites_Click", null, EventArgs.Empty);
                     Call(form, "cmdOK_Click", null, EventArgs.Empty);
                 });
                 Assert.Equal(DialogResult.OK, form.ShowDialog());
+                Assert.NotEqual("Spenta", form.SelectConnection.Description);
                 Theme theme = MapHelper.BuildNewTheme(form.SelectConnection, form.SelectLevel);
                 mProject.Map.AddThemes(theme);
                 mProject.Map.CalculateMBR();
@@ -257,6 +267,23 @@ namespace Nettuno2K.Tests.Jobs
         }
 
         [Fact]
+        public void LegendLayerDroppedBelowTheRowAboveItKeepsItsPlace()
+        {
+            AddLayers(Shapefile());
+            AddLayers(Shapefile());
+            Theme bottom = mProject.Map.Themes[0];
+            OnShown(f => f is FormMapLegend, delegate(Form legend)
+            {
+                // the bottom row (1) dropped below row 0
+                Call(legend, "MoveThemeOrder", 1, bottom);
+                legend.Close();
+            });
+            Click("cmdMapLegend");
+
+            Assert.Same(bottom, mProject.Map.Themes[0]);
+        }
+
+        [Fact]
         public void LegendThemePropertiesChangeTheMaxScaleAndTheProjectKeepsIt()
         {
             AddLayers(Shapefile());
@@ -275,6 +302,27 @@ namespace Nettuno2K.Tests.Jobs
 
             Assert.Equal(50000, Layer("zona.shp").MaxScale);
             Assert.Equal(50000, NettunoProject.LoadFromXML(mProject.FileName, false).Map.Themes[0].MaxScale);
+        }
+
+        [Fact]
+        public void LegendNewRendererCancelledKeepsTheLayerRenderer()
+        {
+            AddLayers(Shapefile());
+            ((PolygonRenderer)Layer("zona.shp").RENDERER).FillColor = Color.Blue;
+            OnShown(f => f is FormMapLegend, delegate(Form legend)
+            {
+                ((ThmDataListView)Field(legend, "dlvThemes")).Items[0].Selected = true;
+                OnShown(f => f is it.Soldevia.FX.GeoUI.Controls.Renderer.FormRenderer, delegate(Form form)
+                {
+                    ((ThmButtonStandard)Field(form, "cmdAnnulla")).PerformClick();
+                });
+                ((ToolStripMenuItem)Field(legend, "menuItemThemePolygonRenderer")).PerformClick();
+                legend.Close();
+            });
+            Click("cmdMapLegend");
+
+            Assert.Equal(Color.Blue.ToArgb(), ((PolygonRenderer)Layer("zona.shp").RENDERER).FillColor.ToArgb());
+            Assert.Equal(Color.Blue.ToArgb(), ((PolygonRenderer)NettunoProject.LoadFromXML(mProject.FileName, false).Map.Themes[0].RENDERER).FillColor.ToArgb());
         }
 
         [Fact]

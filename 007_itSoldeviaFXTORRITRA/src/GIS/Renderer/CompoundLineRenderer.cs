@@ -190,7 +190,8 @@ namespace it.Soldevia.FX.TORRITRA.GIS.Renderer
 			for(int i = 0; i < item.PartIndexes.Count; i++)
 			{
 				// PartIndexes holds the end index of each part; e.g. ends {3, 7} add points 0-2
-				// then 3-6. AddLines joins consecutive parts in one open figure.
+				// then 3-6. Each part starts its own open figure.
+				path.StartFigure();
 				path.AddLines(item.Points.GetRange(startIndex,item.PartIndexes[i]-startIndex).ToArray());
 				startIndex = item.PartIndexes[i];
 			}
@@ -262,10 +263,8 @@ namespace it.Soldevia.FX.TORRITRA.GIS.Renderer
 
 			g.SmoothingMode = (antialias ? SmoothingMode.AntiAlias : SmoothingMode.None); 
 
-			// The vertical position uses Bottom / 2, not the rectangle centre, so it is centred
-			// only when Top is 0.
-			Point[] points = new Point[2] {new Point(clipRectangle.Left+5,clipRectangle.Bottom /2),
-											  new Point(clipRectangle.Right-5,clipRectangle.Bottom /2)};
+			Point[] points = new Point[2] {new Point(clipRectangle.Left+5,(clipRectangle.Top + clipRectangle.Bottom) /2),
+											  new Point(clipRectangle.Right-5,(clipRectangle.Top + clipRectangle.Bottom) /2)};
 
 			Matrix matrixPreview = new Matrix();
 
