@@ -127,13 +127,13 @@ namespace Nettuno2KBLL.Forms
                 // is skipped.
                 if (Main.NavigationOffestGpsX !=0 || Main.NavigationOffestGpsY !=0)
                 {
-                    double arengo = Main.CurrentHeadingRadians;
+                    double headingRadians = Main.CurrentHeadingRadians;
                     AffineTransformation affine = new AffineTransformation();
                     // The rotation is composed before the translation so the offset turns about
                     // the antenna while still at the origin and is only then moved to the current
                     // position. Swapping the two would rotate the boat's position itself around
                     // the map origin.
-                    affine.compose(AffineTransformation.rotationInstance(arengo));
+                    affine.compose(AffineTransformation.rotationInstance(headingRadians));
                     affine.compose(AffineTransformation.translationInstance(Main.CurrentCoordinate.X, Main.CurrentCoordinate.Y));
                     
                     // The antenna offset is entered as X and Y in the boat's frame and placed at
