@@ -74,10 +74,9 @@ namespace Nettuno2KBLL.Forms
             // have changed since loading.
             _item.UpdateCoordinateTransformation();
 
-            // Segment length is compared against MaxLengthSegmentRoute, but the spacing is
-            // compared against DistanceRouteFinder while txtDistMin binds to MinDistanceRegister.
-            // A change to MinDistanceRegister therefore does not rebuild the routes here.
-            if (oldMinDistanceRegister != _item.DistanceRouteFinder || oldMaxLengthSegmentRoute != _item.MaxLengthSegmentRoute)
+            // The completed routes are rebuilt when the route search distance (txtDistRoute) or the
+            // segment length has changed.
+            if (oldDistanceRouteFinder != _item.DistanceRouteFinder || oldMaxLengthSegmentRoute != _item.MaxLengthSegmentRoute)
             {
                 // Boat shape, cleared views and recalculated points must follow in this order so
                 // the route view is rebuilt from the new spacing values.
@@ -125,7 +124,7 @@ namespace Nettuno2KBLL.Forms
             // Snapshot taken before binding, so cmdOK_Click can tell whether the user changed the
             // route parameters and only then rebuild the route geometry.
             oldMaxLengthSegmentRoute = _item.MaxLengthSegmentRoute;
-            oldMinDistanceRegister = _item.DistanceRouteFinder;
+            oldDistanceRouteFinder = _item.DistanceRouteFinder;
 
             // Binding is added last, after the labels and snapshot are set; bound controls read
             // and write _item directly, so edits land on the object even without OK.
@@ -267,7 +266,7 @@ namespace Nettuno2KBLL.Forms
         }
         
         private double oldMaxLengthSegmentRoute;
-        private double oldMinDistanceRegister;
+        private double oldDistanceRouteFinder;
     }
 
 }
