@@ -213,7 +213,6 @@ namespace Nettuno2KBLL.Controls
             // maximum is left unchanged.
             if (GraphPane.CurveList != null && ((List<CurveItem>)GraphPane.CurveList).Count > 1 && updateYAxis)
             {
-                LineItem curve = GetCurveProfilo();
                 // Starting at 0 means a stretch with no point below the water line gets the -5
                 // fallback.
                 double newY = 0;
