@@ -130,12 +130,12 @@ namespace Nettuno2KBLL
             mAltitude = reader.ReadDouble();
             mUtcDate = DateTime.FromBinary(reader.ReadInt64());
             mDraft = reader.ReadInt32();
-            // Zero-length sensors below are kept as null entries, as in LoadDati.
             mRoll = reader.ReadDouble();
             mPitch = reader.ReadDouble();
             mHeading = reader.ReadDouble();
             mHeave = reader.ReadDouble();
 
+            // Zero-length sensors below are kept as null entries, as in LoadDati.
             mSensorCount = reader.ReadByte();
             for (int i = 0; i < mSensorCount; i++)
             {
