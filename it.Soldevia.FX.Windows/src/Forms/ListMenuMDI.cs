@@ -217,13 +217,7 @@ namespace it.Soldevia.FX.Windows.Forms
             get { return mListMenuMode; }
             set { mListMenuMode = value;
             _OffsetY = 0;
-            _MenuItemArea = new Rectangle(3, 1, this.Width - 3, this.Height - 2);
-            UpdateVisibleScrollBar();
-            if (thmScrollBar1.Visible)
-                _MenuItemArea = new Rectangle(5+thmScrollBar1.Width, 1, this.Width - 5-thmScrollBar1.Width, this.Height - 2);
-            else
-                _MenuItemArea = new Rectangle(3, 1, this.Width - 3, this.Height - 2);
-            UpdateListMenuItems();
+            OnResize(EventArgs.Empty);
             Invalidate();
             }
         }
