@@ -125,10 +125,9 @@ namespace it.Soldevia.FX.GeoUI.Controls {
                 return;
             }
 
-            // A substring test on a comma-joined list, so the extension must match one of the
-            // three entries including its dot.
+            // The extension must match one of the three entries, dot included.
             string ext = ".JPG,.TIF,.PNG";
-            if(!ext.Contains(fp.Extension.ToUpper())) {
+            if(Array.IndexOf(ext.Split(','), fp.Extension.ToUpper()) < 0) {
                 Windows.Forms.ThmMessageBox.Show("Formato del File non Valido", "Errore", MessageBoxButtons.OK);
                 return;
             }
@@ -169,10 +168,9 @@ namespace it.Soldevia.FX.GeoUI.Controls {
             // extent, scale and center; otherwise the view's own active device buffer is saved as
             // it is.
             if(!chkGeoviewSize.Checked) {
-                // Unlike cmdOK_Click, dots are not stripped here, so a value containing one would
-                // fail to parse here.
-                int width = Math.Abs(int.Parse(txtWidth.Text));
-                int height = Math.Abs(int.Parse(txtHeight.Text));
+                // Dots are stripped as in cmdOK_Click.
+                int width = Math.Abs(int.Parse(txtWidth.Text.Replace(".", "")));
+                int height = Math.Abs(int.Parse(txtHeight.Text.Replace(".", "")));
 
                 device = new Device.ScreenDevice(width, height, _geoview.BackColor);
                 device.MBR = _geoview.DisplayMBR;
@@ -198,8 +196,8 @@ namespace it.Soldevia.FX.GeoUI.Controls {
 
             // Builds the world-file name by keeping the image name minus its last two characters,
             // then the extension's first and last letters plus "w": "map.jpg" gives "map.jgw",
-            // "map.png" gives "map.pgw", "map.tif" gives "map.tfw". It assumes a four-character
-            // extension such as ".jpg"; a shorter one makes Substring(3, 1) throw.
+            // "map.png" gives "map.pgw", "map.tif" gives "map.tfw". cmdOK_Click lets through only
+            // these four-character extensions, which Substring(3, 1) needs.
             string filewname = fi.DirectoryName + "\\" + fi.Name.Substring(0, fi.Name.Length - 2) + fi.Extension.Substring(3, 1) + "w";
             System.IO.StreamWriter sw = new System.IO.StreamWriter(filewname);
             int width = Math.Abs(int.Parse(txtWidth.Text.Replace(".", "")));
