@@ -49,13 +49,13 @@ namespace it.Soldevia.FX.GeoUI.Controls
 
 		private void btnOk_Click(object sender, EventArgs e)
 		{
-			// A text that fails to parse leaves its value at 0 rather than stopping the event.
-			_coordinate = new Coordinate();
+			// A coordinate text that fails to parse leaves that value as it was.
+			_coordinate = _coordinate == null ? new Coordinate() : new Coordinate(_coordinate.X, _coordinate.Y);
 			try
 			{
 				double d = 0;
-				double.TryParse(this.txtX.Text, NumberStyles.Any, nInfo, out d);
-				_coordinate.X = d;
+				if (double.TryParse(this.txtX.Text, NumberStyles.Any, nInfo, out d))
+					_coordinate.X = d;
 			}
 			catch
 			{
@@ -64,8 +64,8 @@ namespace it.Soldevia.FX.GeoUI.Controls
 			try
 			{
 				double d = 0;
-				double.TryParse(this.txtY.Text, NumberStyles.Any, nInfo, out d);
-				_coordinate.Y = d;
+				if (double.TryParse(this.txtY.Text, NumberStyles.Any, nInfo, out d))
+					_coordinate.Y = d;
 			}
 			catch
 			{

@@ -57,11 +57,9 @@ namespace it.Soldevia.FX.GeoUI.Controls
                 try
                 {
                     d = 0;
-                    // TryParse sets d to 0 when the text cannot be parsed, so empty or invalid
-                    // input stores 0.
-                    double.TryParse(txtX.Text, System.Globalization.NumberStyles.Any, nInfo, out d);
-
-                    _coordinate.X = d;
+                    // Empty or invalid input leaves the coordinate as it was.
+                    if (double.TryParse(txtX.Text, System.Globalization.NumberStyles.Any, nInfo, out d))
+                        _coordinate.X = d;
                 }
                 catch
                 {
@@ -69,9 +67,8 @@ namespace it.Soldevia.FX.GeoUI.Controls
                 try
                 {
                     d = 0;
-                    double.TryParse(txtY.Text, System.Globalization.NumberStyles.Any, nInfo, out d);
-
-                    _coordinate.Y = d;
+                    if (double.TryParse(txtY.Text, System.Globalization.NumberStyles.Any, nInfo, out d))
+                        _coordinate.Y = d;
                 }
                 catch
                 {
