@@ -351,6 +351,24 @@ namespace Nettuno2K.Tests.Jobs
             double[] expected = { pixel, 0, 0, -pixel, e.MinX, e.MaxY };
             for (int i = 0; i < 6; i++)
                 Assert.Equal(expected[i], world[i], 3);
+
+            // a cut extension is refused; a size of its own may be typed with a thousands dot, and OK
+            // pressed before the box is left
+            using (FormExportGeoView export = new FormExportGeoView(mView))
+            {
+                export.Show();
+                string cut = NewFile("vista.pn"), big = NewFile("grande.png");
+                ((ThmTextBox)Field(export, "txtFile")).Text = cut;
+                using (OnShown(f => f is MessageBoxForm, f => ((IButtonControl)Field(f, "cmdOK")).PerformClick()))
+                    ((ThmButtonStandard)Field(export, "cmdOK")).PerformClick();
+                Assert.False(File.Exists(cut));
+                ((ThmTextBox)Field(export, "txtFile")).Text = big;
+                ((ThmCheckBox)Field(export, "chkGeoviewSize")).Checked = false;
+                ((TextBox)Field(Field(export, "txtWidth"), "_textbox")).Text = "1.200";
+                ((ThmButtonStandard)Field(export, "cmdOK")).PerformClick();
+                using (Bitmap png = new Bitmap(big))
+                    Assert.Equal(1200, png.Width);
+            }
         }
 
         [Fact]
@@ -372,6 +390,13 @@ namespace Nettuno2K.Tests.Jobs
             Assert.Equal(mOrigin.Y - 20, mView.DisplayCenter.Y, 3);
             Assert.Equal(2500, mView.DisplayScale, 3);
             Assert.Null(Field(mForm, "_popupCoordinate"));
+
+            // a box left empty keeps its value
+            Click("lblCoordinate");
+            popup = (CoordinateScaleControl)((Popup)Field(mForm, "_popupCoordinate")).Content;
+            ((ThmTextBox)Field(popup, "txtY")).Text = "";
+            ((ThmButtonStandard)Field(popup, "btnOk")).PerformClick();
+            Assert.Equal(mOrigin.Y - 20, mView.DisplayCenter.Y, 3);
         }
 
         /// <summary>
