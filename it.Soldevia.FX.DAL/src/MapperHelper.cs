@@ -900,9 +900,9 @@ namespace it.Soldevia.FX.DAL
                     DBTableAttribute dbtable = GetTableAttribute(item.GetType());
                     if (cmd.Connection.State != System.Data.ConnectionState.Open)
                         cmd.Connection.Open();
-                    // No INSERT check is made here, so with Standard keys even an UPDATE runs
-                    // through ExecuteScalar and its result is written into the key property.
-                    if (dbtable.GeneratorType == FieldKeyGeneratorType.Standard)
+                    // For keys of the Standard generator type, the INSERT is expected to return
+                    // the new key as a scalar, which is then stored in the key property.
+                    if (dbtable.GeneratorType == FieldKeyGeneratorType.Standard && cmd.CommandText.StartsWith("INSERT"))
                     {
                         object indice = cmd.ExecuteScalar();
                         GetID_Property(item.GetType(), dbtable.FieldKey).SetValue(item, indice, null);
