@@ -252,7 +252,7 @@ namespace it.Soldevia.FX.DAL.WMS
 				}
 
 				// Post must be supported
-				return Send(url, request.ToUrlEncodedString(), true, false);
+				return Send(operation.HttpPostOnlineResource, request.ToUrlEncodedString(), true, false);
 			}
 		}
 
