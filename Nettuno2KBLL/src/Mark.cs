@@ -85,8 +85,8 @@ namespace Nettuno2KBLL
         if (mShape == null) return 0.0;
         // Latitude and longitude are computed once and cached until a new Shape is set.
         if (mLatLon == null) CalculateLatLon();
-        // Still throws if no project was open when first read, because CalculateLatLon then leaves
-        // the cache null.
+        // With no project open the cache stays null, and 0.0 is read as for a missing shape.
+        if (mLatLon == null) return 0.0;
         return mLatLon.Y;        
       }
     }
@@ -98,6 +98,7 @@ namespace Nettuno2KBLL
       {
         if (mShape == null) return 0.0;
         if (mLatLon == null) CalculateLatLon();
+        if (mLatLon == null) return 0.0;
         return mLatLon.X;
       }
     }
