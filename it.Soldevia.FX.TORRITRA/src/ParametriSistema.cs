@@ -342,11 +342,12 @@ namespace it.Soldevia.FX.TORRITRA
                     }
                     else
                     {
-                        // Plain values are stored as their ToString text. TipoValore is not set
-                        // here, so it must already match the value for the getter to read it back.
+                        // Plain values are stored as their ToString text, and flags as the integer
+                        // text the getter reads. TipoValore is not set here, so it must already
+                        // match the value for the getter to read it back.
                         Classe = null;
                         IdClasse = null;
-                        Valore = mOggetto.ToString();
+                        Valore = mOggetto is bool ? Convert.ToInt32(mOggetto).ToString() : mOggetto.ToString();
                     }
                 }
                 else
