@@ -62,7 +62,13 @@ namespace it.Soldevia.FX.TORRITRA
         public static void StartScheduler()
         {
             if (BeforeCollectionChanged != null) BeforeCollectionChanged(tasks);
-            Main.IDP.ReadList<Task>(tasks, new FilterElement(Task.IdUserProp, FilterOperator.NotEqualsTo, "", false), DAL.CascadeType.All, false);
+            // A repeated start rebuilds the list rather than adding the tasks again.
+            tmrScheduler.Stop();
+            lock (tasks)
+            {
+                tasks.Clear();
+                Main.IDP.ReadList<Task>(tasks, new FilterElement(Task.IdUserProp, FilterOperator.NotEqualsTo, "", false), DAL.CascadeType.All, false);
+            }
             if (AfterCollectionChanged != null) AfterCollectionChanged(tasks);
 
             // Detach before attach, so repeated starts leave one handler and each task is checked
@@ -81,16 +87,19 @@ namespace it.Soldevia.FX.TORRITRA
 
             if (BeforeCollectionChanged != null) BeforeCollectionChanged(tasks);
             // The list is cleared only if the timer was already running.
-            if (tmrScheduler.Enabled)
+            lock (tasks)
             {
-                tmrScheduler.Stop();
-                if (tasks != null) tasks.Clear();
-            }
+                if (tmrScheduler.Enabled)
+                {
+                    tmrScheduler.Stop();
+                    if (tasks != null) tasks.Clear();
+                }
 
-            //Leggo i task dell'utente
-            Main.IDP.ReadList<Task>(tasks, new FilterElement(Task.IdUserProp, FilterOperator.EqualsTo, _user.Id, false), DAL.CascadeType.All, false);
-            //Leggo i task generali
-            Main.IDP.ReadList<Task>(tasks, new FilterElement(Task.IdUserProp, FilterOperator.NotEqualsTo, "", false), DAL.CascadeType.All, false);
+                //Leggo i task dell'utente
+                Main.IDP.ReadList<Task>(tasks, new FilterElement(Task.IdUserProp, FilterOperator.EqualsTo, _user.Id, false), DAL.CascadeType.All, false);
+                //Leggo i task generali, quelli senza utente
+                Main.IDP.ReadList<Task>(tasks, new FilterElement(Task.IdUserProp, FilterOperator.EqualsTo, "", false), DAL.CascadeType.All, false);
+            }
 
             if (AfterCollectionChanged != null) AfterCollectionChanged(tasks);
 
@@ -106,11 +115,14 @@ namespace it.Soldevia.FX.TORRITRA
             // The timer is stopped while the list is rebuilt, so no new tick starts on a
             // half-filled list.
             tmrScheduler.Stop();
-            tasks.Clear();
+            lock (tasks)
+            {
+                tasks.Clear();
 
-            if (_user != null) Main.IDP.ReadList<Task>(tasks, new FilterElement(Task.IdUserProp, FilterOperator.EqualsTo, _user.Id, false), DAL.CascadeType.All, false);
+                if (_user != null) Main.IDP.ReadList<Task>(tasks, new FilterElement(Task.IdUserProp, FilterOperator.EqualsTo, _user.Id, false), DAL.CascadeType.All, false);
 
-            Main.IDP.ReadList<Task>(tasks, new FilterElement(Task.IdUserProp, FilterOperator.NotEqualsTo, "", false), DAL.CascadeType.All, false);
+                Main.IDP.ReadList<Task>(tasks, new FilterElement(Task.IdUserProp, FilterOperator.EqualsTo, "", false), DAL.CascadeType.All, false);
+            }
 
             if (AfterCollectionChanged != null) AfterCollectionChanged(tasks);
 
@@ -141,7 +153,7 @@ namespace it.Soldevia.FX.TORRITRA
 
             if (bOldState) tmrScheduler.Stop();
 
-            tasks.Remove(t);
+            lock (tasks) tasks.Remove(t);
             t.Delete();
 
             if (TaskRemove != null) TaskRemove(t);
@@ -154,7 +166,7 @@ namespace it.Soldevia.FX.TORRITRA
         /// </summary>
         public static void AddTask(Task t)
         {
-            tasks.Add(t);
+            lock (tasks) tasks.Add(t);
             if (TaskAdded != null) TaskAdded(t);
         }
 
@@ -170,7 +182,10 @@ namespace it.Soldevia.FX.TORRITRA
         static void tmrScheduler_Elapsed(object sender, ElapsedEventArgs e)
         {
             //Scandire la lista dei task e chiedere se va eseguito:
-            foreach (Task uTask in tasks)
+            // A copy is walked, so the list may change on another thread meanwhile.
+            Task[] lTasks;
+            lock (tasks) lTasks = tasks.ToArray();
+            foreach (Task uTask in lTasks)
             {
                 Debug.WriteLine(String.Format("{0} - {1}", uTask.Description, uTask.IsActiveExecution()));
 
