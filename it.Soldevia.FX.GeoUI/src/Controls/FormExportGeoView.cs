@@ -257,7 +257,7 @@ namespace it.Soldevia.FX.GeoUI.Controls {
         private void txtWidth_Validated(object sender, EventArgs e) {
             Windows.Forms.ThmTextBox tb = sender as Windows.Forms.ThmTextBox;
             if(string.IsNullOrEmpty(tb.Text)) return;
-            int w = Math.Abs(int.Parse(tb.Text));
+            int w = Math.Abs(int.Parse(tb.Text.Replace(".", "")));
             if(w > 12000) tb.Text = "12000";
         }
 
