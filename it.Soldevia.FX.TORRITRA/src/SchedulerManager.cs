@@ -63,7 +63,6 @@ namespace it.Soldevia.FX.TORRITRA
         {
             if (BeforeCollectionChanged != null) BeforeCollectionChanged(tasks);
             // A repeated start rebuilds the list rather than adding the tasks again.
-            tmrScheduler.Stop();
             lock (tasks)
             {
                 tasks.Clear();
